@@ -1,0 +1,1358 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+internal partial class Module1
+{
+	/// <summary>
+	/// Decodes one UTF-16 code point from s, where l is the number of units readable. Returns the
+	/// units consumed: 0 at the terminator or for a high surrogate with no room for its partner, 2
+	/// for a valid pair, and 1 otherwise. An unpaired surrogate yields 1 with *uc set to 0, so the
+	/// caller can step past it.
+	/// </summary>
+	internal static unsafe uint dap(uint* uc, ushort* s, uint l)
+	{
+		uint num = (uint)(*s);
+		*uc = num;
+		bool flag = num == 0U;
+		uint result;
+		if (flag)
+		{
+			result = 0U;
+		}
+		else
+		{
+			bool flag2 = num >= 55296U && num < 57344U;
+			if (flag2)
+			{
+				bool flag3 = num < 56320U;
+				if (flag3)
+				{
+					// A high surrogate as the last readable unit reports 0 consumed, the same as
+					// end of text.
+					bool flag4 = l < 2U;
+					if (flag4)
+					{
+						*uc = 0U;
+						result = 0U;
+						return result;
+					}
+					uint num2 = (uint)(*(ushort*)((byte*)s + 2));
+					// Unsigned wrap makes this one test for 0xDC00..0xDFFF. A unit below 0xDC00
+					// wraps to a huge value and fails.
+					bool flag5 = num2 - 56320U <= 1023U;
+					if (flag5)
+					{
+						*uc = ((num & 1023U) + 64U) * 1024U + (num2 & 1023U);
+						result = 2U;
+						return result;
+					}
+				}
+				*uc = 0U;
+				result = 1U;
+			}
+			else
+			{
+				result = 1U;
+			}
+		}
+		return result;
+	}
+	/// <summary>
+	/// Byte count that dar would write for uc; 0 for 0 and for values above 0x10FFFF.
+	/// </summary>
+	internal static uint daq(uint uc)
+	{
+		uint num = (uint)((uc <= 0U) ? 0 : ((uc < 128U) ? 1 : ((uc < 2048U) ? 2 : ((uc <= 65535U) ? 3 : ((int)((uc <= 1114111U) ? 4 : 0))))));
+		return num;
+	}
+	/// <summary>
+	/// Writes the UTF-8 form of uc to d, which needs room for four bytes, and returns the byte
+	/// count. 0 means nothing was written. 0xE9 becomes C3 A9.
+	/// </summary>
+	internal static unsafe uint dar(uint uc, byte* d)
+	{
+		bool flag = uc == 0U;
+		uint result;
+		if (flag)
+		{
+			result = 0U;
+		}
+		else
+		{
+			bool flag2 = uc < 128U;
+			if (flag2)
+			{
+				*d = (byte)uc;
+				result = 1U;
+			}
+			else
+			{
+				bool flag3 = uc < 2048U;
+				if (flag3)
+				{
+					*d = (byte)((uc >> 6 & 1023U) | 192U);
+					*(d + 1) = (byte)((uc & 63U) | 128U);
+					result = 2U;
+				}
+				else
+				{
+					bool flag4 = uc < 65536U;
+					if (flag4)
+					{
+						*d = (byte)((uc >> 12 & 1048575U) | 224U);
+						*(d + 1) = (byte)((uc >> 6 & 63U) | 128U);
+						*(d + 2) = (byte)((uc & 63U) | 128U);
+						result = 3U;
+					}
+					else
+					{
+						bool flag5 = uc <= 1114111U;
+						if (flag5)
+						{
+							*d = (byte)((uc >> 18 & 16777215U) | 240U);
+							*(d + 1) = (byte)((uc >> 12 & 63U) | 128U);
+							*(d + 2) = (byte)((uc >> 6 & 63U) | 128U);
+							*(d + 3) = (byte)((uc & 63U) | 128U);
+							result = 4U;
+						}
+						else
+						{
+							result = 0U;
+						}
+					}
+				}
+			}
+		}
+		return result;
+	}
+	internal static unsafe void dbe(mguardxlib.CAutoUpdateMessageCommand2* command)
+	{
+		drt((guardxlib.commands.guardx.CAutoUpdateMessageCommand2*)command);
+	}
+	/// <summary>
+	/// Frees the current contents, then reserves nStartCount four-byte slots. The grow step is at
+	/// least 1. Returns false only when allocation fails, and then count and capacity are 0.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool dbu(bn* array, uint nStartCount, uint nGrowCount)
+	{
+		dot(array);
+		uint num = (nGrowCount > 1U) ? nGrowCount : 1U;
+		*(int*)((byte*)array + 12) = (int)num;
+		*(int*)((byte*)array + 8) = (int)nStartCount;
+		bool flag = nStartCount != 0U;
+		if (flag)
+		{
+			void* ptr = (void*)Module1.malloc(nStartCount << 2);
+			*(int*)array = (int)ptr;
+			bool flag2 = ptr == null;
+			if (flag2)
+			{
+				*(int*)((byte*)array + 8) = 0;
+				*(int*)((byte*)array + 4) = 0;
+				return false;
+			}
+		}
+		return true;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool dbv(bu* array, uint nGrow)
+	{
+		// A grow step of 0 means growing by the larger of the stored step and a quarter of the
+		// count. With 100 elements and a step of 8, capacity rises by 25.
+		bool flag = nGrow == 0U;
+		if (flag)
+		{
+			uint newSize = (uint)(*((int*)array + 1) / 4);
+			uint num = (uint)(*((int*)array + 3));
+			uint num2 = (num > newSize) ? num : newSize;
+			nGrow = num2;
+		}
+		// Array layout is a data pointer, count, capacity and grow step, four bytes each. Pointers
+		// are stored as 32-bit ints, so this layout holds only in a 32-bit process. Elements here
+		// are 8 bytes. On realloc failure, the old block and capacity are kept.
+		guardxlib.commands.guardx.KnownVirusEntry* ptr = (guardxlib.commands.guardx.KnownVirusEntry*)Module1.realloc((void*)(*(int*)array), ((uint)(*((int*)array + 2)) + nGrow) * 8U);
+		bool flag2 = ptr == null;
+		bool flag3;
+		if (flag2)
+		{
+			flag3 = false;
+		}
+		else
+		{
+			*(int*)array = (int)ptr;
+			*((int*)array + 2) += (int)nGrow;
+			flag3 = true;
+		}
+		return flag3;
+	}
+	/// <summary>
+	/// Strips, in place, every leading and trailing character found in the zero-terminated set
+	/// noChars, and returns In. With the set " ", the text "  ab " becomes "ab". An empty set trims
+	/// nothing, and text made only of set characters ends up empty.
+	/// </summary>
+	internal unsafe static sbyte* dci(sbyte* In, sbyte* noChars)
+	{
+		int num2 = 0;
+		bool flag = *In != 0;
+		if (flag)
+		{
+			sbyte first = *noChars;
+			for (;;)
+			{
+				int num3 = 0;
+				bool flag2 = first != 0;
+				if (flag2)
+				{
+					sbyte current = *(In + num2);
+					sbyte candidate = first;
+					while (current != candidate)
+					{
+						num3++;
+						candidate = *(noChars + num3);
+						bool flag3 = candidate == 0;
+						if (flag3)
+						{
+							break;
+						}
+					}
+				}
+				bool flag4 = *(noChars + num3) == 0;
+				if (flag4)
+				{
+					break;
+				}
+				num2++;
+				bool flag5 = *(In + num2) == 0;
+				if (flag5)
+				{
+					break;
+				}
+			}
+			bool flag6 = num2 != 0;
+			if (flag6)
+			{
+				sbyte* rest = In + num2;
+				sbyte* end = rest;
+				while (*end != 0)
+				{
+					end++;
+				}
+				// The +1 moves the terminator as well.
+				Module1.memmove((void*)In, (void*)rest, (uint)(end - rest + 1));
+			}
+		}
+		sbyte* last = In;
+		while (*last != 0)
+		{
+			last++;
+		}
+		int num = (int)(last - In) - 1;
+		bool flag7 = num >= 0;
+		if (flag7)
+		{
+			do
+			{
+				int num4 = 0;
+				sbyte first2 = *noChars;
+				bool flag8 = first2 != 0;
+				if (flag8)
+				{
+					sbyte current2 = *(In + num);
+					sbyte candidate2 = first2;
+					while (current2 != candidate2)
+					{
+						num4++;
+						candidate2 = *(noChars + num4);
+						bool flag9 = candidate2 == 0;
+						if (flag9)
+						{
+							break;
+						}
+					}
+				}
+				bool flag10 = *(noChars + num4) == 0;
+				if (flag10)
+				{
+					break;
+				}
+				*(In + num) = 0;
+				num--;
+			}
+			while (num >= 0);
+		}
+		return In;
+	}
+	internal unsafe static void dck(container.cs* heap)
+	{
+		dpj((CMyHeapLocal*)heap);
+	}
+	internal unsafe static void dcm(container.cu* item)
+	{
+		dcl((container.ct*)item);
+	}
+	internal unsafe static void ddl(guardxlib.commands.bj* param)
+	{
+		ddk((bk*)(*(int*)((byte*)param + 12)), (bk*)((byte*)param + 20));
+	}
+	/// <summary>
+	/// A missing name stores the default text and returns false.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool ddo(guardxlib.commands.bj* param, guardxlib.CParameterStore* @params)
+	{
+		char* defaultValue = (char*)(*(int*)((byte*)param + 20));
+		bk* target = (bk*)(*(int*)((byte*)param + 12));
+		sbyte* text = (sbyte*)(*(int*)((byte*)param + 8));
+		sbyte* text2 = dsj(@params, text);
+		bool flag = text2 == null;
+		bool flag2;
+		if (flag)
+		{
+			diq(target, defaultValue);
+			flag2 = false;
+		}
+		else
+		{
+			dnp(target, text2);
+			flag2 = true;
+		}
+		return flag2;
+	}
+	/// <summary>
+	/// Only the name pointer is stored, so pName has to outlive param. Byte +4 is set to 1.
+	/// </summary>
+	internal unsafe static guardxlib.commands.bj* ddu(guardxlib.commands.bj* param, sbyte* pName, char* defaultValue)
+	{
+		*((int*)param + 2) = (int)pName;
+		diq((bk*)((byte*)param + 20), defaultValue);
+		*((byte*)param + 4) = 1;
+		return param;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool def(df* array, uint nGrow)
+	{
+		// Same growth rule as dbv, for 8-byte elements.
+		bool flag = nGrow == 0U;
+		if (flag)
+		{
+			uint newSize = (uint)(*((int*)array + 1) / 4);
+			uint num = (uint)(*((int*)array + 3));
+			uint num2 = (num > newSize) ? num : newSize;
+			nGrow = num2;
+		}
+		guardxlib.commands.guardx.CVirusListActionCommand.Action* ptr = (guardxlib.commands.guardx.CVirusListActionCommand.Action*)Module1.realloc((void*)(*(int*)array), ((uint)(*((int*)array + 2)) + nGrow) * 8U);
+		bool flag2 = ptr == null;
+		bool flag3;
+		if (flag2)
+		{
+			flag3 = false;
+		}
+		else
+		{
+			*(int*)array = (int)ptr;
+			*((int*)array + 2) += (int)nGrow;
+			flag3 = true;
+		}
+		return flag3;
+	}
+	/// <summary>
+	/// Can be called again: the pointer is zeroed after free, and count and capacity always end at
+	/// 0.
+	/// </summary>
+	internal unsafe static void dek(df* array)
+	{
+		uint num = (uint)(*(int*)array);
+		bool flag = num != 0U;
+		if (flag)
+		{
+			Module1.free((void*)num);
+			*(int*)array = 0;
+		}
+		*((int*)array + 1) = 0;
+		*((int*)array + 2) = 0;
+	}
+	internal unsafe static void del(df* array)
+	{
+		dek(array);
+	}
+	/// <summary>
+	/// Same as dbu, but held LicenseRef entries are destroyed first through des.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool dep(bx* array, uint nStartCount, uint nGrowCount)
+	{
+		des(array);
+		uint num = (nGrowCount > 1U) ? nGrowCount : 1U;
+		*(int*)((byte*)array + 12) = (int)num;
+		*(int*)((byte*)array + 8) = (int)nStartCount;
+		bool flag = nStartCount != 0U;
+		if (flag)
+		{
+			void* ptr = (void*)Module1.malloc(nStartCount << 2);
+			*(int*)array = (int)ptr;
+			bool flag2 = ptr == null;
+			if (flag2)
+			{
+				*(int*)((byte*)array + 8) = 0;
+				*(int*)((byte*)array + 4) = 0;
+				return false;
+			}
+		}
+		return true;
+	}
+	/// <summary>
+	/// The slot is not cleared; des frees the whole block right after.
+	/// </summary>
+	internal unsafe static void der(guardxlib.commands.guardxservice.LicenseRef** pa)
+	{
+		guardxlib.commands.guardxservice.LicenseRef* ptr = *pa;
+		bool flag = ptr != null;
+		if (flag)
+		{
+			deq(ptr);
+			Module1.delete((void*)ptr, 40U);
+		}
+	}
+	/// <summary>
+	/// Each slot points to a LicenseRef that der destroys and deletes before the block itself is
+	/// freed. Count and capacity end at 0 even when no block was held.
+	/// </summary>
+	internal unsafe static void des(bx* array)
+	{
+		bool flag = *(int*)array != 0;
+		if (flag)
+		{
+			uint num = 0U;
+			bool flag2 = 0U < (uint)(*(int*)((byte*)array + 4));
+			if (flag2)
+			{
+				do
+				{
+					der((guardxlib.commands.guardxservice.LicenseRef**)(*(int*)array + (int)(num * 4U)));
+					num += 1U;
+				}
+				while (num < (uint)(*(int*)((byte*)array + 4)));
+			}
+			Module1.free((void*)(*(int*)array));
+			*(int*)array = 0;
+		}
+		*(int*)((byte*)array + 4) = 0;
+		*(int*)((byte*)array + 8) = 0;
+	}
+	internal unsafe static void det(bw* array)
+	{
+		des((bx*)array);
+	}
+	/// <summary>
+	/// Returns the text held by dest. pDefaultUsed may be null; otherwise it gets 1 when Default
+	/// was used.
+	/// </summary>
+	internal unsafe static sbyte* dey(guardxlib.CParameterStore* store, v* dest, sbyte* pName, sbyte* Default, bool* pDefaultUsed)
+	{
+		sbyte* text = dsj(store, pName);
+		bool flag = text == null;
+		sbyte* text2;
+		bool flag2;
+		if (flag)
+		{
+			dau(dest, Default);
+			flag2 = false;
+		}
+		else
+		{
+			dau(dest, text);
+			flag2 = true;
+		}
+		bool flag3 = pDefaultUsed != null;
+		if (flag3)
+		{
+			int num = ((!flag2) ? 1 : 0);
+			*(byte*)pDefaultUsed = (byte)num;
+		}
+		text2 = (sbyte*)(*(int*)dest);
+		return text2;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool dez(di* array, uint nGrow)
+	{
+		// Same growth rule as dbv, for 8-byte elements.
+		bool flag = nGrow == 0U;
+		if (flag)
+		{
+			uint newSize = (uint)(*((int*)array + 1) / 4);
+			uint num = (uint)(*((int*)array + 3));
+			uint num2 = (num > newSize) ? num : newSize;
+			nGrow = num2;
+		}
+		guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef* ptr = (guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef*)Module1.realloc((void*)(*(int*)array), ((uint)(*((int*)array + 2)) + nGrow) * 8U);
+		bool flag2 = ptr == null;
+		bool flag3;
+		if (flag2)
+		{
+			flag3 = false;
+		}
+		else
+		{
+			*(int*)array = (int)ptr;
+			*((int*)array + 2) += (int)nGrow;
+			flag3 = true;
+		}
+		return flag3;
+	}
+	/// <summary>
+	/// Appends a copy of NewElement and returns its index. Capacity is checked before the slot at
+	/// count is written.
+	/// </summary>
+	internal unsafe static uint dfb(di* array, guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef* NewElement)
+	{
+		bool flag = (uint)(*((int*)array + 1)) >= (uint)(*((int*)array + 2));
+		if (flag)
+		{
+			dez(array, 0U);
+		}
+		dfa((guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef*)(*((int*)array + 1) * 8 + *(int*)array), NewElement);
+		uint num = (uint)(*((int*)array + 1));
+		uint result = num;
+		*((int*)array + 1) = (int)num + 1;
+		return result;
+	}
+	/// <summary>
+	/// Elements are 8 bytes wide, and each goes to dff first.
+	/// </summary>
+	internal unsafe static void dfg(di* array)
+	{
+		bool flag = *(int*)array != 0;
+		if (flag)
+		{
+			uint num = 0U;
+			bool flag2 = 0U < (uint)(*((int*)array + 1));
+			if (flag2)
+			{
+				do
+				{
+					dff((guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef*)(*(int*)array + (int)(num * 8U)));
+					num += 1U;
+				}
+				while (num < (uint)(*((int*)array + 1)));
+			}
+			Module1.free((void*)(*(int*)array));
+			*(int*)array = 0;
+		}
+		*((int*)array + 1) = 0;
+		*((int*)array + 2) = 0;
+	}
+	internal unsafe static void dfh(di* array)
+	{
+		dfg(array);
+	}
+	/// <summary>
+	/// Parses an unsigned decimal with one optional '+'. A '-', any non-digit or an empty string
+	/// fails. dest is written only on success. Values beyond uint wrap modulo 2^32 instead of
+	/// failing. "+42" gives 42.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool dfo(sbyte* text, uint* dest)
+	{
+		sbyte ch = *text;
+		bool flag = ch == 45;
+		if (flag)
+		{
+			return false;
+		}
+		bool flag2 = ch == 43;
+		if (flag2)
+		{
+			text++;
+		}
+		ch = *text;
+		bool flag3 = ch >= 48 && ch <= 57;
+		if (flag3)
+		{
+			uint num = 0U;
+			while (ch != 0)
+			{
+				bool flag4 = ch < 48 || ch > 57;
+				if (flag4)
+				{
+					return false;
+				}
+				// Unsigned arithmetic, so subtracting 48 after the add gives the same result as
+				// adding the digit value.
+				num = (uint)ch + num * 10U - 48U;
+				text++;
+				ch = *text;
+			}
+			*dest = num;
+			return true;
+		}
+		return false;
+	}
+	/// <summary>
+	/// param holds the name at +8, the target pointer at +12 and the default at +20. A missing name
+	/// stores the default and returns false. A present name returns the parse result and leaves the
+	/// target unchanged if parsing fails, so false alone does not tell the two cases apart.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool dfp(guardxlib.commands.bp* param, guardxlib.CParameterStore* @params)
+	{
+		uint* ptr = (uint*)(*((int*)param + 3));
+		uint num = (uint)(*((int*)param + 5));
+		sbyte* text = (sbyte*)(*((int*)param + 2));
+		sbyte* text2 = dsj(@params, text);
+		byte result;
+		if (text2 == null)
+		{
+			*ptr = num;
+			result = 0;
+		}
+		else
+		{
+			result = (byte)(dfo(text2, ptr) ? 1 : 0);
+		}
+		return result != 0;
+	}
+	/// <summary>
+	/// Copies source into a fresh 608-byte block. If dgf throws, the finally block frees it, so the
+	/// size given to delete must match the one given to new. Returns null when allocation fails.
+	/// </summary>
+	internal unsafe static guardxlib.commands.guardx.CAddLicenseCommand2* dgg(guardxlib.commands.guardx.CAddLicenseCommand2* source, [MarshalAs(UnmanagedType.U1)] bool fGenerateNewId)
+	{
+		guardxlib.commands.guardx.CAddLicenseCommand2* ptr = (guardxlib.commands.guardx.CAddLicenseCommand2*)Module1.@new(608U);
+		bool flag = false;
+		guardxlib.commands.guardx.CAddLicenseCommand2* result;
+		try
+		{
+			bool flag2 = ptr != null;
+			if (flag2)
+			{
+				result = dgf(ptr, source, fGenerateNewId);
+				flag = true;
+			}
+			else
+			{
+				result = null;
+				flag = true;
+			}
+		}
+		finally
+		{
+			bool flag3 = !flag;
+			if (flag3)
+			{
+				Module1.delete((void*)ptr, 608U);
+			}
+		}
+		return result;
+	}
+	/// <summary>
+	/// Returns true only when both the pipe command and the string list at +440 were read.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool dgs(guardxlib.commands.guardx.CGetConfigFileCommand* command, GuardxPipe* @in)
+	{
+		dhr((container.dq*)(*(int*)((byte*)command + 440)));
+		bool result = false;
+		bool flag = fai((guardxlib.commands.internal_.CGuardxPipeCommand*)command, @in);
+		if (flag)
+		{
+			container.dq* daveStringList = (container.dq*)(*(int*)((byte*)command + 440));
+			bool flag2 = faj((CMyStream*)((byte*)@in + 28), daveStringList);
+			if (flag2)
+			{
+				result = true;
+			}
+		}
+		return result;
+	}
+	/// <summary>
+	/// Walks the list from the head at +84. Each node links to the next at offset 0 and holds its
+	/// text at offset 8, and list order is kept.
+	/// </summary>
+	internal unsafe static List<string> dgy(container.dq* daveStringList)
+	{
+		List<string> list = new List<string>();
+		NODE* ptr = (NODE*)(*(int*)((byte*)daveStringList + 84));
+		bool flag = ptr != null;
+		if (flag)
+		{
+			do
+			{
+				list.Add(dnq((sbyte*)ptr + 8));
+				ptr = (NODE*)(*(int*)ptr);
+			}
+			while (ptr != null);
+		}
+		return list;
+	}
+	internal unsafe static void dhq(container.dq* target, container.dq* l)
+	{
+		NODE* ptr = (NODE*)(*(int*)((byte*)l + 84));
+		bool flag = ptr != null;
+		if (flag)
+		{
+			do
+			{
+				sbyte* text = (sbyte*)ptr + 8;
+				// The next link is read before the text is handed to target.
+				ptr = (NODE*)(*(int*)ptr);
+				dpn((container.fn*)target, dpo(target, text, uint.MaxValue));
+			}
+			while (ptr != null);
+		}
+	}
+	/// <summary>
+	/// Same pattern as dgg with a 596-byte block.
+	/// </summary>
+	internal unsafe static guardxlib.commands.guardx.CStartScanCommand2* dht(guardxlib.commands.guardx.CStartScanCommand2* source, [MarshalAs(UnmanagedType.U1)] bool fGenerateNewId)
+	{
+		guardxlib.commands.guardx.CStartScanCommand2* ptr = (guardxlib.commands.guardx.CStartScanCommand2*)Module1.@new(596U);
+		bool flag = false;
+		guardxlib.commands.guardx.CStartScanCommand2* result;
+		try
+		{
+			bool flag2 = ptr != null;
+			if (flag2)
+			{
+				result = dhs(ptr, source, fGenerateNewId);
+				flag = true;
+			}
+			else
+			{
+				result = null;
+				flag = true;
+			}
+		}
+		finally
+		{
+			bool flag3 = !flag;
+			if (flag3)
+			{
+				Module1.delete((void*)ptr, 596U);
+			}
+		}
+		return result;
+	}
+	internal unsafe static void dhv(guardxlib.commands.CStringListParam* param)
+	{
+		dhr((container.dq*)(*(int*)((byte*)param + 8)));
+	}
+	internal unsafe static void dig(guardxlib.commands.guardxservice.CGetSupportfileCommand* command)
+	{
+		fal((guardxlib.commands.internal_.CGuardxPipeCommand*)command, (guardxlib.commands.CBinaryParam*)((byte*)command + 432));
+		guardxlib.commands.CReturnMessages* ptr = (guardxlib.commands.CReturnMessages*)((byte*)command + 52);
+		// Progress messages are queued in this order.
+		fau(ptr, guardxlib.commands.StdReturnValue.ContinueProcessing, guardxlib.i18n.StringId._GuardXService_GetSupportfilesCommand_progressCompressing);
+		fau(ptr, guardxlib.commands.StdReturnValue.ContinueProcessing, guardxlib.i18n.StringId._GuardXService_GetSupportfilesCommand_progressCreating);
+	}
+	/// <summary>
+	/// Same as dfp, with dsk parsing into the permission value.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool djh(guardxlib.commands.bl* param, guardxlib.CParameterStore* @params)
+	{
+		guardxlib.commands.guardxservice.EPERMISSION* ptr = (guardxlib.commands.guardxservice.EPERMISSION*)(*((int*)param + 3));
+		uint num = (uint)(*((int*)param + 5));
+		sbyte* text = (sbyte*)(*((int*)param + 2));
+		sbyte* text2 = dsj(@params, text);
+		byte result;
+		if (text2 == null)
+		{
+			*(int*)ptr = (int)num;
+			result = 0;
+		}
+		else
+		{
+			result = (byte)(dsk(text2, (int*)ptr) ? 1 : 0);
+		}
+		return result != 0;
+	}
+	/// <summary>
+	/// Same rules as dfo for ulong, wrapping modulo 2^64.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool djv(sbyte* text, ulong* dest)
+	{
+		sbyte ch = *text;
+		bool flag = ch == 45;
+		if (flag)
+		{
+			return false;
+		}
+		bool flag2 = ch == 43;
+		if (flag2)
+		{
+			text++;
+		}
+		ch = *text;
+		bool flag3 = ch >= 48 && ch <= 57;
+		if (flag3)
+		{
+			ulong num = 0UL;
+			while (ch != 0)
+			{
+				bool flag4 = ch < 48 || ch > 57;
+				if (flag4)
+				{
+					return false;
+				}
+				num = (ulong)((long)(ch - 48)) + num * 10UL;
+				text++;
+				ch = *text;
+			}
+			*dest = num;
+			return true;
+		}
+		return false;
+	}
+	/// <summary>
+	/// The 64-bit default sits at +24 rather than +20.
+	/// </summary>
+	internal unsafe static guardxlib.commands.bs* djz(guardxlib.commands.bs* param, sbyte* pName, ulong defaultValue)
+	{
+		*((int*)param + 2) = (int)pName;
+		*(long*)((byte*)param + 24) = (long)defaultValue;
+		*((byte*)param + 4) = 1;
+		return param;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool dkh(el* array, uint nStartCount, uint nGrowCount)
+	{
+		dku(array);
+		uint num = (nGrowCount > 1U) ? nGrowCount : 1U;
+		*(int*)((byte*)array + 12) = (int)num;
+		*(int*)((byte*)array + 8) = (int)nStartCount;
+		bool flag = nStartCount != 0U;
+		if (flag)
+		{
+			void* ptr = (void*)Module1.malloc(nStartCount << 2);
+			*(int*)array = (int)ptr;
+			bool flag2 = ptr == null;
+			if (flag2)
+			{
+				*(int*)((byte*)array + 8) = 0;
+				*(int*)((byte*)array + 4) = 0;
+				return false;
+			}
+		}
+		return true;
+	}
+	internal unsafe static void dko(eg* array)
+	{
+		uint num = (uint)(*(int*)array);
+		bool flag = num != 0U;
+		if (flag)
+		{
+			Module1.free((void*)num);
+			*(int*)array = 0;
+		}
+		*((int*)array + 1) = 0;
+		*((int*)array + 2) = 0;
+	}
+	internal unsafe static void dkp(eg* array)
+	{
+		dko(array);
+	}
+	internal unsafe static void dkq(ei* array)
+	{
+		uint num = (uint)(*(int*)array);
+		bool flag = num != 0U;
+		if (flag)
+		{
+			Module1.free((void*)num);
+			*(int*)array = 0;
+		}
+		*((int*)array + 1) = 0;
+		*((int*)array + 2) = 0;
+	}
+	internal unsafe static void dkr(ei* array)
+	{
+		dkq(array);
+	}
+	internal unsafe static void dku(el* array)
+	{
+		uint num = (uint)(*(int*)array);
+		bool flag = num != 0U;
+		if (flag)
+		{
+			Module1.free((void*)num);
+			*(int*)array = 0;
+		}
+		*((int*)array + 1) = 0;
+		*((int*)array + 2) = 0;
+	}
+	internal unsafe static void dkv(el* array)
+	{
+		dku(array);
+	}
+	/// <summary>
+	/// Same pattern as dgg with a 452-byte block.
+	/// </summary>
+	internal unsafe static guardxlib.commands.guardx.CCleanBadlistCommand* dls(guardxlib.commands.guardx.CCleanBadlistCommand* source, [MarshalAs(UnmanagedType.U1)] bool fGenerateNewId)
+	{
+		guardxlib.commands.guardx.CCleanBadlistCommand* ptr = (guardxlib.commands.guardx.CCleanBadlistCommand*)Module1.@new(452U);
+		bool flag = false;
+		guardxlib.commands.guardx.CCleanBadlistCommand* result;
+		try
+		{
+			bool flag2 = ptr != null;
+			if (flag2)
+			{
+				result = dlr(ptr, source, fGenerateNewId);
+				flag = true;
+			}
+			else
+			{
+				result = null;
+				flag = true;
+			}
+		}
+		finally
+		{
+			bool flag3 = !flag;
+			if (flag3)
+			{
+				Module1.delete((void*)ptr, 452U);
+			}
+		}
+		return result;
+	}
+	/// <summary>
+	/// Copies the value at +16 of the input pipe into the command at +432 before the shared
+	/// handling.
+	/// </summary>
+	internal unsafe static void dly(guardxlib.commands.es* command, GuardxPipe* @in, GuardxPipe* @out, guardxlib.CGuardxSessionContext* context)
+	{
+		*(int*)((byte*)command + 432) = *(int*)((byte*)@in + 16);
+		fca((guardxlib.commands.internal_.CGuardxPipeCommand*)command, @in, @out, context);
+	}
+	internal unsafe static void dlz(guardxlib.commands.es* command, GuardxPipe* @in, GuardxPipe* @out, guardxlib.CGuardxSessionContext* context)
+	{
+		*(int*)((byte*)command + 432) = *(int*)((byte*)@in + 16);
+		fcb((guardxlib.commands.internal_.CGuardxPipeCommand*)command, @in, @out, context);
+	}
+	/// <summary>
+	/// Same pattern as dgg with a 456-byte block.
+	/// </summary>
+	internal unsafe static guardxlib.commands.guardx.CCleanSystemCommand* dmd(guardxlib.commands.guardx.CCleanSystemCommand* source, [MarshalAs(UnmanagedType.U1)] bool fGenerateNewId)
+	{
+		guardxlib.commands.guardx.CCleanSystemCommand* ptr = (guardxlib.commands.guardx.CCleanSystemCommand*)Module1.@new(456U);
+		bool flag = false;
+		guardxlib.commands.guardx.CCleanSystemCommand* result;
+		try
+		{
+			bool flag2 = ptr != null;
+			if (flag2)
+			{
+				result = dmc(ptr, source, fGenerateNewId);
+				flag = true;
+			}
+			else
+			{
+				result = null;
+				flag = true;
+			}
+		}
+		finally
+		{
+			bool flag3 = !flag;
+			if (flag3)
+			{
+				Module1.delete((void*)ptr, 456U);
+			}
+		}
+		return result;
+	}
+	internal unsafe static guardxlib.commands.dx* dnc(guardxlib.commands.dx* param, sbyte* pName, sbyte* defaultValue)
+	{
+		*((int*)param + 2) = (int)pName;
+		dau((v*)((byte*)param + 20), defaultValue);
+		*((byte*)param + 4) = 1;
+		return param;
+	}
+	/// <summary>
+	/// Returns a pointer into Path just past the last '\', '/' or ':', or Path itself when there is
+	/// none. "C:\dir\file.txt" gives "file.txt", and a trailing separator gives an empty tail.
+	/// </summary>
+	internal unsafe static sbyte* dni(sbyte* Path)
+	{
+		sbyte* end = Path;
+		while (*end != 0)
+		{
+			end++;
+		}
+		uint num = (uint)(end - Path);
+		bool flag = num != 0U;
+		if (flag)
+		{
+			// Starting one before Path lets num index the character just before the returned
+			// position.
+			sbyte* ptr = Path - 1;
+			do
+			{
+				sbyte ch = *(ptr + num);
+				bool flag2 = ch == 92 || ch == 47 || ch == 58;
+				if (flag2)
+				{
+					break;
+				}
+				num -= 1U;
+			}
+			while (num != 0U);
+		}
+		return Path + num;
+	}
+	/// <summary>
+	/// Cuts Path in place at the last separator and leaves it unchanged when none is found. bAfter
+	/// keeps the separator: "dir\file" becomes "dir\" with true and "dir" with false. The first
+	/// character is never examined.
+	/// </summary>
+	internal unsafe static sbyte* dnj(sbyte* Path, [MarshalAs(UnmanagedType.U1)] bool bAfter)
+	{
+		sbyte* end = Path;
+		while (*end != 0)
+		{
+			end++;
+		}
+		uint num = (uint)(end - Path);
+		bool flag = num != 0U;
+		if (flag)
+		{
+			bool found = false;
+			do
+			{
+				sbyte ch = *(Path + num);
+				if (ch == 92)
+				{
+					found = true;
+					break;
+				}
+				// A slash that follows a space or tab is taken as the start of a switch such as "
+				// /x", not as a path separator.
+				if (ch == 47)
+				{
+					sbyte previous = *(Path + num - 1);
+					if (previous != 32 && previous != 9)
+					{
+						found = true;
+						break;
+					}
+				}
+				num -= 1U;
+			}
+			while (num != 0U);
+			if (found)
+			{
+				bool flag2 = bAfter;
+				if (flag2)
+				{
+					*(Path + num + 1) = 0;
+				}
+				else
+				{
+					*(Path + num) = 0;
+				}
+			}
+		}
+		return Path;
+	}
+	/// <summary>
+	/// Decodes one UTF-8 code point, where l is the number of bytes readable. Returns the bytes
+	/// consumed. It returns 0 at the terminator or when l cuts the sequence short. A bad lead or
+	/// continuation byte gives 1 with *uc = 0, so the caller advances one byte.
+	/// </summary>
+	internal unsafe static uint dnm(uint* uc, byte* s, uint l)
+	{
+		uint num = (uint)(*s);
+		*uc = num;
+		bool flag = num == 0U;
+		uint result;
+		if (flag)
+		{
+			result = 0U;
+		}
+		else
+		{
+			bool flag2 = num < 128U;
+			if (flag2)
+			{
+				result = 1U;
+			}
+			else
+			{
+				// 0x80..0xBF are continuation bytes, and 0xC0 and 0xC1 can only start overlong
+				// two-byte forms, so all of them are rejected as leads.
+				bool flag3 = num < 194U;
+				if (flag3)
+				{
+					*uc = 0U;
+					result = 1U;
+				}
+				else
+				{
+					bool flag4 = num < 224U;
+					if (flag4)
+					{
+						bool flag5 = l < 2U;
+						if (flag5)
+						{
+							*uc = 0U;
+							result = 0U;
+						}
+						else
+						{
+							byte second = *(s + 1);
+							bool flag6 = (second & 192) != 128;
+							if (flag6)
+							{
+								*uc = 0U;
+								result = 1U;
+							}
+							else
+							{
+								*uc = (uint)((second & 63) | (((int)num & 31) << 6));
+								result = 2U;
+							}
+						}
+					}
+					else
+					{
+						bool flag7 = num < 240U;
+						if (flag7)
+						{
+							bool flag8 = l < 3U;
+							if (flag8)
+							{
+								*uc = 0U;
+								result = 0U;
+							}
+							else
+							{
+								byte second2 = *(s + 1);
+								bool flag9 = (second2 & 192) == 128;
+								if (flag9)
+								{
+									byte third = *(s + 2);
+									bool flag10 = (third & 192) == 128;
+									if (flag10)
+									{
+										*uc = (uint)(((second2 & 63) + ((int)num & 15) * 64) * 64 + (third & 63));
+										result = 3U;
+										return result;
+									}
+								}
+								*uc = 0U;
+								result = 1U;
+							}
+						}
+						else
+						{
+							// Leads above 0xF4 would encode values past 0x10FFFF.
+							bool flag11 = num <= 244U;
+							if (flag11)
+							{
+								bool flag12 = l < 4U;
+								if (flag12)
+								{
+									*uc = 0U;
+									result = 0U;
+									return result;
+								}
+								byte second3 = *(s + 1);
+								bool flag13 = (second3 & 192) == 128;
+								if (flag13)
+								{
+									byte third2 = *(s + 2);
+									bool flag14 = (third2 & 192) == 128;
+									if (flag14)
+									{
+										byte fourth = *(s + 3);
+										bool flag15 = (fourth & 192) == 128;
+										if (flag15)
+										{
+											*uc = (uint)((((second3 & 63) + ((int)num & 7) * 64) * 64 + (third2 & 63)) * 64 + (fourth & 63));
+											result = 4U;
+											return result;
+										}
+									}
+								}
+							}
+							*uc = 0U;
+							result = 1U;
+						}
+					}
+				}
+			}
+		}
+		return result;
+	}
+	/// <summary>
+	/// Encodes uc as UTF-16 into d, which needs room for two units, and returns the units written.
+	/// It returns 0, writing nothing, for code point 0 and for values above 0x10FFFF.
+	/// </summary>
+	internal unsafe static uint dnn(uint uc, ushort* d)
+	{
+		bool flag = uc == 0U;
+		uint result;
+		if (flag)
+		{
+			result = 0U;
+		}
+		else
+		{
+			bool flag2 = uc < 65536U;
+			if (flag2)
+			{
+				*d = (ushort)uc;
+				result = 1U;
+			}
+			else
+			{
+				bool flag3 = uc <= 1114111U;
+				if (flag3)
+				{
+					// 0x1F600 becomes 0xF600 here, giving D83D DE00.
+					uc -= 65536U;
+					*d = (ushort)((uc >> 10 & 1023U) | 55296U);
+					*(d + 1) = (ushort)((uc & 1023U) | 56320U);
+					result = 2U;
+				}
+				else
+				{
+					result = 0U;
+				}
+			}
+		}
+		return result;
+	}
+	internal unsafe static void dnz(bu* array)
+	{
+		uint num = (uint)(*(int*)array);
+		bool flag = num != 0U;
+		if (flag)
+		{
+			Module1.free((void*)num);
+			*(int*)array = 0;
+		}
+		*((int*)array + 1) = 0;
+		*((int*)array + 2) = 0;
+	}
+	internal unsafe static void doa(bu* array)
+	{
+		dnz(array);
+	}
+	/// <summary>
+	/// Elements are 52 bytes wide, and each is passed to dof before the block is freed.
+	/// </summary>
+	internal unsafe static void dog(ey* array)
+	{
+		bool flag = *(int*)array != 0;
+		if (flag)
+		{
+			uint num = 0U;
+			bool flag2 = 0U < (uint)(*((int*)array + 1));
+			if (flag2)
+			{
+				int num2 = 0;
+				do
+				{
+					dof(num2 + *(int*)array);
+					num += 1U;
+					num2 += 52;
+				}
+				while (num < (uint)(*((int*)array + 1)));
+			}
+			Module1.free((void*)(*(int*)array));
+			*(int*)array = 0;
+		}
+		*((int*)array + 1) = 0;
+		*((int*)array + 2) = 0;
+	}
+	internal unsafe static void doh(ey* array)
+	{
+		dog(array);
+	}
+	internal unsafe static void doj(guardxlib.commands.bm* param)
+	{
+		dot((bn*)((byte*)param + 8));
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool dom(sbyte* text, uint* dest)
+	{
+		sbyte ch = *text;
+		bool flag = ch == 45;
+		if (flag)
+		{
+			return false;
+		}
+		bool flag2 = ch == 43;
+		if (flag2)
+		{
+			text++;
+		}
+		ch = *text;
+		bool flag3 = ch >= 48 && ch <= 57;
+		if (flag3)
+		{
+			uint num = 0U;
+			while (ch != 0)
+			{
+				bool flag4 = ch < 48 || ch > 57;
+				if (flag4)
+				{
+					return false;
+				}
+				num = (uint)ch + num * 10U - 48U;
+				text++;
+				ch = *text;
+			}
+			*dest = num;
+			return true;
+		}
+		return false;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool don(bn* array, uint nGrow)
+	{
+		// Same growth rule as dbv, for 4-byte elements.
+		bool flag = nGrow == 0U;
+		if (flag)
+		{
+			uint newSize = (uint)(*((int*)array + 1) / 4);
+			uint num = (uint)(*((int*)array + 3));
+			uint num2 = (num > newSize) ? num : newSize;
+			nGrow = num2;
+		}
+		uint* ptr = (uint*)Module1.realloc((void*)(*(int*)array), ((uint)(*((int*)array + 2)) + nGrow) * 4U);
+		bool flag2 = ptr == null;
+		bool flag3;
+		if (flag2)
+		{
+			flag3 = false;
+		}
+		else
+		{
+			*(int*)array = (int)ptr;
+			*((int*)array + 2) += (int)nGrow;
+			flag3 = true;
+		}
+		return flag3;
+	}
+	internal unsafe static void dot(bn* array)
+	{
+		uint num = (uint)(*(int*)array);
+		bool flag = num != 0U;
+		if (flag)
+		{
+			Module1.free((void*)num);
+			*(int*)array = 0;
+		}
+		*((int*)array + 1) = 0;
+		*((int*)array + 2) = 0;
+	}
+	internal unsafe static void dou(bn* array)
+	{
+		dot(array);
+	}
+}
