@@ -130,7 +130,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DeleteTaskSpec(guardxlib.commands.TaskSpec** pa)
     {
-        guardxlib.commands.TaskSpec* spec = *pa;
+        guardxlib.commands.TaskSpec* spec = (guardxlib.commands.TaskSpec*)(*(int*)pa);
         if (spec != null)
         {
             ega(spec);
@@ -598,7 +598,7 @@ internal partial class Module1
     
     internal static unsafe void DeleteChangeLogEntry(guardxlib.commands.ismx.admin.ChangeLogEntry** pa)
     {
-        guardxlib.commands.ismx.admin.ChangeLogEntry* entry = *pa;
+        guardxlib.commands.ismx.admin.ChangeLogEntry* entry = (guardxlib.commands.ismx.admin.ChangeLogEntry*)(*(int*)pa);
         if (entry != null)
         {
             ekd(entry);
@@ -739,7 +739,7 @@ internal partial class Module1
     
     internal static unsafe void DeleteLicenseInfo(guardxlib.commands.ismx.admin.LicenseInfo2** pa)
     {
-        guardxlib.commands.ismx.admin.LicenseInfo2* info = *pa;
+        guardxlib.commands.ismx.admin.LicenseInfo2* info = (guardxlib.commands.ismx.admin.LicenseInfo2*)(*(int*)pa);
         if (info != null)
         {
             elz(info);

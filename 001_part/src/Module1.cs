@@ -58,7 +58,10 @@ internal partial class Module1
     }
 
 
-   internal static unsafe void delete(void* block, void* size) { }
+   internal static unsafe void delete(void* block, void* size)
+    {
+        free(block);
+    }
 
 
    internal static unsafe void dpr(guardxlib.commands.comm.host.fs* self)
@@ -763,7 +766,7 @@ internal partial class Module1
     {
         if ((uint)(*(int*)((nint)self + 4)) >= (uint)(*(int*)((nint)self + 8)))
         {
-            eeu(self, 0U);
+            GrowChartOptionsArray(self, 0U);
         }
         ChartOptionsStruct** slot = (ChartOptionsStruct**)(*(int*)((nint)self + 4) * 4 + *(int*)self);
         ChartOptionsStruct* ptr2 = (ChartOptionsStruct*)@new(64U);
@@ -1105,7 +1108,7 @@ internal partial class Module1
     )]
    internal static unsafe bool edp(hw* self, uint nStartCount, uint _nGrowCount)
     {
-        ehl(self);
+        RemoveAllInts(self);
         if (_nGrowCount > 1U)
         {
             *(int*)((nint)self + 12) = (int)_nGrowCount;
@@ -1185,6 +1188,837 @@ internal partial class Module1
    internal static unsafe void eeh(ix* self)
     {
         eeg((iy*)self);
+    }
+
+
+   // Arrays of plain elements own nothing but their buffer, which RemoveAllInts frees.
+   internal static unsafe void dqr(fa* self)
+    {
+        RemoveAllInts((hw*)self);
+    }
+
+
+   internal static unsafe void dqt(go* self)
+    {
+        RemoveAllInts((hw*)self);
+    }
+
+
+   internal static unsafe void dzw(jb* self)
+    {
+        RemoveAllInts((hw*)self);
+    }
+
+
+   internal static unsafe void dte(ha* self)
+    {
+        RemoveAllInts((hw*)self);
+    }
+
+
+   internal static unsafe void dtf(hc* self)
+    {
+        RemoveAllInts((hw*)self);
+    }
+
+
+   internal static unsafe void eam(jd* self)
+    {
+        RemoveAllInts((hw*)self);
+    }
+
+
+   // Arrays of 4-byte slots that each own one block (an element, or a v string's text): ecr
+   // frees the block of every slot through ecq, then the buffer.
+   internal static unsafe void eeg(iy* self)
+    {
+        ecr((jh*)self);
+    }
+
+
+   internal static unsafe void efd(iv* self)
+    {
+        ecr((jh*)self);
+    }
+
+
+   internal static unsafe void esk(jv* self)
+    {
+        ecr((jh*)self);
+    }
+
+
+   internal static unsafe void eha(hz* self)
+    {
+        ecr((jh*)self);
+    }
+
+
+   // Slot destroyers: each is given a slot's address and frees the block the slot points to.
+   internal static unsafe void ecq(int slot)
+    {
+        free(*(int*)slot);
+    }
+
+
+   internal static unsafe void egj(int slot)
+    {
+        free(*(int*)slot);
+    }
+
+
+   internal static unsafe void eio(int slot)
+    {
+        free(*(int*)slot);
+    }
+
+
+   internal static unsafe void eld(int slot)
+    {
+        free(*(int*)slot);
+    }
+
+
+   // Elements whose fields own nothing, so their destructors release nothing.
+   internal static unsafe void dqg(int self) { }
+
+
+   internal static unsafe void dof(int self) { }
+
+
+   internal static unsafe void dut(SingleChartData* self) { }
+
+
+   internal static unsafe void ega(guardxlib.commands.TaskSpec* self) { }
+
+
+   internal static unsafe void ekd(guardxlib.commands.ismx.admin.ChangeLogEntry* self) { }
+
+
+   internal static unsafe void elz(guardxlib.commands.ismx.admin.LicenseInfo2* self) { }
+
+
+   internal static unsafe void deq(guardxlib.commands.guardxservice.LicenseRef* self) { }
+
+
+   internal static unsafe void dff(guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef* self) { }
+
+
+   internal static unsafe void dcl(container.ct* self) { }
+
+
+   internal static unsafe void dpq(fq* self) { }
+
+
+   internal static unsafe void dpv(guardxlib.commands.comm.host.fv* self) { }
+
+
+   // Element copies, byte for byte.
+   internal static unsafe ChartOptionsStruct* dvb(ChartOptionsStruct* self, ChartOptionsStruct* source)
+    {
+        return (ChartOptionsStruct*)memmove(self, source, 64U);
+    }
+
+
+   internal static unsafe FileShareStruct* edr(FileShareStruct* self, FileShareStruct* source)
+    {
+        return (FileShareStruct*)memmove(self, source, 32U);
+    }
+
+
+   internal static unsafe guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef* dfa(guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef* self, guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef* source)
+    {
+        return (guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef*)memmove(self, source, 8U);
+    }
+
+
+   internal static unsafe void eav(int self, guardxlib.commands.ismx.admin.Action* source)
+    {
+        memmove((void*)self, source, 12U);
+    }
+
+
+   internal static unsafe void fce(int block)
+    {
+        free(block);
+    }
+
+
+   private static unsafe uint TextLength(sbyte* text)
+    {
+        uint length = 0U;
+        while (text[length] != 0)
+        {
+            length++;
+        }
+        return length;
+    }
+
+
+   /// <summary>
+   /// Assigns a copy of text (null empties the string) and frees the text held before.
+   /// </summary>
+   internal static unsafe void dau(v* self, sbyte* text)
+    {
+        void* copy = null;
+        if (text != null)
+        {
+            uint size = TextLength(text) + 1U;
+            copy = memmove(malloc(size), text, size);
+        }
+        free(*(int*)self);
+        *(int*)self = (int)copy;
+    }
+
+
+   /// <summary>
+   /// Assigns a copy of the UTF-16 text (null empties the string) and frees the text held before.
+   /// </summary>
+   internal static unsafe void diq(bk* self, char* text)
+    {
+        void* copy = null;
+        if (text != null)
+        {
+            uint size = (uint)new string(text).Length * 2U + 2U;
+            copy = memmove(malloc(size), text, size);
+        }
+        free(*(int*)self);
+        *(int*)self = (int)copy;
+    }
+
+
+   /// <summary>
+   /// Assigns the UTF-16 form of UTF-8 text. Bytes that dnm rejects are left out.
+   /// </summary>
+   internal static unsafe void dnp(bk* self, sbyte* text)
+    {
+        uint length = TextLength(text);
+        ushort* wide = (ushort*)malloc(length * 2U + 2U);
+        uint count = 0U;
+        uint uc;
+        uint consumed;
+        while ((consumed = dnm(&uc, (byte*)text, length)) != 0U)
+        {
+            count += dnn(uc, wide + count);
+            text += consumed;
+            length -= consumed;
+        }
+        wide[count] = 0;
+        free(*(int*)self);
+        *(int*)self = (int)wide;
+    }
+
+
+   internal static unsafe void ddk(bk* self, bk* source)
+    {
+        diq(self, (char*)(*(int*)source));
+    }
+
+
+   internal static unsafe string dnq(sbyte* text)
+    {
+        return System.Runtime.InteropServices.Marshal.PtrToStringUTF8((nint)text);
+    }
+
+
+   /// <summary>
+   /// Whole-text equality; ignoreCase folds the ASCII letters.
+   /// </summary>
+   [return: System.Runtime.InteropServices.MarshalAs(
+        System.Runtime.InteropServices.UnmanagedType.U1
+    )]
+   internal static unsafe bool dtj(sbyte* text, sbyte* other, [System.Runtime.InteropServices.MarshalAs(
+        System.Runtime.InteropServices.UnmanagedType.U1
+    )] bool ignoreCase)
+    {
+        for (; ; text++, other++)
+        {
+            int a = *text;
+            int b = *other;
+            if (ignoreCase)
+            {
+                a = (a >= 65 && a <= 90) ? a + 32 : a;
+                b = (b >= 65 && b <= 90) ? b + 32 : b;
+            }
+            if (a != b)
+            {
+                return false;
+            }
+            if (a == 0)
+            {
+                return true;
+            }
+        }
+    }
+
+
+   /// <summary>
+   /// A node from the list's heap holding the first len characters of text (uint.MaxValue: all of
+   /// it), NUL-terminated. The heap at +0 holds the newest block, and each block starts with a
+   /// link to the one before; the node follows (+0 next, +4 length, +8 text).
+   /// </summary>
+   internal static unsafe NODE* dpo(container.dq* self, sbyte* text, uint len)
+    {
+        if (len == uint.MaxValue)
+        {
+            len = TextLength(text);
+        }
+        int block = (int)malloc(len + 13U);
+        *(int*)block = *(int*)self;
+        *(int*)self = block;
+        NODE* node = (NODE*)(block + 4);
+        *(int*)node = 0;
+        *(int*)((nint)node + 4) = (int)len;
+        memmove((void*)((nint)node + 8), text, len);
+        *(sbyte*)((nint)node + 8 + len) = 0;
+        return node;
+    }
+
+
+   /// <summary>
+   /// Appends node after the tail (+88) and counts it (+92).
+   /// </summary>
+   internal static unsafe void dpn(container.fn* self, NODE* node)
+    {
+        int tail = *(int*)((nint)self + 88);
+        if (tail != 0)
+        {
+            *(int*)tail = (int)node;
+        }
+        else
+        {
+            *(int*)((nint)self + 84) = (int)node;
+        }
+        *(int*)((nint)self + 88) = (int)node;
+        *(int*)((nint)self + 92) = *(int*)((nint)self + 92) + 1;
+    }
+
+
+   /// <summary>
+   /// Frees every block the heap handed out.
+   /// </summary>
+   internal static unsafe void dpj(CMyHeapLocal* self)
+    {
+        int block = *(int*)self;
+        while (block != 0)
+        {
+            int previous = *(int*)block;
+            free(block);
+            block = previous;
+        }
+        *(int*)self = 0;
+    }
+
+
+   /// <summary>
+   /// Releases every node and leaves an empty list that takes new ones.
+   /// </summary>
+   internal static unsafe void dpl(container.fn* self)
+    {
+        dpj((CMyHeapLocal*)self);
+        *(int*)((nint)self + 84) = 0;
+        *(int*)((nint)self + 88) = 0;
+        *(int*)((nint)self + 92) = 0;
+    }
+
+
+   internal static unsafe void dhr(container.dq* self)
+    {
+        dpl((container.fn*)self);
+    }
+
+
+   /// <summary>
+   /// Reads the whole open file and adds its lines, empty ones left out. Returns how many it added.
+   /// </summary>
+   internal static unsafe uint dst(container.dq* self, void* handle)
+    {
+        uint size = GetFileSize(handle, null);
+        sbyte* buffer = (sbyte*)malloc(size + 1U);
+        uint read = 0U;
+        ReadFile(handle, buffer, size, &read, null);
+        buffer[read] = 0;
+        uint added;
+        fixed (byte* delimiters = "\r\n"u8)
+        {
+            added = dta(self, buffer, (sbyte*)delimiters, null, true);
+        }
+        free(buffer);
+        return added;
+    }
+
+
+   /// <summary>
+   /// The store is a list of name=value entries. Returns the value of the first entry named pName,
+   /// or null when there is none.
+   /// </summary>
+   internal static unsafe sbyte* dsj(guardxlib.CParameterStore* self, sbyte* pName)
+    {
+        for (NODE* node = (NODE*)(*(int*)((nint)self + 84)); node != null; node = (NODE*)(*(int*)node))
+        {
+            sbyte* text = (sbyte*)((nint)node + 8);
+            sbyte* name = pName;
+            while (*name != 0 && *text == *name)
+            {
+                text++;
+                name++;
+            }
+            if (*name == 0 && *text == 61)
+            {
+                return text + 1;
+            }
+        }
+        return null;
+    }
+
+
+   /// <summary>
+   /// Sets the entry pName to 1 or 0: a node holding the new entry takes the old entry's place in
+   /// the list, or is appended when there is none.
+   /// </summary>
+   internal static unsafe void fbt(guardxlib.CSettingsStore* self, sbyte* pName, [System.Runtime.InteropServices.MarshalAs(
+        System.Runtime.InteropServices.UnmanagedType.U1
+    )] bool value)
+    {
+        uint length = TextLength(pName);
+        sbyte* entry = stackalloc sbyte[(int)length + 2];
+        memmove(entry, pName, length);
+        entry[length] = 61;
+        entry[length + 1U] = (sbyte)(value ? 49 : 48);
+        NODE* node = dpo((container.dq*)self, entry, length + 2U);
+        sbyte* old = dsj((guardxlib.CParameterStore*)self, pName);
+        if (old == null)
+        {
+            dpn((container.fn*)self, node);
+            return;
+        }
+        int oldNode = (int)(old - length - 9);
+        int* link = (int*)((nint)self + 84);
+        while (*link != oldNode)
+        {
+            link = (int*)(*link);
+        }
+        *(int*)node = *(int*)oldNode;
+        *link = (int)node;
+        if (*(int*)((nint)self + 88) == oldNode)
+        {
+            *(int*)((nint)self + 88) = (int)node;
+        }
+    }
+
+
+   /// <summary>
+   /// The key of the session setting that LoginExecute and CheckClientPasswordExecute set.
+   /// </summary>
+   internal static readonly unsafe sbyte* dan = (sbyte*)System.Runtime.InteropServices.Marshal.StringToCoTaskMemUTF8("dan");
+
+
+   /// <summary>
+   /// Loads the string table, the file mguardxlib.strings beside the assembly, into a new list
+   /// (+0); +4 is the text that fto last returned.
+   /// </summary>
+   internal static unsafe LanguageManager* flk(LanguageManager* self)
+    {
+        void* table = malloc(96U);
+        System.Runtime.CompilerServices.Unsafe.InitBlock(table, 0, 96U);
+        string directory = System.IO.Path.GetDirectoryName(typeof(Module1).Assembly.Location);
+        nint path = System.Runtime.InteropServices.Marshal.StringToCoTaskMemUTF8(System.IO.Path.Combine(directory, "mguardxlib.strings"));
+        dst((container.dq*)table, (sbyte*)path);
+        System.Runtime.InteropServices.Marshal.FreeCoTaskMem(path);
+        *(int*)self = (int)table;
+        *(int*)((nint)self + 4) = 0;
+        return self;
+    }
+
+
+   /// <summary>
+   /// The text of the table's entry named by the id's decimal number, "" when there is none. It
+   /// stays valid until the next call.
+   /// </summary>
+   internal static unsafe char* fto(LanguageManager* self, LangSup.StringId uId)
+    {
+        nint key = System.Runtime.InteropServices.Marshal.StringToCoTaskMemUTF8(((uint)uId).ToString());
+        sbyte* text = dsj((guardxlib.CParameterStore*)(*(int*)self), (sbyte*)key);
+        System.Runtime.InteropServices.Marshal.FreeCoTaskMem(key);
+        sbyte empty = 0;
+        dnp((bk*)((nint)self + 4), (text != null) ? text : &empty);
+        return (char*)(*(int*)((nint)self + 4));
+    }
+
+
+   internal static unsafe void flj(LanguageManager* self)
+    {
+        dpl((container.fn*)(*(int*)self));
+        free(*(int*)self);
+        free(*(int*)((nint)self + 4));
+    }
+
+
+   /// <summary>
+   /// Appends count bytes to the stream (+0 data, +4 size, +8 capacity), growing its buffer.
+   /// </summary>
+   private static unsafe void WriteStream(CMyStream* stream, void* data, uint count)
+    {
+        uint size = (uint)(*(int*)((nint)stream + 4)) + count;
+        if (size > (uint)(*(int*)((nint)stream + 8)))
+        {
+            *(int*)stream = (int)realloc(*(int*)stream, size * 2U);
+            *(int*)((nint)stream + 8) = (int)(size * 2U);
+        }
+        memmove((byte*)(*(int*)stream) + size - count, data, count);
+        *(int*)((nint)stream + 4) = (int)size;
+    }
+
+
+   /// <summary>
+   /// Reads count bytes at the read position (+12); false, reading nothing, when fewer remain.
+   /// </summary>
+   [return: System.Runtime.InteropServices.MarshalAs(
+        System.Runtime.InteropServices.UnmanagedType.U1
+    )]
+   private static unsafe bool ReadStream(CMyStream* stream, void* data, uint count)
+    {
+        uint position = (uint)(*(int*)((nint)stream + 12));
+        if ((uint)(*(int*)((nint)stream + 4)) - position < count)
+        {
+            return false;
+        }
+        memmove(data, (byte*)(*(int*)stream) + position, count);
+        *(int*)((nint)stream + 12) = (int)(position + count);
+        return true;
+    }
+
+
+   /// <summary>
+   /// Writes the request: id, status, then the size and bytes of the binary param when there is one.
+   /// </summary>
+   [return: System.Runtime.InteropServices.MarshalAs(
+        System.Runtime.InteropServices.UnmanagedType.U1
+    )]
+   internal static unsafe bool fbw(guardxlib.commands.internal_.CGuardxPipeCommand* self, GuardxPipe* @out)
+    {
+        CMyStream* stream = (CMyStream*)((nint)@out + 28);
+        WriteStream(stream, (void*)((nint)self + 4), 4U);
+        WriteStream(stream, (void*)((nint)self + 24), 4U);
+        int param = *(int*)((nint)self + 8);
+        if (param != 0)
+        {
+            WriteStream(stream, (void*)(param + 16), 4U);
+            WriteStream(stream, (void*)(*(int*)(param + 12)), (uint)(*(int*)(param + 16)));
+        }
+        return true;
+    }
+
+
+   /// <summary>
+   /// Reads a request that fbw wrote.
+   /// </summary>
+   [return: System.Runtime.InteropServices.MarshalAs(
+        System.Runtime.InteropServices.UnmanagedType.U1
+    )]
+   internal static unsafe bool fbx(guardxlib.commands.internal_.CGuardxPipeCommand* self, GuardxPipe* @in)
+    {
+        CMyStream* stream = (CMyStream*)((nint)@in + 28);
+        return ReadStream(stream, (void*)((nint)self + 4), 4U) && ReadStream(stream, (void*)((nint)self + 24), 4U) && fbz(self, @in);
+    }
+
+
+   /// <summary>
+   /// Reads the answer's status into +24.
+   /// </summary>
+   [return: System.Runtime.InteropServices.MarshalAs(
+        System.Runtime.InteropServices.UnmanagedType.U1
+    )]
+   internal static unsafe bool fby(guardxlib.commands.internal_.CGuardxPipeCommand* self, GuardxPipe* @in)
+    {
+        return ReadStream((CMyStream*)((nint)@in + 28), (void*)((nint)self + 24), 4U);
+    }
+
+
+   /// <summary>
+   /// Reads the size and bytes of the binary param, when the command has one, into the param.
+   /// </summary>
+   [return: System.Runtime.InteropServices.MarshalAs(
+        System.Runtime.InteropServices.UnmanagedType.U1
+    )]
+   internal static unsafe bool fbz(guardxlib.commands.internal_.CGuardxPipeCommand* self, GuardxPipe* @in)
+    {
+        CMyStream* stream = (CMyStream*)((nint)@in + 28);
+        int param = *(int*)((nint)self + 8);
+        uint size;
+        if (param == 0)
+        {
+            return true;
+        }
+        if (!ReadStream(stream, &size, 4U))
+        {
+            return false;
+        }
+        *(int*)(param + 12) = (int)realloc(*(int*)(param + 12), size);
+        if (!ReadStream(stream, (void*)(*(int*)(param + 12)), size))
+        {
+            return false;
+        }
+        *(int*)(param + 16) = (int)size;
+        return true;
+    }
+
+
+   [return: System.Runtime.InteropServices.MarshalAs(
+        System.Runtime.InteropServices.UnmanagedType.U1
+    )]
+   internal static unsafe bool fai(guardxlib.commands.internal_.CGuardxPipeCommand* self, GuardxPipe* @in)
+    {
+        return fbz(self, @in);
+    }
+
+
+   /// <summary>
+   /// Reads a count and that many NUL-terminated strings into list; false when they are cut short.
+   /// </summary>
+   [return: System.Runtime.InteropServices.MarshalAs(
+        System.Runtime.InteropServices.UnmanagedType.U1
+    )]
+   internal static unsafe bool faj(CMyStream* self, container.dq* list)
+    {
+        uint count;
+        if (!ReadStream(self, &count, 4U))
+        {
+            return false;
+        }
+        for (; count != 0U; count--)
+        {
+            uint position = (uint)(*(int*)((nint)self + 12));
+            uint left = (uint)(*(int*)((nint)self + 4)) - position;
+            sbyte* text = (sbyte*)(*(int*)self) + position;
+            uint length = 0U;
+            while (length < left && text[length] != 0)
+            {
+                length++;
+            }
+            if (length == left)
+            {
+                return false;
+            }
+            dpn((container.fn*)list, dpo(list, text, length));
+            *(int*)((nint)self + 12) = (int)(position + length + 1U);
+        }
+        return true;
+    }
+
+
+   internal static unsafe void fal(guardxlib.commands.internal_.CGuardxPipeCommand* self, guardxlib.commands.CBinaryParam* param)
+    {
+        *(int*)((nint)self + 8) = (int)param;
+    }
+
+
+   /// <summary>
+   /// Appends the pair (value, id) to the array of 8-byte pairs. A zeroed array has no grow step,
+   /// so it grows by one.
+   /// </summary>
+   internal static unsafe void fau(guardxlib.commands.CReturnMessages* self, guardxlib.commands.StdReturnValue value, guardxlib.i18n.StringId id)
+    {
+        if ((uint)(*(int*)((nint)self + 4)) >= (uint)(*(int*)((nint)self + 8)))
+        {
+            GrowUInt64Array((ht*)self, 1U);
+        }
+        int* pair = (int*)(*(int*)self + *(int*)((nint)self + 4) * 8);
+        pair[0] = (int)value;
+        pair[1] = (int)id;
+        *(int*)((nint)self + 4) = *(int*)((nint)self + 4) + 1;
+    }
+
+
+   /// <summary>
+   /// Sends the request without waiting for an answer.
+   /// </summary>
+   [return: System.Runtime.InteropServices.MarshalAs(
+        System.Runtime.InteropServices.UnmanagedType.U1
+    )]
+   internal static unsafe bool fca(guardxlib.commands.internal_.CGuardxPipeCommand* self, GuardxPipe* @in, GuardxPipe* @out, guardxlib.CGuardxSessionContext* context)
+    {
+        return fbw(self, @out);
+    }
+
+
+   /// <summary>
+   /// Sends the request, then reads the answer's status and data from @in.
+   /// </summary>
+   [return: System.Runtime.InteropServices.MarshalAs(
+        System.Runtime.InteropServices.UnmanagedType.U1
+    )]
+   internal static unsafe bool fcb(guardxlib.commands.internal_.CGuardxPipeCommand* self, GuardxPipe* @in, GuardxPipe* @out, guardxlib.CGuardxSessionContext* context)
+    {
+        return fbw(self, @out) && fby(self, @in) && fbz(self, @in);
+    }
+
+
+   private static int lastCommandId;
+
+
+   /// <summary>
+   /// Copies a pipe command of size bytes. The copy gets its own return-message array (+52), a
+   /// binary param that lies inside the source is re-pointed into the copy, and fGenerateNewId
+   /// gives it a new id.
+   /// </summary>
+   private static unsafe void* CopyPipeCommand(void* self, void* source, uint size, bool fGenerateNewId)
+    {
+        memmove(self, source, size);
+        uint count = (uint)(*(int*)((nint)source + 56));
+        void* messages = null;
+        if (count != 0U)
+        {
+            messages = memmove(malloc(count * 8U), (void*)(*(int*)((nint)source + 52)), count * 8U);
+        }
+        *(int*)((nint)self + 52) = (int)messages;
+        *(int*)((nint)self + 60) = (int)count;
+        int param = *(int*)((nint)source + 8);
+        if ((uint)(param - (int)source) < size)
+        {
+            *(int*)((nint)self + 8) = param - (int)source + (int)self;
+        }
+        if (fGenerateNewId)
+        {
+            *(int*)((nint)self + 4) = System.Threading.Interlocked.Increment(ref lastCommandId);
+        }
+        return self;
+    }
+
+
+   internal static unsafe guardxlib.commands.guardx.CAutoUpdateMessageCommand2* drv(guardxlib.commands.guardx.CAutoUpdateMessageCommand2* self, guardxlib.commands.guardx.CAutoUpdateMessageCommand2* source, [System.Runtime.InteropServices.MarshalAs(
+        System.Runtime.InteropServices.UnmanagedType.U1
+    )] bool fGenerateNewId)
+    {
+        return (guardxlib.commands.guardx.CAutoUpdateMessageCommand2*)CopyPipeCommand(self, source, 504U, fGenerateNewId);
+    }
+
+
+   internal static unsafe guardxlib.commands.kickoff.CStatusChangedCommand* dsf(guardxlib.commands.kickoff.CStatusChangedCommand* self, guardxlib.commands.kickoff.CStatusChangedCommand* source, [System.Runtime.InteropServices.MarshalAs(
+        System.Runtime.InteropServices.UnmanagedType.U1
+    )] bool fGenerateNewId)
+    {
+        return (guardxlib.commands.kickoff.CStatusChangedCommand*)CopyPipeCommand(self, source, 456U, fGenerateNewId);
+    }
+
+
+   internal static unsafe guardxlib.commands.guardx.CAddLicenseCommand2* dgf(guardxlib.commands.guardx.CAddLicenseCommand2* self, guardxlib.commands.guardx.CAddLicenseCommand2* source, [System.Runtime.InteropServices.MarshalAs(
+        System.Runtime.InteropServices.UnmanagedType.U1
+    )] bool fGenerateNewId)
+    {
+        return (guardxlib.commands.guardx.CAddLicenseCommand2*)CopyPipeCommand(self, source, 608U, fGenerateNewId);
+    }
+
+
+   internal static unsafe guardxlib.commands.guardx.CStartScanCommand2* dhs(guardxlib.commands.guardx.CStartScanCommand2* self, guardxlib.commands.guardx.CStartScanCommand2* source, [System.Runtime.InteropServices.MarshalAs(
+        System.Runtime.InteropServices.UnmanagedType.U1
+    )] bool fGenerateNewId)
+    {
+        return (guardxlib.commands.guardx.CStartScanCommand2*)CopyPipeCommand(self, source, 596U, fGenerateNewId);
+    }
+
+
+   internal static unsafe guardxlib.commands.guardx.CCleanBadlistCommand* dlr(guardxlib.commands.guardx.CCleanBadlistCommand* self, guardxlib.commands.guardx.CCleanBadlistCommand* source, [System.Runtime.InteropServices.MarshalAs(
+        System.Runtime.InteropServices.UnmanagedType.U1
+    )] bool fGenerateNewId)
+    {
+        return (guardxlib.commands.guardx.CCleanBadlistCommand*)CopyPipeCommand(self, source, 452U, fGenerateNewId);
+    }
+
+
+   internal static unsafe guardxlib.commands.guardx.CCleanSystemCommand* dmc(guardxlib.commands.guardx.CCleanSystemCommand* self, guardxlib.commands.guardx.CCleanSystemCommand* source, [System.Runtime.InteropServices.MarshalAs(
+        System.Runtime.InteropServices.UnmanagedType.U1
+    )] bool fGenerateNewId)
+    {
+        return (guardxlib.commands.guardx.CCleanSystemCommand*)CopyPipeCommand(self, source, 456U, fGenerateNewId);
+    }
+
+
+   internal static unsafe guardxlib.commands.ismx.admin.CChangedEvent* epr(guardxlib.commands.ismx.admin.CChangedEvent* self, guardxlib.commands.ismx.admin.CChangedEvent* source, [System.Runtime.InteropServices.MarshalAs(
+        System.Runtime.InteropServices.UnmanagedType.U1
+    )] bool fGenerateNewId)
+    {
+        return (guardxlib.commands.ismx.admin.CChangedEvent*)CopyPipeCommand(self, source, 480U, fGenerateNewId);
+    }
+
+
+   internal static unsafe guardxlib.commands.ismx.admin.CClientUnreachableEvent* eqi(guardxlib.commands.ismx.admin.CClientUnreachableEvent* self, guardxlib.commands.ismx.admin.CClientUnreachableEvent* source, [System.Runtime.InteropServices.MarshalAs(
+        System.Runtime.InteropServices.UnmanagedType.U1
+    )] bool fGenerateNewId)
+    {
+        return (guardxlib.commands.ismx.admin.CClientUnreachableEvent*)CopyPipeCommand(self, source, 612U, fGenerateNewId);
+    }
+
+
+   internal static unsafe void drt(guardxlib.commands.guardx.CAutoUpdateMessageCommand2* self)
+    {
+        RemoveAllUInt64s((ht*)((nint)self + 52));
+    }
+
+
+   internal static unsafe void err(guardxlib.commands.ismx.admin.CClientUnreachableEvent* self)
+    {
+        RemoveAllUInt64s((ht*)((nint)self + 52));
+    }
+
+
+   internal static unsafe void epd(guardxlib.commands.comm.CGuardxPipeCommT* self, guardxlib.commands.internal_.CGuardxPipeCommand* cmd, int value, [System.Runtime.InteropServices.MarshalAs(
+        System.Runtime.InteropServices.UnmanagedType.U1
+    )] bool fForceConnection, guardxlib.comm.CConnectionFailureHandler* h)
+    {
+        epd(self, cmd, value, false, fForceConnection, h);
+    }
+
+
+   /// <summary>
+   /// Sends cmd over the comm's pipes (+0 to the server, +4 from it, 0 when closed). A closed comm
+   /// is opened only with fForceConnection. fAsync sends without reading an answer. Where the comm
+   /// stays closed or the answer cannot be read, the status becomes 3 and h counts the failure.
+   /// </summary>
+   internal static unsafe void epd(guardxlib.commands.comm.CGuardxPipeCommT* self, guardxlib.commands.internal_.CGuardxPipeCommand* cmd, int value, [System.Runtime.InteropServices.MarshalAs(
+        System.Runtime.InteropServices.UnmanagedType.U1
+    )] bool fAsync, [System.Runtime.InteropServices.MarshalAs(
+        System.Runtime.InteropServices.UnmanagedType.U1
+    )] bool fForceConnection, guardxlib.comm.CConnectionFailureHandler* h)
+    {
+        if (*(int*)((nint)self + 4) == 0 && fForceConnection)
+        {
+            for (int offset = 0; offset <= 4; offset += 4)
+            {
+                void* pipe = malloc(44U);
+                System.Runtime.CompilerServices.Unsafe.InitBlock(pipe, 0, 44U);
+                *(int*)((nint)self + offset) = (int)pipe;
+            }
+        }
+        GuardxPipe* toServer = (GuardxPipe*)(*(int*)self);
+        GuardxPipe* fromServer = (GuardxPipe*)(*(int*)((nint)self + 4));
+        if (fromServer != null && (fAsync ? fca(cmd, fromServer, toServer, null) : fcb(cmd, fromServer, toServer, null)))
+        {
+            return;
+        }
+        *(int*)((nint)cmd + 24) = 3;
+        if (h != null)
+        {
+            *(int*)h = *(int*)h + 1;
+        }
+    }
+
+
+   /// <summary>
+   /// Closes the comm, freeing both pipes.
+   /// </summary>
+   internal static unsafe void fcr(guardxlib.commands.comm.CGuardxPipeCommT* self)
+    {
+        for (int offset = 0; offset <= 4; offset += 4)
+        {
+            int pipe = *(int*)((nint)self + offset);
+            if (pipe != 0)
+            {
+                free(*(int*)(pipe + 28));
+                free(pipe);
+                *(int*)((nint)self + offset) = 0;
+            }
+        }
     }
 
 

@@ -407,7 +407,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void der(guardxlib.commands.guardxservice.LicenseRef** pa)
 	{
-		guardxlib.commands.guardxservice.LicenseRef* ptr = *pa;
+		guardxlib.commands.guardxservice.LicenseRef* ptr = (guardxlib.commands.guardxservice.LicenseRef*)(*(int*)pa);
 		bool flag = ptr != null;
 		if (flag)
 		{

@@ -1,0 +1,224 @@
+// The types that Module1 and CMLanguage use. Module1 reaches every field through a pointer and a
+// byte offset, so each is an empty struct (an enum where the code casts numbers to it).
+global using CClientUnreachableEvent = guardxlib.commands.ismx.admin.CClientUnreachableEvent;
+
+internal struct NODE { }
+internal struct v { }
+internal struct bk { }
+internal struct bn { }
+internal struct bu { }
+internal struct bw { }
+internal struct bx { }
+internal struct df { }
+internal struct di { }
+internal struct eg { }
+internal struct ei { }
+internal struct el { }
+internal struct ey { }
+internal struct fa { }
+internal struct fc { }
+internal struct fd { }
+internal struct fq { }
+internal struct gk { }
+internal struct go { }
+internal struct gq { }
+internal struct gw { }
+internal struct gz { }
+internal struct ha { }
+internal struct hc { }
+internal struct hh { }
+internal struct hj { }
+internal struct hl { }
+internal struct hn { }
+internal struct hq { }
+internal struct ht { }
+internal struct hw { }
+internal struct hz { }
+internal struct ib { }
+internal struct ig { }
+internal struct ih { }
+internal struct ij { }
+internal struct ik { }
+internal struct io { }
+internal struct ip { }
+internal struct it { }
+internal struct iv { }
+internal struct ix { }
+internal struct iy { }
+internal struct ja { }
+internal struct jb { }
+internal struct jd { }
+internal struct jf { }
+internal struct jh { }
+internal struct jj { }
+internal struct jp { }
+internal struct jr { }
+internal struct jv { }
+internal struct CMyHeapLocal { }
+internal struct CMyStream { }
+internal struct GuardxPipe { }
+internal struct LanguageManager { }
+internal struct ChartOptionsStruct { }
+internal struct FileShareStruct { }
+internal struct SingleChartData { }
+internal enum ChartType { }
+internal enum ChartTarget { }
+internal enum ChartOrder { }
+
+namespace container
+{
+    internal struct cs { }
+    internal struct ct { }
+    internal struct cu { }
+    internal struct dq { }
+    internal struct fj { }
+    internal struct fk { }
+    internal struct fl { }
+    internal struct fm { }
+    internal struct fn { }
+}
+
+namespace ismx.comm
+{
+    internal struct CIsmxComm { }
+}
+
+namespace LangSup
+{
+    internal enum StringId : uint { }
+}
+
+namespace mguardxlib
+{
+    internal struct CAutoUpdateMessageCommand2 { }
+}
+
+namespace guardxlib
+{
+    internal struct CGuardxSessionContext { }
+    internal struct CParameterStore { }
+    internal struct CSettingsStore { }
+}
+
+namespace guardxlib.comm
+{
+    internal struct CConnectionFailureHandler { }
+}
+
+namespace guardxlib.i18n
+{
+    internal enum StringId
+    {
+        IDS_COMMAND_UPLOAD_VIRUS_ERROR_INVALID_VIRUS_FILE = 1,
+        IDS_COMMAND_UPLOAD_VIRUS_WARNING_NO_VIRUS_FILE = 2,
+        _GuardXService_GetSupportfilesCommand_progressCompressing = 3,
+        _GuardXService_GetSupportfilesCommand_progressCreating = 4,
+    }
+}
+
+namespace guardxlib.commands
+{
+    internal enum StdReturnValue
+    {
+        ContinueProcessing = 100,
+        Succeeded = 200,
+        InvalidParameter = 400,
+        SomeItemsFailed = 401,
+    }
+
+    internal struct CBinaryParam { }
+    internal struct CNopCommand { }
+    internal struct CReturnMessages { }
+    internal struct CStringListParam { }
+    internal struct TaskSpec { }
+    internal struct bj { }
+    internal struct bl { }
+    internal struct bm { }
+    internal struct bp { }
+    internal struct bq { }
+    internal struct br { }
+    internal struct bs { }
+    internal struct bt { }
+    internal struct dx { }
+    internal struct es { }
+    internal struct he { }
+    internal struct hf { }
+    internal struct hg { }
+    internal struct ho { }
+    internal struct hp { }
+    internal struct hs { }
+    internal struct hv { }
+    internal struct hy { }
+    internal struct jm { }
+    internal struct jt { }
+    internal struct ju { }
+}
+
+namespace guardxlib.commands.comm
+{
+    internal struct CGuardxPipeCommT { }
+    internal struct CGuardxTcpPipeComm { }
+}
+
+namespace guardxlib.commands.comm.host
+{
+    internal struct fs { }
+    internal struct fv { }
+}
+
+namespace guardxlib.commands.internal_
+{
+    internal struct CGuardxPipeCommand { }
+}
+
+namespace guardxlib.commands.kickoff
+{
+    internal struct CStatusChangedCommand { }
+}
+
+namespace guardxlib.commands.guardx
+{
+    internal struct CAddLicenseCommand2 { }
+    internal struct CAutoUpdateMessageCommand2 { }
+    internal struct CCleanBadlistCommand { }
+    internal struct CCleanSystemCommand { }
+    internal struct CGetConfigFileCommand { }
+    internal struct CStartScanCommand2 { }
+    internal struct KnownVirusEntry { }
+
+    internal struct CVirusListActionCommand
+    {
+        internal struct Action { }
+    }
+}
+
+namespace guardxlib.commands.guardxservice
+{
+    internal enum EPERMISSION { }
+    internal struct CGetSupportfileCommand { }
+    internal struct LicenseRef { }
+
+    internal struct CGetFilesytemCommand
+    {
+        internal struct FileRef { }
+    }
+}
+
+namespace guardxlib.commands.ismx.admin
+{
+    internal struct Action { }
+    internal struct CCheckClientPasswordCommand { }
+    internal struct CClientUnreachableEvent { }
+    internal struct CGetLicenseStatusCommand { }
+    internal struct CLoginCommand { }
+    internal struct CUploadVirusCommand { }
+    internal struct ChangeLogEntry { }
+    internal struct LicenseInfo2 { }
+    internal struct ResultPair { }
+    internal struct VirusRef { }
+
+    internal struct CChangedEvent
+    {
+        internal enum TYPE { }
+    }
+}

@@ -1,0 +1,31 @@
+using System.IO;
+using Xunit;
+using static mguardxlib.Tests.Native;
+
+namespace mguardxlib.Tests
+{
+    public unsafe class FileTests
+    {
+        [Fact]
+        public void ForceDeleteResetsAReadOnlyFileAndFailsForAMissingOne()
+        {
+            string path = Path.GetTempFileName();
+            File.SetAttributes(path, FileAttributes.ReadOnly);
+            Assert.True(Module1.dwp(Text(path)));
+            Assert.False(File.Exists(path));
+            Assert.False(Module1.dwp(Text(path)));
+        }
+
+        [Fact]
+        public void LoadingAFileAddsItsLines()
+        {
+            string path = Path.GetTempFileName();
+            File.WriteAllText(path, "first\r\n\r\nsecond\nthird");
+            container.dq* list = List("kept");
+            Assert.Equal(3U, Module1.dst(list, Text(path)));
+            Assert.Equal(new[] { "kept", "first", "second", "third" }, Lines(list));
+            File.Delete(path);
+            Assert.Equal(0U, Module1.dst(list, Text(path)));
+        }
+    }
+}
