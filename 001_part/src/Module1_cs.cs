@@ -170,7 +170,7 @@ internal partial class Module1
 			nGrow = num2;
 		}
 		// Array layout is a data pointer, count, capacity and grow step, four bytes each. Pointers
-		// are stored as 32-bit ints, so this layout holds only in a 32-bit process. Elements here
+		// are stored as 32-bit ints, so this layout holds only for blocks below 2 GiB. Elements here
 		// are 8 bytes. On realloc failure, the old block and capacity are kept.
 		guardxlib.commands.guardx.KnownVirusEntry* ptr = (guardxlib.commands.guardx.KnownVirusEntry*)Module1.realloc((void*)(*(int*)array), ((uint)(*((int*)array + 2)) + nGrow) * 8U);
 		bool flag2 = ptr == null;

@@ -98,5 +98,21 @@ namespace mguardxlib.Tests
             Module1.DestroyTaskSpecArray((ig*)specs);
             Assert.Equal(new[] { 0, 0, 0, 1 }, new Span<int>(specs, 4).ToArray());
         }
+
+        [Fact]
+        public void ElementDestroyersReadEachSlotAsA32BitPointer()
+        {
+            foreach (Action<nint> removeAll in new Action<nint>[] { a => Module1.RemoveAllChangeLogEntries((ib*)a), a => Module1.RemoveAllLicenseInfos((ik*)a), a => Module1.des((bx*)a) })
+            {
+                byte* array = Block(16);
+                int* slots = (int*)Block(8);
+                slots[0] = (int)Block(40);
+                slots[1] = (int)Block(40);
+                Int(array, 0) = (int)slots;
+                Int(array, 4) = Int(array, 8) = 2;
+                removeAll((nint)array);
+                Assert.Equal(new[] { 0, 0, 0 }, new Span<int>(array, 3).ToArray());
+            }
+        }
     }
 }

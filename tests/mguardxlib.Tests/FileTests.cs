@@ -12,8 +12,11 @@ namespace mguardxlib.Tests
             string path = Path.GetTempFileName();
             File.SetAttributes(path, FileAttributes.ReadOnly);
             Assert.True(Module1.dwp(Text(path)));
+            // The first delete was refused with access denied before the attributes were reset.
+            Assert.Equal(5U, Module1.GetLastError());
             Assert.False(File.Exists(path));
             Assert.False(Module1.dwp(Text(path)));
+            Assert.Equal(2U, Module1.GetLastError());
         }
 
         [Fact]

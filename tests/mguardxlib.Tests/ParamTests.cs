@@ -8,7 +8,7 @@ namespace mguardxlib.Tests
     public unsafe class ParamTests
     {
         private static guardxlib.CParameterStore* Store() =>
-            (guardxlib.CParameterStore*)List("int=-42", "uint=4000000000", "long=-9000000000", "short=8080", "bad=4x", "text=Zoë €😀");
+            (guardxlib.CParameterStore*)List("integer=5", "int=-42", "uint=4000000000", "long=-9000000000", "short=8080", "bad=4x", "text=Zoë €😀");
 
         /// <summary>
         /// Loads the param named name (true, value), then "bad" (false, value kept), then a missing
