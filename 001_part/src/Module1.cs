@@ -1379,7 +1379,7 @@ internal partial class Module1
         void* copy = null;
         if (text != null)
         {
-            uint size = (uint)new string(text).Length * 2U + 2U;
+            uint size = (uint)System.Runtime.InteropServices.MemoryMarshal.CreateReadOnlySpanFromNullTerminated(text).Length * 2U + 2U;
             copy = memmove(malloc(size), text, size);
         }
         free(*(int*)self);
