@@ -1524,7 +1524,7 @@ internal partial class Module1
 
    internal static unsafe void dhr(container.dq* self)
     {
-        dpl((container.fn*)self);
+        dpm(self);
     }
 
 
