@@ -18,10 +18,6 @@ internal partial class Module1
         return lastError;
     }
 
-    private static unsafe string PathOf(sbyte* path)
-    {
-        return System.Runtime.InteropServices.Marshal.PtrToStringUTF8((nint)path);
-    }
 
     /// <summary>
     /// Opens an existing file for reading, as dst asks; -1 when it cannot be opened.
@@ -31,7 +27,7 @@ internal partial class Module1
         try
         {
             nint handle = System.Threading.Interlocked.Increment(ref lastHandle);
-            openFiles[handle] = new FileStream(PathOf(fileName), FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+            openFiles[handle] = new FileStream(dnq(fileName), FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             return (void*)handle;
         }
         catch (IOException)
@@ -73,7 +69,7 @@ internal partial class Module1
 
     internal static unsafe int DeleteFileA(sbyte* fileName)
     {
-        string path = PathOf(fileName);
+        string path = dnq(fileName);
         if (!File.Exists(path))
         {
             lastError = 2U;
@@ -90,7 +86,7 @@ internal partial class Module1
 
     internal static unsafe int SetFileAttributesA(sbyte* fileName, uint fileAttributes)
     {
-        string path = PathOf(fileName);
+        string path = dnq(fileName);
         if (!File.Exists(path))
         {
             lastError = 2U;
