@@ -803,8 +803,6 @@ internal partial class Module1
         {
         case 100:
         case 200:
-        // Login also treats 440 as accepted, which the password check does not.
-        case 440:
             accepted = 1;
             break;
         default:
@@ -817,7 +815,7 @@ internal partial class Module1
     internal static unsafe void ShutdownIsmxComm(ismx.comm.CIsmxComm* comm)
     {
         *(sbyte*)((nint)comm + 940) = 1;
-        fcr((guardxlib.commands.comm.CGuardxPipeCommT*)comm);
+        fcr((guardxlib.commands.comm.CGuardxPipeCommT*)((nint)comm + 164));
     }
     
     /// <summary>

@@ -83,11 +83,13 @@ namespace mguardxlib.Tests
             CGuardxPipeCommand* command = (CGuardxPipeCommand*)Block(432U);
             Int(command, 4) = 8;
             Int(command, 24) = 5;
+            // The comm's pipes, 164 bytes in, are closed; a closed comm that sent would fail with 3.
             Module1.ShutdownIsmxComm((ismx.comm.CIsmxComm*)outer);
+            Assert.Equal(new[] { 0, 0 }, new[] { Int(outer, 164), Int(outer, 168) });
             Module1.ExecuteIsmxCommand(Comm(outer), command, false, null);
             Assert.Equal(5, Int(command, 24));
-            Assert.Empty(Written((GuardxPipe*)Int(outer, 164)));
             Assert.Equal(new[] { (1287U, 0U, 8) }, Posted(0x504U));
+            outer = Outer(0x505U, Wire(2));
             Module1.ShutdownTcpPipeComm((guardxlib.commands.comm.CGuardxTcpPipeComm*)Comm(outer));
             Assert.Equal(new[] { 0, 0 }, new[] { Int(outer, 164), Int(outer, 168) });
         }

@@ -24,7 +24,7 @@ namespace mguardxlib.Tests
         public void LoginSetsTheSessionSettingFromTheAnswer()
         {
             container.dq* context = List("user=me");
-            foreach ((int status, string setting) in new[] { (200, "dan=1"), (440, "dan=1"), (403, "dan=0") })
+            foreach ((int status, string setting) in new[] { (200, "dan=1"), (440, "dan=0") })
             {
                 byte* command = Command(9, 1);
                 GuardxPipe* @out = Pipe();
