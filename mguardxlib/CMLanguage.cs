@@ -17,7 +17,7 @@ namespace mguardxlib
 			{
 				if (ptr2 != null)
 				{
-					ptr = Module1.flk(ptr2);
+					ptr = Module1.ConstructLanguageManager(ptr2);
 				}
 				else
 				{
@@ -50,12 +50,12 @@ namespace mguardxlib
 		/// </summary>
 		public unsafe string GetString(uint uId)
 		{
-			return new global::System.String(Module1.fto(m_pLangManager, (LangSup.StringId)uId));
+			return new global::System.String(Module1.GetLanguageString(m_pLangManager, (LangSup.StringId)uId));
 		}
 
 		public unsafe string GetWString(uint uId)
 		{
-			return new global::System.String(Module1.fto(m_pLangManager, (LangSup.StringId)uId));
+			return new global::System.String(Module1.GetLanguageString(m_pLangManager, (LangSup.StringId)uId));
 		}
 
 		/// <summary>
@@ -67,7 +67,7 @@ namespace mguardxlib
 			LanguageManager* ptr = m_pLangManager;
 			if (ptr != null)
 			{
-				Module1.flj(ptr);
+				Module1.DestroyLanguageManager(ptr);
 				Module1.delete(ptr, 32uL);
 			}
 			m_pLangManager = null;

@@ -40,7 +40,7 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool ResizeChartOptionsArray(iv* array, uint nStartCount, uint _nGrowCount)
     {
-        efd(array);
+        RemoveAllChartOptions(array);
         void* buffer;
         uint growCount;
         if (_nGrowCount > 1u)
@@ -69,7 +69,7 @@ internal partial class Module1
     
     internal static unsafe void DestroyChartOptionsArray(it* array)
     {
-        efd((iv*)array);
+        RemoveAllChartOptions((iv*)array);
     }
     
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -133,7 +133,7 @@ internal partial class Module1
         guardxlib.commands.TaskSpec* spec = (guardxlib.commands.TaskSpec*)(*(int*)pa);
         if (spec != null)
         {
-            ega(spec);
+            DestroyTaskSpec(spec);
             delete((void*)spec, 60u);
         }
     }
@@ -209,7 +209,7 @@ internal partial class Module1
             {
                 do
                 {
-                    egj((int)(index * 4u) + *(int*)array);
+                    DeleteHjElement((int)(index * 4u) + *(int*)array);
                     index = index + 1u;
                 }
                 while (index < (uint)(*(int*)((nint)array + 4)));
@@ -228,7 +228,7 @@ internal partial class Module1
     
     internal static unsafe void DestroyStringArrayParam(guardxlib.commands.hy* param)
     {
-        eha((hz*)((nint)param + 8));
+        RemoveAllStrings((hz*)((nint)param + 8));
     }
     
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -263,7 +263,7 @@ internal partial class Module1
     
     internal static unsafe void DestroyStringArray(hz* array)
     {
-        eha(array);
+        RemoveAllStrings(array);
     }
     
     internal static unsafe void DestroyIntListParam(guardxlib.commands.hv* param)
@@ -413,7 +413,7 @@ internal partial class Module1
             {
                 do
                 {
-                    eio((int)(index * 4u) + *(int*)array);
+                    DeleteHlElement((int)(index * 4u) + *(int*)array);
                     index = index + 1u;
                 }
                 while (index < (uint)(*(int*)((nint)array + 4)));
@@ -491,7 +491,7 @@ internal partial class Module1
         long defaultValue = *(long*)((nint)param + 24);
         target = (long*)*(int*)((nint)param + 12);
         name = (sbyte*)*(int*)((nint)param + 8);
-        text = dsj(@params, name);
+        text = GetParameter(@params, name);
         if (text == null)
         {
             *target = defaultValue;
@@ -553,7 +553,7 @@ internal partial class Module1
         ushort defaultValue = *(ushort*)((nint)param + 18);
         target = (ushort*)*(int*)((nint)param + 12);
         name = (sbyte*)*(int*)((nint)param + 8);
-        text = dsj(@params, name);
+        text = GetParameter(@params, name);
         if (text == null)
         {
             *target = defaultValue;
@@ -601,7 +601,7 @@ internal partial class Module1
         guardxlib.commands.ismx.admin.ChangeLogEntry* entry = (guardxlib.commands.ismx.admin.ChangeLogEntry*)(*(int*)pa);
         if (entry != null)
         {
-            ekd(entry);
+            DestroyChangeLogEntry(entry);
             delete((void*)entry, 40u);
         }
     }
@@ -630,25 +630,25 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool GetLicenseStatusWrite(guardxlib.commands.ismx.admin.CGetLicenseStatusCommand* command, GuardxPipe* @out)
     {
-        return fbw((guardxlib.commands.internal_.CGuardxPipeCommand*)command, @out);
+        return WritePipeCommand((guardxlib.commands.internal_.CGuardxPipeCommand*)command, @out);
     }
     
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool GetLicenseStatusRead(guardxlib.commands.ismx.admin.CGetLicenseStatusCommand* command, GuardxPipe* @in)
     {
-        return fbx((guardxlib.commands.internal_.CGuardxPipeCommand*)command, @in);
+        return ReadPipeCommand((guardxlib.commands.internal_.CGuardxPipeCommand*)command, @in);
     }
     
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool GetLicenseStatusReadResult(guardxlib.commands.ismx.admin.CGetLicenseStatusCommand* command, GuardxPipe* @in)
     {
-        return fby((guardxlib.commands.internal_.CGuardxPipeCommand*)command, @in);
+        return ReadPipeCommandResult((guardxlib.commands.internal_.CGuardxPipeCommand*)command, @in);
     }
     
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool GetLicenseStatusReadData(guardxlib.commands.ismx.admin.CGetLicenseStatusCommand* command, GuardxPipe* @in)
     {
-        return fbz((guardxlib.commands.internal_.CGuardxPipeCommand*)command, @in);
+        return ReadPipeCommandData((guardxlib.commands.internal_.CGuardxPipeCommand*)command, @in);
     }
     
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -690,7 +690,7 @@ internal partial class Module1
             {
                 do
                 {
-                    eld((int)(index * 4u) + *(int*)array);
+                    DeleteHqElement((int)(index * 4u) + *(int*)array);
                     index = index + 1u;
                 }
                 while (index < (uint)(*(int*)((nint)array + 4)));
@@ -775,9 +775,9 @@ internal partial class Module1
     
     internal static unsafe void CheckClientPasswordExecute(guardxlib.commands.ismx.admin.CCheckClientPasswordCommand* command, GuardxPipe* @in, GuardxPipe* @out, guardxlib.CGuardxSessionContext* context)
     {
-        fcb((guardxlib.commands.internal_.CGuardxPipeCommand*)command, @in, @out, context);
+        ExecutePipeCommand((guardxlib.commands.internal_.CGuardxPipeCommand*)command, @in, @out, context);
         byte accepted;
-        // The status at +24 is read only after fcb has returned. Only 100 and 200 are treated as
+        // The status at +24 is read only after ExecutePipeCommand has returned. Only 100 and 200 are treated as
         // accepted.
         int status = *(int*)((nint)command + 24);
         switch (status)
@@ -790,13 +790,13 @@ internal partial class Module1
             accepted = 0;
             break;
         }
-        // fbt is called on every run, with false for any status not listed above.
-        fbt((guardxlib.CSettingsStore*)context, dan, accepted != 0);
+        // SetBoolSetting is called on every run, with false for any status not listed above.
+        SetBoolSetting((guardxlib.CSettingsStore*)context, AuthenticatedKey, accepted != 0);
     }
     
     internal static unsafe void LoginExecute(guardxlib.commands.ismx.admin.CLoginCommand* command, GuardxPipe* @in, GuardxPipe* @out, guardxlib.CGuardxSessionContext* context)
     {
-        fcb((guardxlib.commands.internal_.CGuardxPipeCommand*)command, @in, @out, context);
+        ExecutePipeCommand((guardxlib.commands.internal_.CGuardxPipeCommand*)command, @in, @out, context);
         int status = *(int*)((nint)command + 24);
         byte accepted;
         switch (status)
@@ -809,13 +809,13 @@ internal partial class Module1
             accepted = 0;
             break;
         }
-        fbt((guardxlib.CSettingsStore*)context, dan, accepted != 0);
+        SetBoolSetting((guardxlib.CSettingsStore*)context, AuthenticatedKey, accepted != 0);
     }
     
     internal static unsafe void ShutdownIsmxComm(ismx.comm.CIsmxComm* comm)
     {
         *(sbyte*)((nint)comm + 940) = 1;
-        fcr((guardxlib.commands.comm.CGuardxPipeCommT*)((nint)comm + 164));
+        CloseComm((guardxlib.commands.comm.CGuardxPipeCommT*)((nint)comm + 164));
     }
     
     /// <summary>
@@ -825,7 +825,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ExecuteIsmxCommand(ismx.comm.CIsmxComm* comm, guardxlib.commands.internal_.CGuardxPipeCommand* cmd, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool fForceConnection, guardxlib.comm.CConnectionFailureHandler* h)
     {
-        // When the byte at +776 is 1, epd is skipped. The window is still notified, so the
+        // When the byte at +776 is 1, ExecuteCommCommand is skipped. The window is still notified, so the
         // command's current state reaches the interface either way.
         if (*(byte*)((nint)comm + 776) == 1)
         {
@@ -833,7 +833,7 @@ internal partial class Module1
         }
         else
         {
-            epd((guardxlib.commands.comm.CGuardxPipeCommT*)comm, cmd, *(int*)((nint)comm + 768), fForceConnection, h);
+            ExecuteCommCommand((guardxlib.commands.comm.CGuardxPipeCommT*)comm, cmd, *(int*)((nint)comm + 768), fForceConnection, h);
             NotifyCommandState((ismx.comm.CIsmxComm*)((nint)comm - 164), cmd);
         }
     }
@@ -873,32 +873,32 @@ internal partial class Module1
     
     internal static unsafe void ExecuteIsmxCommand(ismx.comm.CIsmxComm* comm, guardxlib.commands.internal_.CGuardxPipeCommand* pCmd, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool fAsync, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool fForceConnection, guardxlib.comm.CConnectionFailureHandler* h)
     {
-        // Same flow as the overload above; fAsync is only forwarded to epd.
+        // Same flow as the overload above; fAsync is only forwarded to ExecuteCommCommand.
         if (*(byte*)((nint)comm + 776) == 1)
         {
             NotifyCommandState((ismx.comm.CIsmxComm*)((nint)comm - 164), pCmd);
         }
         else
         {
-            epd((guardxlib.commands.comm.CGuardxPipeCommT*)comm, pCmd, *(int*)((nint)comm + 768), fAsync, fForceConnection, h);
+            ExecuteCommCommand((guardxlib.commands.comm.CGuardxPipeCommT*)comm, pCmd, *(int*)((nint)comm + 768), fAsync, fForceConnection, h);
             NotifyCommandState((ismx.comm.CIsmxComm*)((nint)comm - 164), pCmd);
         }
     }
     
     internal static unsafe void ShutdownTcpPipeComm(guardxlib.commands.comm.CGuardxTcpPipeComm* comm)
     {
-        fcr((guardxlib.commands.comm.CGuardxPipeCommT*)comm);
+        CloseComm((guardxlib.commands.comm.CGuardxPipeCommT*)comm);
     }
     
     internal static unsafe void DestroyFq(fq* value)
     {
-        dpq(value);
+        ReleaseFq(value);
     }
     
     internal static unsafe guardxlib.commands.ismx.admin.CChangedEvent* CloneChangedEvent(guardxlib.commands.ismx.admin.CChangedEvent* source, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool fGenerateNewId)
     {
-        // The 480 bytes from @new are released only if epr throws, because constructed becomes
-        // true only after epr returns. When @new returns null, the result is null and nothing is
+        // The 480 bytes from @new are released only if CopyChangedEvent throws, because constructed becomes
+        // true only after CopyChangedEvent returns. When @new returns null, the result is null and nothing is
         // deleted. delete receives the same 480 that was requested.
         guardxlib.commands.ismx.admin.CChangedEvent* memory = (guardxlib.commands.ismx.admin.CChangedEvent*)@new(480u);
         bool constructed = false;
@@ -907,7 +907,7 @@ internal partial class Module1
         {
             if (memory != null)
             {
-                result = epr(memory, source, fGenerateNewId);
+                result = CopyChangedEvent(memory, source, fGenerateNewId);
             }
             else
             {
@@ -935,7 +935,7 @@ internal partial class Module1
         guardxlib.commands.ismx.admin.CChangedEvent.TYPE defaultValue = (guardxlib.commands.ismx.admin.CChangedEvent.TYPE)(*(int*)((nint)param + 20));
         target = (guardxlib.commands.ismx.admin.CChangedEvent.TYPE*)*(int*)((nint)param + 12);
         name = (sbyte*)*(int*)((nint)param + 8);
-        text = dsj(@params, name);
+        text = GetParameter(@params, name);
         if (text == null)
         {
             *(int*)target = (int)defaultValue;
@@ -943,7 +943,7 @@ internal partial class Module1
         }
         else
         {
-            parsed = (byte)(dsk(text, (int*)target) ? 1 : 0);
+            parsed = (byte)(TryParseInt32(text, (int*)target) ? 1 : 0);
         }
         return parsed != 0;
     }
@@ -959,7 +959,7 @@ internal partial class Module1
         {
             if (memory != null)
             {
-                result = eqi(memory, source, fGenerateNewId);
+                result = CopyClientUnreachableEvent(memory, source, fGenerateNewId);
             }
             else
             {
@@ -979,7 +979,7 @@ internal partial class Module1
     
     internal static unsafe guardxlib.commands.CStringListParam* ConstructStringListParam(guardxlib.commands.CStringListParam* param, sbyte* NamePrefix, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bIsContainer)
     {
-        dau((v*)((nint)param + 112), NamePrefix);
+        AssignString((v*)((nint)param + 112), NamePrefix);
         *(bool*)((nint)param + 109) = bIsContainer;
         *(sbyte*)((nint)param + 108) = 0;
         *(sbyte*)((nint)param + 4) = 1;
@@ -1156,7 +1156,7 @@ internal partial class Module1
     
     internal static unsafe void DestroyClientUnreachableEvent(CClientUnreachableEvent* unreachableEvent)
     {
-        err((guardxlib.commands.ismx.admin.CClientUnreachableEvent*)unreachableEvent);
+        ReleaseClientUnreachableEvent((guardxlib.commands.ismx.admin.CClientUnreachableEvent*)unreachableEvent);
     }
     
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -1206,9 +1206,9 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool ResizeResultPairArray(jv* array, uint nStartCount, uint _nGrowCount)
     {
-        // The array is cleared through esk before a fresh block is allocated for nStartCount
+        // The array is cleared through RemoveAllResultPairs before a fresh block is allocated for nStartCount
         // pointers. The count is not set here.
-        esk(array);
+        RemoveAllResultPairs(array);
         void* buffer;
         uint growCount;
         if (_nGrowCount > 1u)

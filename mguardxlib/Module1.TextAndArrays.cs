@@ -10,7 +10,7 @@ internal partial class Module1
 	/// for a valid pair, and 1 otherwise. An unpaired surrogate yields 1 with *uc set to 0, so the
 	/// caller can step past it.
 	/// </summary>
-	internal static unsafe uint dap(uint* uc, ushort* s, uint l)
+	internal static unsafe uint DecodeUtf16(uint* uc, ushort* s, uint l)
 	{
 		uint num = (uint)(*s);
 		*uc = num;
@@ -59,9 +59,9 @@ internal partial class Module1
 		return result;
 	}
 	/// <summary>
-	/// Byte count that dar would write for uc; 0 for 0 and for values above 0x10FFFF.
+	/// Byte count that EncodeUtf8 would write for uc; 0 for 0 and for values above 0x10FFFF.
 	/// </summary>
-	internal static uint daq(uint uc)
+	internal static uint Utf8Length(uint uc)
 	{
 		uint num = (uint)((uc <= 0U) ? 0 : ((uc < 128U) ? 1 : ((uc < 2048U) ? 2 : ((uc <= 65535U) ? 3 : ((int)((uc <= 1114111U) ? 4 : 0))))));
 		return num;
@@ -70,7 +70,7 @@ internal partial class Module1
 	/// Writes the UTF-8 form of uc to d, which needs room for four bytes, and returns the byte
 	/// count. 0 means nothing was written. 0xE9 becomes C3 A9.
 	/// </summary>
-	internal static unsafe uint dar(uint uc, byte* d)
+	internal static unsafe uint EncodeUtf8(uint uc, byte* d)
 	{
 		bool flag = uc == 0U;
 		uint result;
@@ -126,18 +126,18 @@ internal partial class Module1
 		}
 		return result;
 	}
-	internal static unsafe void dbe(mguardxlib.CAutoUpdateMessageCommand2* command)
+	internal static unsafe void DestroyAutoUpdateMessageCommand(mguardxlib.CAutoUpdateMessageCommand2* command)
 	{
-		drt((guardxlib.commands.guardx.CAutoUpdateMessageCommand2*)command);
+		ReleaseAutoUpdateMessageCommand((guardxlib.commands.guardx.CAutoUpdateMessageCommand2*)command);
 	}
 	/// <summary>
 	/// Frees the current contents, then reserves nStartCount four-byte slots. The grow step is at
 	/// least 1. Returns false only when allocation fails, and then count and capacity are 0.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool dbu(bn* array, uint nStartCount, uint nGrowCount)
+	internal unsafe static bool ResizeUIntArray(bn* array, uint nStartCount, uint nGrowCount)
 	{
-		dot(array);
+		RemoveAllUInts(array);
 		uint num = (nGrowCount > 1U) ? nGrowCount : 1U;
 		*(int*)((byte*)array + 12) = (int)num;
 		*(int*)((byte*)array + 8) = (int)nStartCount;
@@ -157,7 +157,7 @@ internal partial class Module1
 		return true;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool dbv(bu* array, uint nGrow)
+	internal static unsafe bool GrowKnownVirusArray(bu* array, uint nGrow)
 	{
 		// A grow step of 0 means growing by the larger of the stored step and a quarter of the
 		// count. With 100 elements and a step of 8, capacity rises by 25.
@@ -192,7 +192,7 @@ internal partial class Module1
 	/// noChars, and returns In. With the set " ", the text "  ab " becomes "ab". An empty set trims
 	/// nothing, and text made only of set characters ends up empty.
 	/// </summary>
-	internal unsafe static sbyte* dci(sbyte* In, sbyte* noChars)
+	internal unsafe static sbyte* TrimChars(sbyte* In, sbyte* noChars)
 	{
 		int num2 = 0;
 		bool flag = *In != 0;
@@ -284,38 +284,38 @@ internal partial class Module1
 		}
 		return In;
 	}
-	internal unsafe static void dck(container.cs* heap)
+	internal unsafe static void DestroyHeap(container.cs* heap)
 	{
-		dpj((CMyHeapLocal*)heap);
+		FreeHeapBlocks((CMyHeapLocal*)heap);
 	}
-	internal unsafe static void dcm(container.cu* item)
+	internal unsafe static void DestroyCu(container.cu* item)
 	{
-		dcl((container.ct*)item);
+		DestroyCt((container.ct*)item);
 	}
-	internal unsafe static void ddl(guardxlib.commands.bj* param)
+	internal unsafe static void SetWideStringParamDefault(guardxlib.commands.bj* param)
 	{
-		ddk((bk*)(*(int*)((byte*)param + 12)), (bk*)((byte*)param + 20));
+		CopyWideString((bk*)(*(int*)((byte*)param + 12)), (bk*)((byte*)param + 20));
 	}
 	/// <summary>
 	/// A missing name stores the default text and returns false.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool ddo(guardxlib.commands.bj* param, guardxlib.CParameterStore* @params)
+	internal unsafe static bool LoadWideStringParam(guardxlib.commands.bj* param, guardxlib.CParameterStore* @params)
 	{
 		char* defaultValue = (char*)(*(int*)((byte*)param + 20));
 		bk* target = (bk*)(*(int*)((byte*)param + 12));
 		sbyte* text = (sbyte*)(*(int*)((byte*)param + 8));
-		sbyte* text2 = dsj(@params, text);
+		sbyte* text2 = GetParameter(@params, text);
 		bool flag = text2 == null;
 		bool flag2;
 		if (flag)
 		{
-			diq(target, defaultValue);
+			AssignWideString(target, defaultValue);
 			flag2 = false;
 		}
 		else
 		{
-			dnp(target, text2);
+			AssignUtf8ToWideString(target, text2);
 			flag2 = true;
 		}
 		return flag2;
@@ -323,17 +323,17 @@ internal partial class Module1
 	/// <summary>
 	/// Only the name pointer is stored, so pName has to outlive param. Byte +4 is set to 1.
 	/// </summary>
-	internal unsafe static guardxlib.commands.bj* ddu(guardxlib.commands.bj* param, sbyte* pName, char* defaultValue)
+	internal unsafe static guardxlib.commands.bj* ConstructWideStringParam(guardxlib.commands.bj* param, sbyte* pName, char* defaultValue)
 	{
 		*((int*)param + 2) = (int)pName;
-		diq((bk*)((byte*)param + 20), defaultValue);
+		AssignWideString((bk*)((byte*)param + 20), defaultValue);
 		*((byte*)param + 4) = 1;
 		return param;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool def(df* array, uint nGrow)
+	internal unsafe static bool GrowVirusActionArray(df* array, uint nGrow)
 	{
-		// Same growth rule as dbv, for 8-byte elements.
+		// Same growth rule as GrowKnownVirusArray, for 8-byte elements.
 		bool flag = nGrow == 0U;
 		if (flag)
 		{
@@ -361,7 +361,7 @@ internal partial class Module1
 	/// Can be called again: the pointer is zeroed after free, and count and capacity always end at
 	/// 0.
 	/// </summary>
-	internal unsafe static void dek(df* array)
+	internal unsafe static void RemoveAllVirusActions(df* array)
 	{
 		uint num = (uint)(*(int*)array);
 		bool flag = num != 0U;
@@ -373,12 +373,12 @@ internal partial class Module1
 		*((int*)array + 1) = 0;
 		*((int*)array + 2) = 0;
 	}
-	internal unsafe static void del(df* array)
+	internal unsafe static void DestroyVirusActionArray(df* array)
 	{
-		dek(array);
+		RemoveAllVirusActions(array);
 	}
 	/// <summary>
-	/// Same as dbu, but held LicenseRef entries are destroyed first through des.
+	/// Same as ResizeUIntArray, but held LicenseRef entries are destroyed first through des.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool dep(bx* array, uint nStartCount, uint nGrowCount)
@@ -449,20 +449,20 @@ internal partial class Module1
 	/// Returns the text held by dest. pDefaultUsed may be null; otherwise it gets 1 when Default
 	/// was used.
 	/// </summary>
-	internal unsafe static sbyte* dey(guardxlib.CParameterStore* store, v* dest, sbyte* pName, sbyte* Default, bool* pDefaultUsed)
+	internal unsafe static sbyte* GetParameterOrDefault(guardxlib.CParameterStore* store, v* dest, sbyte* pName, sbyte* Default, bool* pDefaultUsed)
 	{
-		sbyte* text = dsj(store, pName);
+		sbyte* text = GetParameter(store, pName);
 		bool flag = text == null;
 		sbyte* text2;
 		bool flag2;
 		if (flag)
 		{
-			dau(dest, Default);
+			AssignString(dest, Default);
 			flag2 = false;
 		}
 		else
 		{
-			dau(dest, text);
+			AssignString(dest, text);
 			flag2 = true;
 		}
 		bool flag3 = pDefaultUsed != null;
@@ -475,9 +475,9 @@ internal partial class Module1
 		return text2;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool dez(di* array, uint nGrow)
+	internal unsafe static bool GrowFileRefArray(di* array, uint nGrow)
 	{
-		// Same growth rule as dbv, for 8-byte elements.
+		// Same growth rule as GrowKnownVirusArray, for 8-byte elements.
 		bool flag = nGrow == 0U;
 		if (flag)
 		{
@@ -505,23 +505,23 @@ internal partial class Module1
 	/// Appends a copy of NewElement and returns its index. Capacity is checked before the slot at
 	/// count is written.
 	/// </summary>
-	internal unsafe static uint dfb(di* array, guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef* NewElement)
+	internal unsafe static uint AddFileRef(di* array, guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef* NewElement)
 	{
 		bool flag = (uint)(*((int*)array + 1)) >= (uint)(*((int*)array + 2));
 		if (flag)
 		{
-			dez(array, 0U);
+			GrowFileRefArray(array, 0U);
 		}
-		dfa((guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef*)(*((int*)array + 1) * 8 + *(int*)array), NewElement);
+		CopyFileRef((guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef*)(*((int*)array + 1) * 8 + *(int*)array), NewElement);
 		uint num = (uint)(*((int*)array + 1));
 		uint result = num;
 		*((int*)array + 1) = (int)num + 1;
 		return result;
 	}
 	/// <summary>
-	/// Elements are 8 bytes wide, and each goes to dff first.
+	/// Elements are 8 bytes wide, and each goes to DestroyFileRef first.
 	/// </summary>
-	internal unsafe static void dfg(di* array)
+	internal unsafe static void RemoveAllFileRefs(di* array)
 	{
 		bool flag = *(int*)array != 0;
 		if (flag)
@@ -532,7 +532,7 @@ internal partial class Module1
 			{
 				do
 				{
-					dff((guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef*)(*(int*)array + (int)(num * 8U)));
+					DestroyFileRef((guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef*)(*(int*)array + (int)(num * 8U)));
 					num += 1U;
 				}
 				while (num < (uint)(*((int*)array + 1)));
@@ -543,9 +543,9 @@ internal partial class Module1
 		*((int*)array + 1) = 0;
 		*((int*)array + 2) = 0;
 	}
-	internal unsafe static void dfh(di* array)
+	internal unsafe static void DestroyFileRefArray(di* array)
 	{
-		dfg(array);
+		RemoveAllFileRefs(array);
 	}
 	/// <summary>
 	/// Parses an unsigned decimal with one optional '+'. A '-', any non-digit or an empty string
@@ -553,7 +553,7 @@ internal partial class Module1
 	/// failing. "+42" gives 42.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool dfo(sbyte* text, uint* dest)
+	internal unsafe static bool TryParseUInt32(sbyte* text, uint* dest)
 	{
 		sbyte ch = *text;
 		bool flag = ch == 45;
@@ -595,12 +595,12 @@ internal partial class Module1
 	/// target unchanged if parsing fails, so false alone does not tell the two cases apart.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool dfp(guardxlib.commands.bp* param, guardxlib.CParameterStore* @params)
+	internal unsafe static bool LoadUIntParam(guardxlib.commands.bp* param, guardxlib.CParameterStore* @params)
 	{
 		uint* ptr = (uint*)(*((int*)param + 3));
 		uint num = (uint)(*((int*)param + 5));
 		sbyte* text = (sbyte*)(*((int*)param + 2));
-		sbyte* text2 = dsj(@params, text);
+		sbyte* text2 = GetParameter(@params, text);
 		byte result;
 		if (text2 == null)
 		{
@@ -609,7 +609,7 @@ internal partial class Module1
 		}
 		else
 		{
-			result = (byte)(dfo(text2, ptr) ? 1 : 0);
+			result = (byte)(TryParseUInt32(text2, ptr) ? 1 : 0);
 		}
 		return result != 0;
 	}
@@ -650,15 +650,15 @@ internal partial class Module1
 	/// Returns true only when both the pipe command and the string list at +440 were read.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool dgs(guardxlib.commands.guardx.CGetConfigFileCommand* command, GuardxPipe* @in)
+	internal unsafe static bool GetConfigFileReadData(guardxlib.commands.guardx.CGetConfigFileCommand* command, GuardxPipe* @in)
 	{
-		dhr((container.dq*)(*(int*)((byte*)command + 440)));
+		ClearStringList((container.dq*)(*(int*)((byte*)command + 440)));
 		bool result = false;
-		bool flag = fai((guardxlib.commands.internal_.CGuardxPipeCommand*)command, @in);
+		bool flag = ReadCommandData((guardxlib.commands.internal_.CGuardxPipeCommand*)command, @in);
 		if (flag)
 		{
 			container.dq* daveStringList = (container.dq*)(*(int*)((byte*)command + 440));
-			bool flag2 = faj((CMyStream*)((byte*)@in + 28), daveStringList);
+			bool flag2 = ReadStringList((CMyStream*)((byte*)@in + 28), daveStringList);
 			if (flag2)
 			{
 				result = true;
@@ -670,7 +670,7 @@ internal partial class Module1
 	/// Walks the list from the head at +84. Each node links to the next at offset 0 and holds its
 	/// text at offset 8, and list order is kept.
 	/// </summary>
-	internal unsafe static List<string> dgy(container.dq* daveStringList)
+	internal unsafe static List<string> GetStringListItems(container.dq* daveStringList)
 	{
 		List<string> list = new List<string>();
 		NODE* ptr = (NODE*)(*(int*)((byte*)daveStringList + 84));
@@ -679,14 +679,14 @@ internal partial class Module1
 		{
 			do
 			{
-				list.Add(dnq((sbyte*)ptr + 8));
+				list.Add(Utf8ToString((sbyte*)ptr + 8));
 				ptr = (NODE*)(*(int*)ptr);
 			}
 			while (ptr != null);
 		}
 		return list;
 	}
-	internal unsafe static void dhq(container.dq* target, container.dq* l)
+	internal unsafe static void AppendStringList(container.dq* target, container.dq* l)
 	{
 		NODE* ptr = (NODE*)(*(int*)((byte*)l + 84));
 		bool flag = ptr != null;
@@ -697,7 +697,7 @@ internal partial class Module1
 				sbyte* text = (sbyte*)ptr + 8;
 				// The next link is read before the text is handed to target.
 				ptr = (NODE*)(*(int*)ptr);
-				dpn((container.fn*)target, dpo(target, text, uint.MaxValue));
+				AppendNode((container.fn*)target, AllocateNode(target, text, uint.MaxValue));
 			}
 			while (ptr != null);
 		}
@@ -705,7 +705,7 @@ internal partial class Module1
 	/// <summary>
 	/// Same pattern as dgg with a 596-byte block.
 	/// </summary>
-	internal unsafe static guardxlib.commands.guardx.CStartScanCommand2* dht(guardxlib.commands.guardx.CStartScanCommand2* source, [MarshalAs(UnmanagedType.U1)] bool fGenerateNewId)
+	internal unsafe static guardxlib.commands.guardx.CStartScanCommand2* CloneStartScanCommand(guardxlib.commands.guardx.CStartScanCommand2* source, [MarshalAs(UnmanagedType.U1)] bool fGenerateNewId)
 	{
 		guardxlib.commands.guardx.CStartScanCommand2* ptr = (guardxlib.commands.guardx.CStartScanCommand2*)Module1.@new(596U);
 		bool flag = false;
@@ -715,7 +715,7 @@ internal partial class Module1
 			bool flag2 = ptr != null;
 			if (flag2)
 			{
-				result = dhs(ptr, source, fGenerateNewId);
+				result = CopyStartScanCommand(ptr, source, fGenerateNewId);
 				flag = true;
 			}
 			else
@@ -734,28 +734,28 @@ internal partial class Module1
 		}
 		return result;
 	}
-	internal unsafe static void dhv(guardxlib.commands.CStringListParam* param)
+	internal unsafe static void DestroyStringListParam(guardxlib.commands.CStringListParam* param)
 	{
-		dhr((container.dq*)(*(int*)((byte*)param + 8)));
+		ClearStringList((container.dq*)(*(int*)((byte*)param + 8)));
 	}
-	internal unsafe static void dig(guardxlib.commands.guardxservice.CGetSupportfileCommand* command)
+	internal unsafe static void InitGetSupportfileCommand(guardxlib.commands.guardxservice.CGetSupportfileCommand* command)
 	{
-		fal((guardxlib.commands.internal_.CGuardxPipeCommand*)command, (guardxlib.commands.CBinaryParam*)((byte*)command + 432));
+		SetBinaryParam((guardxlib.commands.internal_.CGuardxPipeCommand*)command, (guardxlib.commands.CBinaryParam*)((byte*)command + 432));
 		guardxlib.commands.CReturnMessages* ptr = (guardxlib.commands.CReturnMessages*)((byte*)command + 52);
 		// Progress messages are queued in this order.
-		fau(ptr, guardxlib.commands.StdReturnValue.ContinueProcessing, guardxlib.i18n.StringId._GuardXService_GetSupportfilesCommand_progressCompressing);
-		fau(ptr, guardxlib.commands.StdReturnValue.ContinueProcessing, guardxlib.i18n.StringId._GuardXService_GetSupportfilesCommand_progressCreating);
+		AddReturnMessage(ptr, guardxlib.commands.StdReturnValue.ContinueProcessing, guardxlib.i18n.StringId._GuardXService_GetSupportfilesCommand_progressCompressing);
+		AddReturnMessage(ptr, guardxlib.commands.StdReturnValue.ContinueProcessing, guardxlib.i18n.StringId._GuardXService_GetSupportfilesCommand_progressCreating);
 	}
 	/// <summary>
-	/// Same as dfp, with dsk parsing into the permission value.
+	/// Same as LoadUIntParam, with TryParseInt32 parsing into the permission value.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool djh(guardxlib.commands.bl* param, guardxlib.CParameterStore* @params)
+	internal unsafe static bool LoadPermissionParam(guardxlib.commands.bl* param, guardxlib.CParameterStore* @params)
 	{
 		guardxlib.commands.guardxservice.EPERMISSION* ptr = (guardxlib.commands.guardxservice.EPERMISSION*)(*((int*)param + 3));
 		uint num = (uint)(*((int*)param + 5));
 		sbyte* text = (sbyte*)(*((int*)param + 2));
-		sbyte* text2 = dsj(@params, text);
+		sbyte* text2 = GetParameter(@params, text);
 		byte result;
 		if (text2 == null)
 		{
@@ -764,15 +764,15 @@ internal partial class Module1
 		}
 		else
 		{
-			result = (byte)(dsk(text2, (int*)ptr) ? 1 : 0);
+			result = (byte)(TryParseInt32(text2, (int*)ptr) ? 1 : 0);
 		}
 		return result != 0;
 	}
 	/// <summary>
-	/// Same rules as dfo for ulong, wrapping modulo 2^64.
+	/// Same rules as TryParseUInt32 for ulong, wrapping modulo 2^64.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool djv(sbyte* text, ulong* dest)
+	internal unsafe static bool TryParseUInt64(sbyte* text, ulong* dest)
 	{
 		sbyte ch = *text;
 		bool flag = ch == 45;
@@ -809,7 +809,7 @@ internal partial class Module1
 	/// <summary>
 	/// The 64-bit default sits at +24 rather than +20.
 	/// </summary>
-	internal unsafe static guardxlib.commands.bs* djz(guardxlib.commands.bs* param, sbyte* pName, ulong defaultValue)
+	internal unsafe static guardxlib.commands.bs* ConstructUInt64Param(guardxlib.commands.bs* param, sbyte* pName, ulong defaultValue)
 	{
 		*((int*)param + 2) = (int)pName;
 		*(long*)((byte*)param + 24) = (long)defaultValue;
@@ -817,9 +817,9 @@ internal partial class Module1
 		return param;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool dkh(el* array, uint nStartCount, uint nGrowCount)
+	internal unsafe static bool ResizeElArray(el* array, uint nStartCount, uint nGrowCount)
 	{
-		dku(array);
+		RemoveAllEl(array);
 		uint num = (nGrowCount > 1U) ? nGrowCount : 1U;
 		*(int*)((byte*)array + 12) = (int)num;
 		*(int*)((byte*)array + 8) = (int)nStartCount;
@@ -838,7 +838,7 @@ internal partial class Module1
 		}
 		return true;
 	}
-	internal unsafe static void dko(eg* array)
+	internal unsafe static void RemoveAllEg(eg* array)
 	{
 		uint num = (uint)(*(int*)array);
 		bool flag = num != 0U;
@@ -850,11 +850,11 @@ internal partial class Module1
 		*((int*)array + 1) = 0;
 		*((int*)array + 2) = 0;
 	}
-	internal unsafe static void dkp(eg* array)
+	internal unsafe static void DestroyEgArray(eg* array)
 	{
-		dko(array);
+		RemoveAllEg(array);
 	}
-	internal unsafe static void dkq(ei* array)
+	internal unsafe static void RemoveAllEi(ei* array)
 	{
 		uint num = (uint)(*(int*)array);
 		bool flag = num != 0U;
@@ -866,11 +866,11 @@ internal partial class Module1
 		*((int*)array + 1) = 0;
 		*((int*)array + 2) = 0;
 	}
-	internal unsafe static void dkr(ei* array)
+	internal unsafe static void DestroyEiArray(ei* array)
 	{
-		dkq(array);
+		RemoveAllEi(array);
 	}
-	internal unsafe static void dku(el* array)
+	internal unsafe static void RemoveAllEl(el* array)
 	{
 		uint num = (uint)(*(int*)array);
 		bool flag = num != 0U;
@@ -882,14 +882,14 @@ internal partial class Module1
 		*((int*)array + 1) = 0;
 		*((int*)array + 2) = 0;
 	}
-	internal unsafe static void dkv(el* array)
+	internal unsafe static void DestroyElArray(el* array)
 	{
-		dku(array);
+		RemoveAllEl(array);
 	}
 	/// <summary>
 	/// Same pattern as dgg with a 452-byte block.
 	/// </summary>
-	internal unsafe static guardxlib.commands.guardx.CCleanBadlistCommand* dls(guardxlib.commands.guardx.CCleanBadlistCommand* source, [MarshalAs(UnmanagedType.U1)] bool fGenerateNewId)
+	internal unsafe static guardxlib.commands.guardx.CCleanBadlistCommand* CloneCleanBadlistCommand(guardxlib.commands.guardx.CCleanBadlistCommand* source, [MarshalAs(UnmanagedType.U1)] bool fGenerateNewId)
 	{
 		guardxlib.commands.guardx.CCleanBadlistCommand* ptr = (guardxlib.commands.guardx.CCleanBadlistCommand*)Module1.@new(452U);
 		bool flag = false;
@@ -899,7 +899,7 @@ internal partial class Module1
 			bool flag2 = ptr != null;
 			if (flag2)
 			{
-				result = dlr(ptr, source, fGenerateNewId);
+				result = CopyCleanBadlistCommand(ptr, source, fGenerateNewId);
 				flag = true;
 			}
 			else
@@ -922,20 +922,20 @@ internal partial class Module1
 	/// Copies the value at +16 of the input pipe into the command at +432 before the shared
 	/// handling.
 	/// </summary>
-	internal unsafe static void dly(guardxlib.commands.es* command, GuardxPipe* @in, GuardxPipe* @out, guardxlib.CGuardxSessionContext* context)
+	internal unsafe static void SendEsCommand(guardxlib.commands.es* command, GuardxPipe* @in, GuardxPipe* @out, guardxlib.CGuardxSessionContext* context)
 	{
 		*(int*)((byte*)command + 432) = *(int*)((byte*)@in + 16);
-		fca((guardxlib.commands.internal_.CGuardxPipeCommand*)command, @in, @out, context);
+		SendPipeCommand((guardxlib.commands.internal_.CGuardxPipeCommand*)command, @in, @out, context);
 	}
-	internal unsafe static void dlz(guardxlib.commands.es* command, GuardxPipe* @in, GuardxPipe* @out, guardxlib.CGuardxSessionContext* context)
+	internal unsafe static void ExecuteEsCommand(guardxlib.commands.es* command, GuardxPipe* @in, GuardxPipe* @out, guardxlib.CGuardxSessionContext* context)
 	{
 		*(int*)((byte*)command + 432) = *(int*)((byte*)@in + 16);
-		fcb((guardxlib.commands.internal_.CGuardxPipeCommand*)command, @in, @out, context);
+		ExecutePipeCommand((guardxlib.commands.internal_.CGuardxPipeCommand*)command, @in, @out, context);
 	}
 	/// <summary>
 	/// Same pattern as dgg with a 456-byte block.
 	/// </summary>
-	internal unsafe static guardxlib.commands.guardx.CCleanSystemCommand* dmd(guardxlib.commands.guardx.CCleanSystemCommand* source, [MarshalAs(UnmanagedType.U1)] bool fGenerateNewId)
+	internal unsafe static guardxlib.commands.guardx.CCleanSystemCommand* CloneCleanSystemCommand(guardxlib.commands.guardx.CCleanSystemCommand* source, [MarshalAs(UnmanagedType.U1)] bool fGenerateNewId)
 	{
 		guardxlib.commands.guardx.CCleanSystemCommand* ptr = (guardxlib.commands.guardx.CCleanSystemCommand*)Module1.@new(456U);
 		bool flag = false;
@@ -945,7 +945,7 @@ internal partial class Module1
 			bool flag2 = ptr != null;
 			if (flag2)
 			{
-				result = dmc(ptr, source, fGenerateNewId);
+				result = CopyCleanSystemCommand(ptr, source, fGenerateNewId);
 				flag = true;
 			}
 			else
@@ -964,10 +964,10 @@ internal partial class Module1
 		}
 		return result;
 	}
-	internal unsafe static guardxlib.commands.dx* dnc(guardxlib.commands.dx* param, sbyte* pName, sbyte* defaultValue)
+	internal unsafe static guardxlib.commands.dx* ConstructStringParam(guardxlib.commands.dx* param, sbyte* pName, sbyte* defaultValue)
 	{
 		*((int*)param + 2) = (int)pName;
-		dau((v*)((byte*)param + 20), defaultValue);
+		AssignString((v*)((byte*)param + 20), defaultValue);
 		*((byte*)param + 4) = 1;
 		return param;
 	}
@@ -975,7 +975,7 @@ internal partial class Module1
 	/// Returns a pointer into Path just past the last '\', '/' or ':', or Path itself when there is
 	/// none. "C:\dir\file.txt" gives "file.txt", and a trailing separator gives an empty tail.
 	/// </summary>
-	internal unsafe static sbyte* dni(sbyte* Path)
+	internal unsafe static sbyte* FindFileName(sbyte* Path)
 	{
 		sbyte* end = Path;
 		while (*end != 0)
@@ -1008,7 +1008,7 @@ internal partial class Module1
 	/// keeps the separator: "dir\file" becomes "dir\" with true and "dir" with false. The first
 	/// character is never examined.
 	/// </summary>
-	internal unsafe static sbyte* dnj(sbyte* Path, [MarshalAs(UnmanagedType.U1)] bool bAfter)
+	internal unsafe static sbyte* StripFileName(sbyte* Path, [MarshalAs(UnmanagedType.U1)] bool bAfter)
 	{
 		sbyte* end = Path;
 		while (*end != 0)
@@ -1062,7 +1062,7 @@ internal partial class Module1
 	/// consumed. It returns 0 at the terminator or when l cuts the sequence short. A bad lead or
 	/// continuation byte gives 1 with *uc = 0, so the caller advances one byte.
 	/// </summary>
-	internal unsafe static uint dnm(uint* uc, byte* s, uint l)
+	internal unsafe static uint DecodeUtf8(uint* uc, byte* s, uint l)
 	{
 		uint num = (uint)(*s);
 		*uc = num;
@@ -1191,7 +1191,7 @@ internal partial class Module1
 	/// Encodes uc as UTF-16 into d, which needs room for two units, and returns the units written.
 	/// It returns 0, writing nothing, for code point 0 and for values above 0x10FFFF.
 	/// </summary>
-	internal unsafe static uint dnn(uint uc, ushort* d)
+	internal unsafe static uint EncodeUtf16(uint uc, ushort* d)
 	{
 		bool flag = uc == 0U;
 		uint result;
@@ -1226,7 +1226,7 @@ internal partial class Module1
 		}
 		return result;
 	}
-	internal unsafe static void dnz(bu* array)
+	internal unsafe static void RemoveAllKnownViruses(bu* array)
 	{
 		uint num = (uint)(*(int*)array);
 		bool flag = num != 0U;
@@ -1238,14 +1238,14 @@ internal partial class Module1
 		*((int*)array + 1) = 0;
 		*((int*)array + 2) = 0;
 	}
-	internal unsafe static void doa(bu* array)
+	internal unsafe static void DestroyKnownVirusArray(bu* array)
 	{
-		dnz(array);
+		RemoveAllKnownViruses(array);
 	}
 	/// <summary>
-	/// Elements are 52 bytes wide, and each is passed to dof before the block is freed.
+	/// Elements are 52 bytes wide, and each is passed to DestroyEyElement before the block is freed.
 	/// </summary>
-	internal unsafe static void dog(ey* array)
+	internal unsafe static void RemoveAllEy(ey* array)
 	{
 		bool flag = *(int*)array != 0;
 		if (flag)
@@ -1257,7 +1257,7 @@ internal partial class Module1
 				int num2 = 0;
 				do
 				{
-					dof(num2 + *(int*)array);
+					DestroyEyElement(num2 + *(int*)array);
 					num += 1U;
 					num2 += 52;
 				}
@@ -1269,13 +1269,13 @@ internal partial class Module1
 		*((int*)array + 1) = 0;
 		*((int*)array + 2) = 0;
 	}
-	internal unsafe static void doh(ey* array)
+	internal unsafe static void DestroyEyArray(ey* array)
 	{
-		dog(array);
+		RemoveAllEy(array);
 	}
-	internal unsafe static void doj(guardxlib.commands.bm* param)
+	internal unsafe static void DestroyUIntListParam(guardxlib.commands.bm* param)
 	{
-		dot((bn*)((byte*)param + 8));
+		RemoveAllUInts((bn*)((byte*)param + 8));
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool dom(sbyte* text, uint* dest)
@@ -1313,9 +1313,9 @@ internal partial class Module1
 		return false;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool don(bn* array, uint nGrow)
+	internal unsafe static bool GrowUIntArray(bn* array, uint nGrow)
 	{
-		// Same growth rule as dbv, for 4-byte elements.
+		// Same growth rule as GrowKnownVirusArray, for 4-byte elements.
 		bool flag = nGrow == 0U;
 		if (flag)
 		{
@@ -1339,7 +1339,7 @@ internal partial class Module1
 		}
 		return flag3;
 	}
-	internal unsafe static void dot(bn* array)
+	internal unsafe static void RemoveAllUInts(bn* array)
 	{
 		uint num = (uint)(*(int*)array);
 		bool flag = num != 0U;
@@ -1351,8 +1351,8 @@ internal partial class Module1
 		*((int*)array + 1) = 0;
 		*((int*)array + 2) = 0;
 	}
-	internal unsafe static void dou(bn* array)
+	internal unsafe static void DestroyUIntArray(bn* array)
 	{
-		dot(array);
+		RemoveAllUInts(array);
 	}
 }

@@ -4,7 +4,7 @@ internal partial class Module1
    /// Stores the parameter name and unsigned default and sets the byte at offset 4. The name
    /// pointer is stored, not copied, so it must outlive this object.
    /// </summary>
-   internal static unsafe guardxlib.commands.br* dow(guardxlib.commands.br* self, sbyte* pName, uint defaultValue)
+   internal static unsafe guardxlib.commands.br* ConstructUIntParam(guardxlib.commands.br* self, sbyte* pName, uint defaultValue)
     {
         *(int*)((nint)self + 8) = (int)pName;
         *(int*)((nint)self + 20) = (int)defaultValue;
@@ -14,9 +14,9 @@ internal partial class Module1
 
 
    /// <summary>
-   /// Same as dow with a bool default stored at offset 17.
+   /// Same as ConstructUIntParam with a bool default stored at offset 17.
    /// </summary>
-   internal static unsafe guardxlib.commands.bt* dox(guardxlib.commands.bt* self, sbyte* pName, [System.Runtime.InteropServices.MarshalAs(
+   internal static unsafe guardxlib.commands.bt* ConstructBoolParam(guardxlib.commands.bt* self, sbyte* pName, [System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )] bool defaultValue)
     {
@@ -27,34 +27,34 @@ internal partial class Module1
     }
 
 
-   internal static unsafe container.fl* doz(container.fl* self)
+   internal static unsafe container.fl* ConstructFl(container.fl* self)
     {
         *(int*)self = 0;
         return self;
     }
 
 
-   internal static unsafe void dpg(container.fj* self) { }
+   internal static unsafe void DestroyFj(container.fj* self) { }
 
 
-   internal static unsafe void dph(container.fk* self)
+   internal static unsafe void DestroyFk(container.fk* self)
     {
-        dpg((container.fj*)((nint)self + 4));
+        DestroyFj((container.fj*)((nint)self + 4));
     }
 
 
-   internal static unsafe void dpi(container.fl* self) { }
+   internal static unsafe void DestroyFl(container.fl* self) { }
 
 
-   internal static unsafe void dpk(container.fm* self)
+   internal static unsafe void DestroyFm(container.fm* self)
     {
-        dpj((CMyHeapLocal*)self);
+        FreeHeapBlocks((CMyHeapLocal*)self);
     }
 
 
-   internal static unsafe void dpm(container.dq* self)
+   internal static unsafe void DestroyStringList(container.dq* self)
     {
-        dpl((container.fn*)self);
+        RemoveAllNodes((container.fn*)self);
     }
 
 
@@ -64,9 +64,9 @@ internal partial class Module1
     }
 
 
-   internal static unsafe void dpr(guardxlib.commands.comm.host.fs* self)
+   internal static unsafe void DestroyFs(guardxlib.commands.comm.host.fs* self)
     {
-        dpv((guardxlib.commands.comm.host.fv*)self);
+        DestroyFv((guardxlib.commands.comm.host.fv*)self);
     }
 
 
@@ -74,13 +74,13 @@ internal partial class Module1
    /// Destroys each element at an 8-byte stride, then frees the block. Count and capacity are reset
    /// even when no block was allocated.
    /// </summary>
-   internal static unsafe void dqh(gk* self)
+   internal static unsafe void RemoveAllGk(gk* self)
     {
         if (*(int*)self != 0)
         {
             for (uint index = 0U; index < (uint)(*(int*)((nint)self + 4)); index++)
             {
-                dqg((int)(index * 8U) + *(int*)self);
+                DestroyGkElement((int)(index * 8U) + *(int*)self);
             }
             free(*(int*)self);
             *(int*)self = 0;
@@ -93,11 +93,11 @@ internal partial class Module1
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool dqn(fa* self, uint nStartCount, uint _nGrowCount)
+   internal static unsafe bool ResizeFaArray(fa* self, uint nStartCount, uint _nGrowCount)
     {
         // Existing contents are released first, so any earlier block is not kept. The grow count
         // is forced to at least 1 so growth always makes room.
-        dqr(self);
+        RemoveAllFa(self);
         if (_nGrowCount > 1U)
         {
             *(int*)((nint)self + 12) = (int)_nGrowCount;
@@ -129,9 +129,9 @@ internal partial class Module1
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool dqo(go* self, uint nStartCount, uint _nGrowCount)
+   internal static unsafe bool ResizeGoArray(go* self, uint nStartCount, uint _nGrowCount)
     {
-        dqt(self);
+        RemoveAllGo(self);
         if (_nGrowCount > 1U)
         {
             *(int*)((nint)self + 12) = (int)_nGrowCount;
@@ -156,19 +156,19 @@ internal partial class Module1
     }
 
 
-   internal static unsafe void dqs(fc* self)
+   internal static unsafe void DestroyFaArray(fc* self)
     {
-        dqr((fa*)self);
+        RemoveAllFa((fa*)self);
     }
 
 
-   internal static unsafe void dqu(gq* self)
+   internal static unsafe void DestroyGoArray(gq* self)
     {
-        dqt((go*)self);
+        RemoveAllGo((go*)self);
     }
 
 
-   internal static unsafe void dqv(fd* self)
+   internal static unsafe void RemoveAllFd(fd* self)
     {
         uint data = (uint)(*(int*)self);
         if (data != 0)
@@ -181,13 +181,13 @@ internal partial class Module1
     }
 
 
-   internal static unsafe void dqw(fd* self)
+   internal static unsafe void DestroyFdArray(fd* self)
     {
-        dqv(self);
+        RemoveAllFd(self);
     }
 
 
-   internal static unsafe guardxlib.commands.StdReturnValue drc(guardxlib.commands.CNopCommand* self, guardxlib.CGuardxSessionContext* context)
+   internal static unsafe guardxlib.commands.StdReturnValue NopCommandExecute(guardxlib.commands.CNopCommand* self, guardxlib.CGuardxSessionContext* context)
     {
         return guardxlib.commands.StdReturnValue.Succeeded;
     }
@@ -224,11 +224,11 @@ internal partial class Module1
     }
 
 
-   internal static unsafe guardxlib.commands.guardx.CAutoUpdateMessageCommand2* drw(guardxlib.commands.guardx.CAutoUpdateMessageCommand2* self, [System.Runtime.InteropServices.MarshalAs(
+   internal static unsafe guardxlib.commands.guardx.CAutoUpdateMessageCommand2* CloneAutoUpdateMessageCommand(guardxlib.commands.guardx.CAutoUpdateMessageCommand2* self, [System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )] bool fGenerateNewId)
     {
-        // Allocates the copy and builds it with drv. The finally block frees the memory only if
+        // Allocates the copy and builds it with CopyAutoUpdateMessageCommand. The finally block frees the memory only if
         // the build threw. Otherwise the caller owns the result.
         guardxlib.commands.guardx.CAutoUpdateMessageCommand2* ptr = (guardxlib.commands.guardx.CAutoUpdateMessageCommand2*)@new(504U);
         bool flag = false;
@@ -237,7 +237,7 @@ internal partial class Module1
         {
             if (ptr != null)
             {
-                result = drv(ptr, self, fGenerateNewId);
+                result = CopyAutoUpdateMessageCommand(ptr, self, fGenerateNewId);
                 flag = true;
             }
             else
@@ -257,11 +257,11 @@ internal partial class Module1
     }
 
 
-   internal static unsafe guardxlib.commands.kickoff.CStatusChangedCommand* dsg(guardxlib.commands.kickoff.CStatusChangedCommand* self, [System.Runtime.InteropServices.MarshalAs(
+   internal static unsafe guardxlib.commands.kickoff.CStatusChangedCommand* CloneStatusChangedCommand(guardxlib.commands.kickoff.CStatusChangedCommand* self, [System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )] bool fGenerateNewId)
     {
-        // Same pattern as drw, for a 456-byte command.
+        // Same pattern as CloneAutoUpdateMessageCommand, for a 456-byte command.
         guardxlib.commands.kickoff.CStatusChangedCommand* ptr = (guardxlib.commands.kickoff.CStatusChangedCommand*)@new(456U);
         bool flag = false;
         guardxlib.commands.kickoff.CStatusChangedCommand* result;
@@ -269,7 +269,7 @@ internal partial class Module1
         {
             if (ptr != null)
             {
-                result = dsf(ptr, self, fGenerateNewId);
+                result = CopyStatusChangedCommand(ptr, self, fGenerateNewId);
                 flag = true;
             }
             else
@@ -296,7 +296,7 @@ internal partial class Module1
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool dsk(sbyte* text, int* dest)
+   internal static unsafe bool TryParseInt32(sbyte* text, int* dest)
     {
         bool negative = false;
         sbyte b = *text;
@@ -338,9 +338,9 @@ internal partial class Module1
 
 
    /// <summary>
-   /// Same as dow with a signed default.
+   /// Same as ConstructUIntParam with a signed default.
    /// </summary>
-   internal static unsafe guardxlib.commands.bq* dsq(guardxlib.commands.bq* self, sbyte* pName, int defaultValue)
+   internal static unsafe guardxlib.commands.bq* ConstructIntParam(guardxlib.commands.bq* self, sbyte* pName, int defaultValue)
     {
         *(int*)((nint)self + 8) = (int)pName;
         *(int*)((nint)self + 20) = defaultValue;
@@ -353,7 +353,7 @@ internal partial class Module1
    /// Walks the linked list from its head, so the cost grows with nIndex. An index at or past the
    /// count at offset 92 gives null.
    /// </summary>
-   internal static unsafe NODE* dss(container.dq* self, uint nIndex)
+   internal static unsafe NODE* GetNodeAt(container.dq* self, uint nIndex)
     {
         if (nIndex >= (uint)(*(int*)((nint)self + 92)))
         {
@@ -378,35 +378,35 @@ internal partial class Module1
    /// Opens the file for reading only, lets others keep reading or writing it, and fails if it does
    /// not exist. An open failure returns 0 and adds nothing.
    /// </summary>
-   internal static unsafe uint dst(container.dq* self, sbyte* lpszFile)
+   internal static unsafe uint AddFileLines(container.dq* self, sbyte* lpszFile)
     {
         int result = 0;
         void* handle = CreateFileA(lpszFile, 2147483648u, 3u, null, 3u, 0u, 0);
         if ((nint)handle != -1)
         {
             // The handle is closed on every path once the open has succeeded.
-            result = (int)dst(self, handle);
+            result = (int)AddFileLines(self, handle);
             CloseHandle(handle);
         }
         return (uint)result;
     }
 
 
-   internal static unsafe void dsu(gw* self)
+   internal static unsafe void DestroyGw(gw* self)
     {
-        fce(*(int*)self);
+        FreeBlock(*(int*)self);
     }
 
 
-   internal static unsafe void dsw(hc* self)
+   internal static unsafe void DestroyVirusRefArray(hc* self)
     {
-        dtf(self);
+        RemoveAllVirusRefs(self);
     }
 
 
-   internal static unsafe void dsx(ha* self)
+   internal static unsafe void DestroyActionArray(ha* self)
     {
-        dte(self);
+        RemoveAllActions(self);
     }
 
 
@@ -415,7 +415,7 @@ internal partial class Module1
    /// nodes the call added, not the list's total count. For example, a,"x,y",,b with delimiter ","
    /// and ignoreempty set gives three tokens: a, x,y and b.
    /// </summary>
-   internal static unsafe uint dta(container.dq* self, sbyte* buffer, sbyte* delimiters, sbyte* trimchars, [System.Runtime.InteropServices.MarshalAs(
+   internal static unsafe uint AddTokens(container.dq* self, sbyte* buffer, sbyte* delimiters, sbyte* trimchars, [System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )] bool ignoreempty)
     {
@@ -464,7 +464,7 @@ internal partial class Module1
                                 // zero-length token, which is kept only when ignoreempty is false.
                                 if (tokenStart <= previous || !ignoreempty)
                                 {
-                                    dpn((container.fn*)self, dpo(self, tokenStart, (uint)(previous - tokenStart + 1)));
+                                    AppendNode((container.fn*)self, AllocateNode(self, tokenStart, (uint)(previous - tokenStart + 1)));
                                     // The node at offset 88 is taken as the one just added. Each
                                     // doubled quote in it collapses in place to one, so "a""b" is
                                     // stored as a"b.
@@ -538,7 +538,7 @@ internal partial class Module1
                                 // added with length zero.
                                 if (tokenStart <= tokenEnd || !ignoreempty)
                                 {
-                                    dpn((container.fn*)self, dpo(self, tokenStart, (uint)(tokenEnd - tokenStart + 1)));
+                                    AppendNode((container.fn*)self, AllocateNode(self, tokenStart, (uint)(tokenEnd - tokenStart + 1)));
                                 }
                                 tokenStart = null;
                             }
@@ -584,7 +584,7 @@ internal partial class Module1
                 }
                 if (tokenStart <= tokenEnd || !ignoreempty)
                 {
-                    dpn((container.fn*)self, dpo(self, tokenStart, (uint)(tokenEnd - tokenStart + 1)));
+                    AppendNode((container.fn*)self, AllocateNode(self, tokenStart, (uint)(tokenEnd - tokenStart + 1)));
                 }
             }
         }
@@ -593,15 +593,15 @@ internal partial class Module1
 
 
    /// <summary>
-   /// Returns the first node whose text matches lpszString according to dtj, or null if none does.
+   /// Returns the first node whose text matches lpszString according to TextEquals, or null if none does.
    /// </summary>
-   internal static unsafe NODE* dtb(container.dq* self, sbyte* lpszString)
+   internal static unsafe NODE* FindNode(container.dq* self, sbyte* lpszString)
     {
         bool flag = true;
         NODE* ptr = (NODE*)(*(int*)((nint)self + 84));
         while (ptr != null)
         {
-            if (dtj((sbyte*)((nint)ptr + 8), lpszString, false) == flag)
+            if (TextEquals((sbyte*)((nint)ptr + 8), lpszString, false) == flag)
             {
                 break;
             }
@@ -614,7 +614,7 @@ internal partial class Module1
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool dtp(ip* self, uint nGrow)
+   internal static unsafe bool GrowSingleChartDataArray(ip* self, uint nGrow)
     {
         if (nGrow == 0)
         {
@@ -640,17 +640,17 @@ internal partial class Module1
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool dtx(guardxlib.commands.hg* self, guardxlib.CParameterStore* @params)
+   internal static unsafe bool LoadChartTypeParam(guardxlib.commands.hg* self, guardxlib.CParameterStore* @params)
     {
         ChartType* ptr = (ChartType*)(*(int*)((nint)self + 12));
         sbyte* ptr2 = (sbyte*)(*(int*)((nint)self + 8));
         ChartType chartType = (ChartType)(*(int*)((nint)self + 20));
-        sbyte* ptr3 = dsj(@params, ptr2);
+        sbyte* ptr3 = GetParameter(@params, ptr2);
         if (ptr3 != null)
         {
-            // When parsing fails, the target keeps whatever it held before, since dsk writes only
+            // When parsing fails, the target keeps whatever it held before, since TryParseInt32 writes only
             // on success.
-            return dsk(ptr3, (int*)ptr);
+            return TryParseInt32(ptr3, (int*)ptr);
         }
         *(int*)ptr = (int)chartType;
         return false;
@@ -660,15 +660,15 @@ internal partial class Module1
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool duf(guardxlib.commands.hf* self, guardxlib.CParameterStore* @params)
+   internal static unsafe bool LoadChartTargetParam(guardxlib.commands.hf* self, guardxlib.CParameterStore* @params)
     {
         ChartTarget* ptr = (ChartTarget*)(*(int*)((nint)self + 12));
         sbyte* ptr2 = (sbyte*)(*(int*)((nint)self + 8));
         ChartTarget chartTarget = (ChartTarget)(*(int*)((nint)self + 20));
-        sbyte* ptr3 = dsj(@params, ptr2);
+        sbyte* ptr3 = GetParameter(@params, ptr2);
         if (ptr3 != null)
         {
-            return dsk(ptr3, (int*)ptr);
+            return TryParseInt32(ptr3, (int*)ptr);
         }
         *(int*)ptr = (int)chartTarget;
         return false;
@@ -678,15 +678,15 @@ internal partial class Module1
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool dun(guardxlib.commands.he* self, guardxlib.CParameterStore* @params)
+   internal static unsafe bool LoadChartOrderParam(guardxlib.commands.he* self, guardxlib.CParameterStore* @params)
     {
         ChartOrder* ptr = (ChartOrder*)(*(int*)((nint)self + 12));
         sbyte* ptr2 = (sbyte*)(*(int*)((nint)self + 8));
         ChartOrder chartOrder = (ChartOrder)(*(int*)((nint)self + 20));
-        sbyte* ptr3 = dsj(@params, ptr2);
+        sbyte* ptr3 = GetParameter(@params, ptr2);
         if (ptr3 != null)
         {
-            return dsk(ptr3, (int*)ptr);
+            return TryParseInt32(ptr3, (int*)ptr);
         }
         *(int*)ptr = (int)chartOrder;
         return false;
@@ -696,9 +696,9 @@ internal partial class Module1
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool dus(ip* self, uint nStartCount, uint _nGrowCount)
+   internal static unsafe bool ResizeSingleChartDataArray(ip* self, uint nStartCount, uint _nGrowCount)
     {
-        duv(self);
+        RemoveAllSingleChartData(self);
         if (_nGrowCount > 1U)
         {
             *(int*)((nint)self + 12) = (int)_nGrowCount;
@@ -726,24 +726,24 @@ internal partial class Module1
    /// <summary>
    /// A null slot is skipped. Otherwise the element is destroyed and its 12-byte block is freed.
    /// </summary>
-   internal static unsafe void duu(SingleChartData** pa)
+   internal static unsafe void DeleteSingleChartData(SingleChartData** pa)
     {
         SingleChartData* ptr = (SingleChartData*)(*(int*)pa);
         if (ptr != null)
         {
-            dut(ptr);
+            DestroySingleChartData(ptr);
             delete(ptr, (void*)12U);
         }
     }
 
 
-   internal static unsafe void duv(ip* self)
+   internal static unsafe void RemoveAllSingleChartData(ip* self)
     {
         if (*(int*)self != 0)
         {
             for (uint index = 0U; index < (uint)(*(int*)((nint)self + 4)); index++)
             {
-                duu((SingleChartData**)((int)(index * 4U) + *(int*)self));
+                DeleteSingleChartData((SingleChartData**)((int)(index * 4U) + *(int*)self));
             }
             free(*(int*)self);
             *(int*)self = 0;
@@ -753,16 +753,16 @@ internal partial class Module1
     }
 
 
-   internal static unsafe void duw(io* self)
+   internal static unsafe void DestroySingleChartDataArray(io* self)
     {
-        duv((ip*)self);
+        RemoveAllSingleChartData((ip*)self);
     }
 
 
    /// <summary>
    /// Appends a copy of NewElement and returns its index. The array is grown when full.
    /// </summary>
-   internal static unsafe uint dvd(iv* self, ChartOptionsStruct* NewElement)
+   internal static unsafe uint AddChartOptions(iv* self, ChartOptionsStruct* NewElement)
     {
         if ((uint)(*(int*)((nint)self + 4)) >= (uint)(*(int*)((nint)self + 8)))
         {
@@ -776,7 +776,7 @@ internal partial class Module1
         {
             if (ptr2 != null)
             {
-                result = dvb(ptr2, NewElement);
+                result = CopyChartOptions(ptr2, NewElement);
                 flag = true;
             }
             else
@@ -802,13 +802,13 @@ internal partial class Module1
 
 
    /// <summary>
-   /// Appends a copy of NewElement like dvd, with 32-byte elements.
+   /// Appends a copy of NewElement like AddChartOptions, with 32-byte elements.
    /// </summary>
-   internal static unsafe uint dvw(iy* self, FileShareStruct* NewElement)
+   internal static unsafe uint AddFileShare(iy* self, FileShareStruct* NewElement)
     {
         if ((uint)(*(int*)((nint)self + 4)) >= (uint)(*(int*)((nint)self + 8)))
         {
-            edy(self, 0U);
+            GrowFileShareArray(self, 0U);
         }
         FileShareStruct** slot = (FileShareStruct**)(*(int*)((nint)self + 4) * 4 + *(int*)self);
         FileShareStruct* ptr2 = (FileShareStruct*)@new(32U);
@@ -818,7 +818,7 @@ internal partial class Module1
         {
             if (ptr2 != null)
             {
-                result = edr(ptr2, NewElement);
+                result = CopyFileShare(ptr2, NewElement);
                 flag = true;
             }
             else
@@ -848,7 +848,7 @@ internal partial class Module1
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool dwp(sbyte* Path)
+   internal static unsafe bool ForceDeleteFile(sbyte* Path)
     {
         if (DeleteFileA(Path) == 1)
         {
@@ -866,14 +866,14 @@ internal partial class Module1
    /// Always replaces the managed list. A null source leaves it empty, and otherwise its order
    /// matches the node order.
    /// </summary>
-   internal static unsafe void dzr(ref System.Collections.Generic.List<string> mostFrequentViruses, container.dq* pmostFrequentViruses)
+   internal static unsafe void CopyMostFrequentViruses(ref System.Collections.Generic.List<string> mostFrequentViruses, container.dq* pmostFrequentViruses)
     {
         mostFrequentViruses = new System.Collections.Generic.List<string>();
         if (pmostFrequentViruses != null)
         {
             for (NODE* ptr = (NODE*)(*(int*)((nint)pmostFrequentViruses + 84)); ptr != null; ptr = (NODE*)(*(int*)ptr))
             {
-                mostFrequentViruses.Add(dnq((sbyte*)((nint)ptr + 8)));
+                mostFrequentViruses.Add(Utf8ToString((sbyte*)((nint)ptr + 8)));
             }
         }
     }
@@ -882,9 +882,9 @@ internal partial class Module1
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool dzu(jb* self, uint nStartCount, uint _nGrowCount)
+   internal static unsafe bool ResizeJbArray(jb* self, uint nStartCount, uint _nGrowCount)
     {
-        dzw(self);
+        RemoveAllJb(self);
         if (_nGrowCount > 1U)
         {
             *(int*)((nint)self + 12) = (int)_nGrowCount;
@@ -910,30 +910,30 @@ internal partial class Module1
 
 
    /// <summary>
-   /// Fields are zeroed before dzu, because dzu releases existing contents first and must see an
-   /// empty list. dzu then replaces the grow count set here.
+   /// Fields are zeroed before ResizeJbArray, because ResizeJbArray releases existing contents first and must see an
+   /// empty list. ResizeJbArray then replaces the grow count set here.
    /// </summary>
-   internal static unsafe jb* dzv(jb* self, uint nStartCount, uint nGrowCount)
+   internal static unsafe jb* ConstructJbArray(jb* self, uint nStartCount, uint nGrowCount)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
         *(int*)((nint)self + 8) = 0;
         *(int*)((nint)self + 12) = 32;
-        dzu(self, nStartCount, nGrowCount);
+        ResizeJbArray(self, nStartCount, nGrowCount);
         return self;
     }
 
 
-   internal static unsafe void dzx(ja* self)
+   internal static unsafe void DestroyJbArray(ja* self)
     {
-        dzw((jb*)self);
+        RemoveAllJb((jb*)self);
     }
 
 
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool eaa(hc* self, uint nGrow)
+   internal static unsafe bool GrowVirusRefArray(hc* self, uint nGrow)
     {
         if (nGrow == 0)
         {
@@ -956,7 +956,7 @@ internal partial class Module1
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool eae(jd* self, uint nGrow)
+   internal static unsafe bool GrowVirusRefArray(jd* self, uint nGrow)
     {
         if (nGrow == 0)
         {
@@ -975,25 +975,25 @@ internal partial class Module1
     }
 
 
-   internal static unsafe void ean(jd* self)
+   internal static unsafe void DestroyVirusRefArray(jd* self)
     {
-        eam(self);
+        RemoveAllVirusRefs(self);
     }
 
 
-   internal static unsafe void eao(guardxlib.commands.ismx.admin.CUploadVirusCommand* self)
+   internal static unsafe void InitUploadVirusCommand(guardxlib.commands.ismx.admin.CUploadVirusCommand* self)
     {
         guardxlib.commands.ismx.admin.CUploadVirusCommand* ptr = (guardxlib.commands.ismx.admin.CUploadVirusCommand*)((nint)self + 52);
-        fau((guardxlib.commands.CReturnMessages*)ptr, guardxlib.commands.StdReturnValue.InvalidParameter, guardxlib.i18n.StringId.IDS_COMMAND_UPLOAD_VIRUS_ERROR_INVALID_VIRUS_FILE);
-        fau((guardxlib.commands.CReturnMessages*)ptr, guardxlib.commands.StdReturnValue.SomeItemsFailed, guardxlib.i18n.StringId.IDS_COMMAND_UPLOAD_VIRUS_WARNING_NO_VIRUS_FILE);
-        fal((guardxlib.commands.internal_.CGuardxPipeCommand*)self, (guardxlib.commands.CBinaryParam*)((nint)self + 448));
+        AddReturnMessage((guardxlib.commands.CReturnMessages*)ptr, guardxlib.commands.StdReturnValue.InvalidParameter, guardxlib.i18n.StringId.IDS_COMMAND_UPLOAD_VIRUS_ERROR_INVALID_VIRUS_FILE);
+        AddReturnMessage((guardxlib.commands.CReturnMessages*)ptr, guardxlib.commands.StdReturnValue.SomeItemsFailed, guardxlib.i18n.StringId.IDS_COMMAND_UPLOAD_VIRUS_WARNING_NO_VIRUS_FILE);
+        SetBinaryParam((guardxlib.commands.internal_.CGuardxPipeCommand*)self, (guardxlib.commands.CBinaryParam*)((nint)self + 448));
     }
 
 
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool eaq(jf* self, uint nGrow)
+   internal static unsafe bool GrowActionArray(jf* self, uint nGrow)
     {
         if (nGrow == 0)
         {
@@ -1016,7 +1016,7 @@ internal partial class Module1
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool eau(ha* self, uint nGrow)
+   internal static unsafe bool GrowActionArray(ha* self, uint nGrow)
     {
         if (nGrow == 0)
         {
@@ -1038,13 +1038,13 @@ internal partial class Module1
    /// <summary>
    /// Copies NewElement into the next 12-byte slot and returns that slot's index.
    /// </summary>
-   internal static unsafe uint eaw(ha* self, guardxlib.commands.ismx.admin.Action* NewElement)
+   internal static unsafe uint AddAction(ha* self, guardxlib.commands.ismx.admin.Action* NewElement)
     {
         if ((uint)(*(int*)((nint)self + 4)) >= (uint)(*(int*)((nint)self + 8)))
         {
-            eau(self, 0U);
+            GrowActionArray(self, 0U);
         }
-        eav(*(int*)((nint)self + 4) * 12 + *(int*)self, NewElement);
+        CopyAction(*(int*)((nint)self + 4) * 12 + *(int*)self, NewElement);
         uint index = (uint)(*(int*)((nint)self + 4));
         *(int*)((nint)self + 4) = (int)index + 1;
         return index;
@@ -1054,9 +1054,9 @@ internal partial class Module1
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool eco(jh* self, uint nStartCount, uint _nGrowCount)
+   internal static unsafe bool ResizeJhArray(jh* self, uint nStartCount, uint _nGrowCount)
     {
-        ecr(self);
+        RemoveAllJh(self);
         if (_nGrowCount > 1U)
         {
             *(int*)((nint)self + 12) = (int)_nGrowCount;
@@ -1081,13 +1081,13 @@ internal partial class Module1
     }
 
 
-   internal static unsafe void ecr(jh* self)
+   internal static unsafe void RemoveAllJh(jh* self)
     {
         if (*(int*)self != 0)
         {
             for (uint index = 0U; index < (uint)(*(int*)((nint)self + 4)); index++)
             {
-                ecq((int)(index * 4U) + *(int*)self);
+                DeleteJhElement((int)(index * 4U) + *(int*)self);
             }
             free(*(int*)self);
             *(int*)self = 0;
@@ -1097,16 +1097,16 @@ internal partial class Module1
     }
 
 
-   internal static unsafe void ecs(jj* self)
+   internal static unsafe void DestroyJhArray(jj* self)
     {
-        ecr((jh*)self);
+        RemoveAllJh((jh*)self);
     }
 
 
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool edp(hw* self, uint nStartCount, uint _nGrowCount)
+   internal static unsafe bool ResizeIntArray(hw* self, uint nStartCount, uint _nGrowCount)
     {
         RemoveAllInts(self);
         if (_nGrowCount > 1U)
@@ -1136,7 +1136,7 @@ internal partial class Module1
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool edy(iy* self, uint nGrow)
+   internal static unsafe bool GrowFileShareArray(iy* self, uint nGrow)
     {
         if (nGrow == 0)
         {
@@ -1158,9 +1158,9 @@ internal partial class Module1
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool eed(iy* self, uint nStartCount, uint _nGrowCount)
+   internal static unsafe bool ResizeFileShareArray(iy* self, uint nStartCount, uint _nGrowCount)
     {
-        eeg(self);
+        RemoveAllFileShares(self);
         if (_nGrowCount > 1U)
         {
             *(int*)((nint)self + 12) = (int)_nGrowCount;
@@ -1185,114 +1185,114 @@ internal partial class Module1
     }
 
 
-   internal static unsafe void eeh(ix* self)
+   internal static unsafe void DestroyFileShareArray(ix* self)
     {
-        eeg((iy*)self);
+        RemoveAllFileShares((iy*)self);
     }
 
 
    // Arrays of plain elements own nothing but their buffer, which RemoveAllInts frees.
-   internal static unsafe void dqr(fa* self)
+   internal static unsafe void RemoveAllFa(fa* self)
     {
         RemoveAllInts((hw*)self);
     }
 
 
-   internal static unsafe void dqt(go* self)
+   internal static unsafe void RemoveAllGo(go* self)
     {
         RemoveAllInts((hw*)self);
     }
 
 
-   internal static unsafe void dzw(jb* self)
+   internal static unsafe void RemoveAllJb(jb* self)
     {
         RemoveAllInts((hw*)self);
     }
 
 
-   internal static unsafe void dte(ha* self)
+   internal static unsafe void RemoveAllActions(ha* self)
     {
         RemoveAllInts((hw*)self);
     }
 
 
-   internal static unsafe void dtf(hc* self)
+   internal static unsafe void RemoveAllVirusRefs(hc* self)
     {
         RemoveAllInts((hw*)self);
     }
 
 
-   internal static unsafe void eam(jd* self)
+   internal static unsafe void RemoveAllVirusRefs(jd* self)
     {
         RemoveAllInts((hw*)self);
     }
 
 
-   // Arrays of 4-byte slots that each own one block (an element, or a v string's text): ecr
-   // frees the block of every slot through ecq, then the buffer.
-   internal static unsafe void eeg(iy* self)
+   // Arrays of 4-byte slots that each own one block (an element, or a v string's text): RemoveAllJh
+   // frees the block of every slot through DeleteJhElement, then the buffer.
+   internal static unsafe void RemoveAllFileShares(iy* self)
     {
-        ecr((jh*)self);
+        RemoveAllJh((jh*)self);
     }
 
 
-   internal static unsafe void efd(iv* self)
+   internal static unsafe void RemoveAllChartOptions(iv* self)
     {
-        ecr((jh*)self);
+        RemoveAllJh((jh*)self);
     }
 
 
-   internal static unsafe void esk(jv* self)
+   internal static unsafe void RemoveAllResultPairs(jv* self)
     {
-        ecr((jh*)self);
+        RemoveAllJh((jh*)self);
     }
 
 
-   internal static unsafe void eha(hz* self)
+   internal static unsafe void RemoveAllStrings(hz* self)
     {
-        ecr((jh*)self);
+        RemoveAllJh((jh*)self);
     }
 
 
    // Slot destroyers: each is given a slot's address and frees the block the slot points to.
-   internal static unsafe void ecq(int slot)
+   internal static unsafe void DeleteJhElement(int slot)
     {
         free(*(int*)slot);
     }
 
 
-   internal static unsafe void egj(int slot)
+   internal static unsafe void DeleteHjElement(int slot)
     {
         free(*(int*)slot);
     }
 
 
-   internal static unsafe void eio(int slot)
+   internal static unsafe void DeleteHlElement(int slot)
     {
         free(*(int*)slot);
     }
 
 
-   internal static unsafe void eld(int slot)
+   internal static unsafe void DeleteHqElement(int slot)
     {
         free(*(int*)slot);
     }
 
 
    // Elements whose fields own nothing, so their destructors release nothing.
-   internal static unsafe void dqg(int self) { }
+   internal static unsafe void DestroyGkElement(int self) { }
 
 
-   internal static unsafe void dof(int self) { }
+   internal static unsafe void DestroyEyElement(int self) { }
 
 
-   internal static unsafe void dut(SingleChartData* self) { }
+   internal static unsafe void DestroySingleChartData(SingleChartData* self) { }
 
 
-   internal static unsafe void ega(guardxlib.commands.TaskSpec* self) { }
+   internal static unsafe void DestroyTaskSpec(guardxlib.commands.TaskSpec* self) { }
 
 
-   internal static unsafe void ekd(guardxlib.commands.ismx.admin.ChangeLogEntry* self) { }
+   internal static unsafe void DestroyChangeLogEntry(guardxlib.commands.ismx.admin.ChangeLogEntry* self) { }
 
 
    internal static unsafe void elz(guardxlib.commands.ismx.admin.LicenseInfo2* self) { }
@@ -1301,44 +1301,44 @@ internal partial class Module1
    internal static unsafe void deq(guardxlib.commands.guardxservice.LicenseRef* self) { }
 
 
-   internal static unsafe void dff(guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef* self) { }
+   internal static unsafe void DestroyFileRef(guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef* self) { }
 
 
-   internal static unsafe void dcl(container.ct* self) { }
+   internal static unsafe void DestroyCt(container.ct* self) { }
 
 
-   internal static unsafe void dpq(fq* self) { }
+   internal static unsafe void ReleaseFq(fq* self) { }
 
 
-   internal static unsafe void dpv(guardxlib.commands.comm.host.fv* self) { }
+   internal static unsafe void DestroyFv(guardxlib.commands.comm.host.fv* self) { }
 
 
    // Element copies, byte for byte.
-   internal static unsafe ChartOptionsStruct* dvb(ChartOptionsStruct* self, ChartOptionsStruct* source)
+   internal static unsafe ChartOptionsStruct* CopyChartOptions(ChartOptionsStruct* self, ChartOptionsStruct* source)
     {
         return (ChartOptionsStruct*)memmove(self, source, 64U);
     }
 
 
-   internal static unsafe FileShareStruct* edr(FileShareStruct* self, FileShareStruct* source)
+   internal static unsafe FileShareStruct* CopyFileShare(FileShareStruct* self, FileShareStruct* source)
     {
         return (FileShareStruct*)memmove(self, source, 32U);
     }
 
 
-   internal static unsafe guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef* dfa(guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef* self, guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef* source)
+   internal static unsafe guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef* CopyFileRef(guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef* self, guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef* source)
     {
         return (guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef*)memmove(self, source, 8U);
     }
 
 
-   internal static unsafe void eav(int self, guardxlib.commands.ismx.admin.Action* source)
+   internal static unsafe void CopyAction(int self, guardxlib.commands.ismx.admin.Action* source)
     {
         memmove((void*)self, source, 12U);
     }
 
 
-   internal static unsafe void fce(int block)
+   internal static unsafe void FreeBlock(int block)
     {
         free(block);
     }
@@ -1358,7 +1358,7 @@ internal partial class Module1
    /// <summary>
    /// Assigns a copy of text (null empties the string) and frees the text held before.
    /// </summary>
-   internal static unsafe void dau(v* self, sbyte* text)
+   internal static unsafe void AssignString(v* self, sbyte* text)
     {
         void* copy = null;
         if (text != null)
@@ -1374,7 +1374,7 @@ internal partial class Module1
    /// <summary>
    /// Assigns a copy of the UTF-16 text (null empties the string) and frees the text held before.
    /// </summary>
-   internal static unsafe void diq(bk* self, char* text)
+   internal static unsafe void AssignWideString(bk* self, char* text)
     {
         void* copy = null;
         if (text != null)
@@ -1388,18 +1388,18 @@ internal partial class Module1
 
 
    /// <summary>
-   /// Assigns the UTF-16 form of UTF-8 text. Bytes that dnm rejects are left out.
+   /// Assigns the UTF-16 form of UTF-8 text. Bytes that DecodeUtf8 rejects are left out.
    /// </summary>
-   internal static unsafe void dnp(bk* self, sbyte* text)
+   internal static unsafe void AssignUtf8ToWideString(bk* self, sbyte* text)
     {
         uint length = TextLength(text);
         ushort* wide = (ushort*)malloc(length * 2U + 2U);
         uint count = 0U;
         uint uc;
         uint consumed;
-        while ((consumed = dnm(&uc, (byte*)text, length)) != 0U)
+        while ((consumed = DecodeUtf8(&uc, (byte*)text, length)) != 0U)
         {
-            count += dnn(uc, wide + count);
+            count += EncodeUtf16(uc, wide + count);
             text += consumed;
             length -= consumed;
         }
@@ -1409,13 +1409,13 @@ internal partial class Module1
     }
 
 
-   internal static unsafe void ddk(bk* self, bk* source)
+   internal static unsafe void CopyWideString(bk* self, bk* source)
     {
-        diq(self, (char*)(*(int*)source));
+        AssignWideString(self, (char*)(*(int*)source));
     }
 
 
-   internal static unsafe string dnq(sbyte* text)
+   internal static unsafe string Utf8ToString(sbyte* text)
     {
         return System.Runtime.InteropServices.Marshal.PtrToStringUTF8((nint)text);
     }
@@ -1427,7 +1427,7 @@ internal partial class Module1
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool dtj(sbyte* text, sbyte* other, [System.Runtime.InteropServices.MarshalAs(
+   internal static unsafe bool TextEquals(sbyte* text, sbyte* other, [System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )] bool ignoreCase)
     {
@@ -1457,7 +1457,7 @@ internal partial class Module1
    /// it), NUL-terminated. The heap at +0 holds the newest block, and each block starts with a
    /// link to the one before; the node follows (+0 next, +4 length, +8 text).
    /// </summary>
-   internal static unsafe NODE* dpo(container.dq* self, sbyte* text, uint len)
+   internal static unsafe NODE* AllocateNode(container.dq* self, sbyte* text, uint len)
     {
         if (len == uint.MaxValue)
         {
@@ -1478,7 +1478,7 @@ internal partial class Module1
    /// <summary>
    /// Appends node after the tail (+88) and counts it (+92).
    /// </summary>
-   internal static unsafe void dpn(container.fn* self, NODE* node)
+   internal static unsafe void AppendNode(container.fn* self, NODE* node)
     {
         int tail = *(int*)((nint)self + 88);
         if (tail != 0)
@@ -1497,7 +1497,7 @@ internal partial class Module1
    /// <summary>
    /// Frees every block the heap handed out.
    /// </summary>
-   internal static unsafe void dpj(CMyHeapLocal* self)
+   internal static unsafe void FreeHeapBlocks(CMyHeapLocal* self)
     {
         int block = *(int*)self;
         while (block != 0)
@@ -1513,25 +1513,25 @@ internal partial class Module1
    /// <summary>
    /// Releases every node and leaves an empty list that takes new ones.
    /// </summary>
-   internal static unsafe void dpl(container.fn* self)
+   internal static unsafe void RemoveAllNodes(container.fn* self)
     {
-        dpj((CMyHeapLocal*)self);
+        FreeHeapBlocks((CMyHeapLocal*)self);
         *(int*)((nint)self + 84) = 0;
         *(int*)((nint)self + 88) = 0;
         *(int*)((nint)self + 92) = 0;
     }
 
 
-   internal static unsafe void dhr(container.dq* self)
+   internal static unsafe void ClearStringList(container.dq* self)
     {
-        dpm(self);
+        DestroyStringList(self);
     }
 
 
    /// <summary>
    /// Reads the whole open file and adds its lines, empty ones left out. Returns how many it added.
    /// </summary>
-   internal static unsafe uint dst(container.dq* self, void* handle)
+   internal static unsafe uint AddFileLines(container.dq* self, void* handle)
     {
         uint size = GetFileSize(handle, null);
         sbyte* buffer = (sbyte*)malloc(size + 1U);
@@ -1541,7 +1541,7 @@ internal partial class Module1
         uint added;
         fixed (byte* delimiters = "\r\n"u8)
         {
-            added = dta(self, buffer, (sbyte*)delimiters, null, true);
+            added = AddTokens(self, buffer, (sbyte*)delimiters, null, true);
         }
         free(buffer);
         return added;
@@ -1552,7 +1552,7 @@ internal partial class Module1
    /// The store is a list of name=value entries. Returns the value of the first entry named pName,
    /// or null when there is none.
    /// </summary>
-   internal static unsafe sbyte* dsj(guardxlib.CParameterStore* self, sbyte* pName)
+   internal static unsafe sbyte* GetParameter(guardxlib.CParameterStore* self, sbyte* pName)
     {
         for (NODE* node = (NODE*)(*(int*)((nint)self + 84)); node != null; node = (NODE*)(*(int*)node))
         {
@@ -1576,7 +1576,7 @@ internal partial class Module1
    /// Sets the entry pName to 1 or 0: a node holding the new entry takes the old entry's place in
    /// the list, or is appended when there is none.
    /// </summary>
-   internal static unsafe void fbt(guardxlib.CSettingsStore* self, sbyte* pName, [System.Runtime.InteropServices.MarshalAs(
+   internal static unsafe void SetBoolSetting(guardxlib.CSettingsStore* self, sbyte* pName, [System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )] bool value)
     {
@@ -1585,11 +1585,11 @@ internal partial class Module1
         memmove(entry, pName, length);
         entry[length] = 61;
         entry[length + 1U] = (sbyte)(value ? 49 : 48);
-        NODE* node = dpo((container.dq*)self, entry, length + 2U);
-        sbyte* old = dsj((guardxlib.CParameterStore*)self, pName);
+        NODE* node = AllocateNode((container.dq*)self, entry, length + 2U);
+        sbyte* old = GetParameter((guardxlib.CParameterStore*)self, pName);
         if (old == null)
         {
-            dpn((container.fn*)self, node);
+            AppendNode((container.fn*)self, node);
             return;
         }
         int oldNode = (int)(old - length - 9);
@@ -1610,20 +1610,20 @@ internal partial class Module1
    /// <summary>
    /// The key of the session setting that LoginExecute and CheckClientPasswordExecute set.
    /// </summary>
-   internal static readonly unsafe sbyte* dan = (sbyte*)System.Runtime.InteropServices.Marshal.StringToCoTaskMemUTF8("dan");
+   internal static readonly unsafe sbyte* AuthenticatedKey = (sbyte*)System.Runtime.InteropServices.Marshal.StringToCoTaskMemUTF8("dan");
 
 
    /// <summary>
    /// Loads the string table, the file mguardxlib.strings beside the assembly, into a new list
-   /// (+0); +4 is the text that fto last returned.
+   /// (+0); +4 is the text that GetLanguageString last returned.
    /// </summary>
-   internal static unsafe LanguageManager* flk(LanguageManager* self)
+   internal static unsafe LanguageManager* ConstructLanguageManager(LanguageManager* self)
     {
         void* table = malloc(96U);
         System.Runtime.CompilerServices.Unsafe.InitBlock(table, 0, 96U);
         string directory = System.IO.Path.GetDirectoryName(typeof(Module1).Assembly.Location);
         nint path = System.Runtime.InteropServices.Marshal.StringToCoTaskMemUTF8(System.IO.Path.Combine(directory, "mguardxlib.strings"));
-        dst((container.dq*)table, (sbyte*)path);
+        AddFileLines((container.dq*)table, (sbyte*)path);
         System.Runtime.InteropServices.Marshal.FreeCoTaskMem(path);
         *(int*)self = (int)table;
         *(int*)((nint)self + 4) = 0;
@@ -1635,20 +1635,20 @@ internal partial class Module1
    /// The text of the table's entry named by the id's decimal number, "" when there is none. It
    /// stays valid until the next call.
    /// </summary>
-   internal static unsafe char* fto(LanguageManager* self, LangSup.StringId uId)
+   internal static unsafe char* GetLanguageString(LanguageManager* self, LangSup.StringId uId)
     {
         nint key = System.Runtime.InteropServices.Marshal.StringToCoTaskMemUTF8(((uint)uId).ToString());
-        sbyte* text = dsj((guardxlib.CParameterStore*)(*(int*)self), (sbyte*)key);
+        sbyte* text = GetParameter((guardxlib.CParameterStore*)(*(int*)self), (sbyte*)key);
         System.Runtime.InteropServices.Marshal.FreeCoTaskMem(key);
         sbyte empty = 0;
-        dnp((bk*)((nint)self + 4), (text != null) ? text : &empty);
+        AssignUtf8ToWideString((bk*)((nint)self + 4), (text != null) ? text : &empty);
         return (char*)(*(int*)((nint)self + 4));
     }
 
 
-   internal static unsafe void flj(LanguageManager* self)
+   internal static unsafe void DestroyLanguageManager(LanguageManager* self)
     {
-        dpl((container.fn*)(*(int*)self));
+        RemoveAllNodes((container.fn*)(*(int*)self));
         free(*(int*)self);
         free(*(int*)((nint)self + 4));
     }
@@ -1695,7 +1695,7 @@ internal partial class Module1
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool fbw(guardxlib.commands.internal_.CGuardxPipeCommand* self, GuardxPipe* @out)
+   internal static unsafe bool WritePipeCommand(guardxlib.commands.internal_.CGuardxPipeCommand* self, GuardxPipe* @out)
     {
         CMyStream* stream = (CMyStream*)((nint)@out + 28);
         WriteStream(stream, (void*)((nint)self + 4), 4U);
@@ -1711,15 +1711,15 @@ internal partial class Module1
 
 
    /// <summary>
-   /// Reads a request that fbw wrote.
+   /// Reads a request that WritePipeCommand wrote.
    /// </summary>
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool fbx(guardxlib.commands.internal_.CGuardxPipeCommand* self, GuardxPipe* @in)
+   internal static unsafe bool ReadPipeCommand(guardxlib.commands.internal_.CGuardxPipeCommand* self, GuardxPipe* @in)
     {
         CMyStream* stream = (CMyStream*)((nint)@in + 28);
-        return ReadStream(stream, (void*)((nint)self + 4), 4U) && ReadStream(stream, (void*)((nint)self + 24), 4U) && fbz(self, @in);
+        return ReadStream(stream, (void*)((nint)self + 4), 4U) && ReadStream(stream, (void*)((nint)self + 24), 4U) && ReadPipeCommandData(self, @in);
     }
 
 
@@ -1729,7 +1729,7 @@ internal partial class Module1
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool fby(guardxlib.commands.internal_.CGuardxPipeCommand* self, GuardxPipe* @in)
+   internal static unsafe bool ReadPipeCommandResult(guardxlib.commands.internal_.CGuardxPipeCommand* self, GuardxPipe* @in)
     {
         return ReadStream((CMyStream*)((nint)@in + 28), (void*)((nint)self + 24), 4U);
     }
@@ -1741,7 +1741,7 @@ internal partial class Module1
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool fbz(guardxlib.commands.internal_.CGuardxPipeCommand* self, GuardxPipe* @in)
+   internal static unsafe bool ReadPipeCommandData(guardxlib.commands.internal_.CGuardxPipeCommand* self, GuardxPipe* @in)
     {
         CMyStream* stream = (CMyStream*)((nint)@in + 28);
         int param = *(int*)((nint)self + 8);
@@ -1767,9 +1767,9 @@ internal partial class Module1
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool fai(guardxlib.commands.internal_.CGuardxPipeCommand* self, GuardxPipe* @in)
+   internal static unsafe bool ReadCommandData(guardxlib.commands.internal_.CGuardxPipeCommand* self, GuardxPipe* @in)
     {
-        return fbz(self, @in);
+        return ReadPipeCommandData(self, @in);
     }
 
 
@@ -1779,7 +1779,7 @@ internal partial class Module1
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool faj(CMyStream* self, container.dq* list)
+   internal static unsafe bool ReadStringList(CMyStream* self, container.dq* list)
     {
         uint count;
         if (!ReadStream(self, &count, 4U))
@@ -1800,14 +1800,14 @@ internal partial class Module1
             {
                 return false;
             }
-            dpn((container.fn*)list, dpo(list, text, length));
+            AppendNode((container.fn*)list, AllocateNode(list, text, length));
             *(int*)((nint)self + 12) = (int)(position + length + 1U);
         }
         return true;
     }
 
 
-   internal static unsafe void fal(guardxlib.commands.internal_.CGuardxPipeCommand* self, guardxlib.commands.CBinaryParam* param)
+   internal static unsafe void SetBinaryParam(guardxlib.commands.internal_.CGuardxPipeCommand* self, guardxlib.commands.CBinaryParam* param)
     {
         *(int*)((nint)self + 8) = (int)param;
     }
@@ -1817,7 +1817,7 @@ internal partial class Module1
    /// Appends the pair (value, id) to the array of 8-byte pairs. A zeroed array has no grow step,
    /// so it grows by one.
    /// </summary>
-   internal static unsafe void fau(guardxlib.commands.CReturnMessages* self, guardxlib.commands.StdReturnValue value, guardxlib.i18n.StringId id)
+   internal static unsafe void AddReturnMessage(guardxlib.commands.CReturnMessages* self, guardxlib.commands.StdReturnValue value, guardxlib.i18n.StringId id)
     {
         if ((uint)(*(int*)((nint)self + 4)) >= (uint)(*(int*)((nint)self + 8)))
         {
@@ -1836,9 +1836,9 @@ internal partial class Module1
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool fca(guardxlib.commands.internal_.CGuardxPipeCommand* self, GuardxPipe* @in, GuardxPipe* @out, guardxlib.CGuardxSessionContext* context)
+   internal static unsafe bool SendPipeCommand(guardxlib.commands.internal_.CGuardxPipeCommand* self, GuardxPipe* @in, GuardxPipe* @out, guardxlib.CGuardxSessionContext* context)
     {
-        return fbw(self, @out);
+        return WritePipeCommand(self, @out);
     }
 
 
@@ -1848,9 +1848,9 @@ internal partial class Module1
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool fcb(guardxlib.commands.internal_.CGuardxPipeCommand* self, GuardxPipe* @in, GuardxPipe* @out, guardxlib.CGuardxSessionContext* context)
+   internal static unsafe bool ExecutePipeCommand(guardxlib.commands.internal_.CGuardxPipeCommand* self, GuardxPipe* @in, GuardxPipe* @out, guardxlib.CGuardxSessionContext* context)
     {
-        return fbw(self, @out) && fby(self, @in) && fbz(self, @in);
+        return WritePipeCommand(self, @out) && ReadPipeCommandResult(self, @in) && ReadPipeCommandData(self, @in);
     }
 
 
@@ -1886,7 +1886,7 @@ internal partial class Module1
     }
 
 
-   internal static unsafe guardxlib.commands.guardx.CAutoUpdateMessageCommand2* drv(guardxlib.commands.guardx.CAutoUpdateMessageCommand2* self, guardxlib.commands.guardx.CAutoUpdateMessageCommand2* source, [System.Runtime.InteropServices.MarshalAs(
+   internal static unsafe guardxlib.commands.guardx.CAutoUpdateMessageCommand2* CopyAutoUpdateMessageCommand(guardxlib.commands.guardx.CAutoUpdateMessageCommand2* self, guardxlib.commands.guardx.CAutoUpdateMessageCommand2* source, [System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )] bool fGenerateNewId)
     {
@@ -1894,7 +1894,7 @@ internal partial class Module1
     }
 
 
-   internal static unsafe guardxlib.commands.kickoff.CStatusChangedCommand* dsf(guardxlib.commands.kickoff.CStatusChangedCommand* self, guardxlib.commands.kickoff.CStatusChangedCommand* source, [System.Runtime.InteropServices.MarshalAs(
+   internal static unsafe guardxlib.commands.kickoff.CStatusChangedCommand* CopyStatusChangedCommand(guardxlib.commands.kickoff.CStatusChangedCommand* self, guardxlib.commands.kickoff.CStatusChangedCommand* source, [System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )] bool fGenerateNewId)
     {
@@ -1910,7 +1910,7 @@ internal partial class Module1
     }
 
 
-   internal static unsafe guardxlib.commands.guardx.CStartScanCommand2* dhs(guardxlib.commands.guardx.CStartScanCommand2* self, guardxlib.commands.guardx.CStartScanCommand2* source, [System.Runtime.InteropServices.MarshalAs(
+   internal static unsafe guardxlib.commands.guardx.CStartScanCommand2* CopyStartScanCommand(guardxlib.commands.guardx.CStartScanCommand2* self, guardxlib.commands.guardx.CStartScanCommand2* source, [System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )] bool fGenerateNewId)
     {
@@ -1918,7 +1918,7 @@ internal partial class Module1
     }
 
 
-   internal static unsafe guardxlib.commands.guardx.CCleanBadlistCommand* dlr(guardxlib.commands.guardx.CCleanBadlistCommand* self, guardxlib.commands.guardx.CCleanBadlistCommand* source, [System.Runtime.InteropServices.MarshalAs(
+   internal static unsafe guardxlib.commands.guardx.CCleanBadlistCommand* CopyCleanBadlistCommand(guardxlib.commands.guardx.CCleanBadlistCommand* self, guardxlib.commands.guardx.CCleanBadlistCommand* source, [System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )] bool fGenerateNewId)
     {
@@ -1926,7 +1926,7 @@ internal partial class Module1
     }
 
 
-   internal static unsafe guardxlib.commands.guardx.CCleanSystemCommand* dmc(guardxlib.commands.guardx.CCleanSystemCommand* self, guardxlib.commands.guardx.CCleanSystemCommand* source, [System.Runtime.InteropServices.MarshalAs(
+   internal static unsafe guardxlib.commands.guardx.CCleanSystemCommand* CopyCleanSystemCommand(guardxlib.commands.guardx.CCleanSystemCommand* self, guardxlib.commands.guardx.CCleanSystemCommand* source, [System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )] bool fGenerateNewId)
     {
@@ -1934,7 +1934,7 @@ internal partial class Module1
     }
 
 
-   internal static unsafe guardxlib.commands.ismx.admin.CChangedEvent* epr(guardxlib.commands.ismx.admin.CChangedEvent* self, guardxlib.commands.ismx.admin.CChangedEvent* source, [System.Runtime.InteropServices.MarshalAs(
+   internal static unsafe guardxlib.commands.ismx.admin.CChangedEvent* CopyChangedEvent(guardxlib.commands.ismx.admin.CChangedEvent* self, guardxlib.commands.ismx.admin.CChangedEvent* source, [System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )] bool fGenerateNewId)
     {
@@ -1942,7 +1942,7 @@ internal partial class Module1
     }
 
 
-   internal static unsafe guardxlib.commands.ismx.admin.CClientUnreachableEvent* eqi(guardxlib.commands.ismx.admin.CClientUnreachableEvent* self, guardxlib.commands.ismx.admin.CClientUnreachableEvent* source, [System.Runtime.InteropServices.MarshalAs(
+   internal static unsafe guardxlib.commands.ismx.admin.CClientUnreachableEvent* CopyClientUnreachableEvent(guardxlib.commands.ismx.admin.CClientUnreachableEvent* self, guardxlib.commands.ismx.admin.CClientUnreachableEvent* source, [System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )] bool fGenerateNewId)
     {
@@ -1950,23 +1950,23 @@ internal partial class Module1
     }
 
 
-   internal static unsafe void drt(guardxlib.commands.guardx.CAutoUpdateMessageCommand2* self)
+   internal static unsafe void ReleaseAutoUpdateMessageCommand(guardxlib.commands.guardx.CAutoUpdateMessageCommand2* self)
     {
         RemoveAllUInt64s((ht*)((nint)self + 52));
     }
 
 
-   internal static unsafe void err(guardxlib.commands.ismx.admin.CClientUnreachableEvent* self)
+   internal static unsafe void ReleaseClientUnreachableEvent(guardxlib.commands.ismx.admin.CClientUnreachableEvent* self)
     {
         RemoveAllUInt64s((ht*)((nint)self + 52));
     }
 
 
-   internal static unsafe void epd(guardxlib.commands.comm.CGuardxPipeCommT* self, guardxlib.commands.internal_.CGuardxPipeCommand* cmd, int value, [System.Runtime.InteropServices.MarshalAs(
+   internal static unsafe void ExecuteCommCommand(guardxlib.commands.comm.CGuardxPipeCommT* self, guardxlib.commands.internal_.CGuardxPipeCommand* cmd, int value, [System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )] bool fForceConnection, guardxlib.comm.CConnectionFailureHandler* h)
     {
-        epd(self, cmd, value, false, fForceConnection, h);
+        ExecuteCommCommand(self, cmd, value, false, fForceConnection, h);
     }
 
 
@@ -1975,7 +1975,7 @@ internal partial class Module1
    /// is opened only with fForceConnection. fAsync sends without reading an answer. Where the comm
    /// stays closed or the answer cannot be read, the status becomes 3 and h counts the failure.
    /// </summary>
-   internal static unsafe void epd(guardxlib.commands.comm.CGuardxPipeCommT* self, guardxlib.commands.internal_.CGuardxPipeCommand* cmd, int value, [System.Runtime.InteropServices.MarshalAs(
+   internal static unsafe void ExecuteCommCommand(guardxlib.commands.comm.CGuardxPipeCommT* self, guardxlib.commands.internal_.CGuardxPipeCommand* cmd, int value, [System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )] bool fAsync, [System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
@@ -1992,7 +1992,7 @@ internal partial class Module1
         }
         GuardxPipe* toServer = (GuardxPipe*)(*(int*)self);
         GuardxPipe* fromServer = (GuardxPipe*)(*(int*)((nint)self + 4));
-        if (fromServer != null && (fAsync ? fca(cmd, fromServer, toServer, null) : fcb(cmd, fromServer, toServer, null)))
+        if (fromServer != null && (fAsync ? SendPipeCommand(cmd, fromServer, toServer, null) : ExecutePipeCommand(cmd, fromServer, toServer, null)))
         {
             return;
         }
@@ -2007,7 +2007,7 @@ internal partial class Module1
    /// <summary>
    /// Closes the comm, freeing both pipes.
    /// </summary>
-   internal static unsafe void fcr(guardxlib.commands.comm.CGuardxPipeCommT* self)
+   internal static unsafe void CloseComm(guardxlib.commands.comm.CGuardxPipeCommT* self)
     {
         for (int offset = 0; offset <= 4; offset += 4)
         {

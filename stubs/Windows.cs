@@ -20,14 +20,14 @@ internal partial class Module1
 
 
     /// <summary>
-    /// Opens an existing file for reading, as dst asks; -1 when it cannot be opened.
+    /// Opens an existing file for reading, as AddFileLines asks; -1 when it cannot be opened.
     /// </summary>
     internal static unsafe void* CreateFileA(sbyte* fileName, uint desiredAccess, uint shareMode, void* securityAttributes, uint creationDisposition, uint flagsAndAttributes, int templateFile)
     {
         try
         {
             nint handle = System.Threading.Interlocked.Increment(ref lastHandle);
-            openFiles[handle] = new FileStream(dnq(fileName), FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+            openFiles[handle] = new FileStream(Utf8ToString(fileName), FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             return (void*)handle;
         }
         catch (IOException)
@@ -69,7 +69,7 @@ internal partial class Module1
 
     internal static unsafe int DeleteFileA(sbyte* fileName)
     {
-        string path = dnq(fileName);
+        string path = Utf8ToString(fileName);
         if (!File.Exists(path))
         {
             lastError = 2U;
@@ -86,7 +86,7 @@ internal partial class Module1
 
     internal static unsafe int SetFileAttributesA(sbyte* fileName, uint fileAttributes)
     {
-        string path = dnq(fileName);
+        string path = Utf8ToString(fileName);
         if (!File.Exists(path))
         {
             lastError = 2U;

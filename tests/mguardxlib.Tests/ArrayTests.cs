@@ -14,15 +14,15 @@ namespace mguardxlib.Tests
             iv* charts = (iv*)Block(16);
             iy* shares = (iy*)Block(16);
             Assert.True(Module1.ResizeChartOptionsArray(charts, 0U, 2U));
-            Assert.True(Module1.eed(shares, 1U, 0U));
+            Assert.True(Module1.ResizeFileShareArray(shares, 1U, 0U));
             byte* chart = Block(64);
             byte* share = Block(32);
             for (int i = 0; i < 3; i++)
             {
                 chart[0] = share[0] = (byte)i;
                 chart[63] = share[31] = (byte)(10 + i);
-                Assert.Equal((uint)i, Module1.dvd(charts, (ChartOptionsStruct*)chart));
-                Assert.Equal((uint)i, Module1.dvw(shares, (FileShareStruct*)share));
+                Assert.Equal((uint)i, Module1.AddChartOptions(charts, (ChartOptionsStruct*)chart));
+                Assert.Equal((uint)i, Module1.AddFileShare(shares, (FileShareStruct*)share));
             }
             // Capacity 0 grows by the step 2 twice; capacity 1 grows by the step 1 twice.
             Assert.Equal(new[] { 3, 4 }, new[] { Int(charts, 4), Int(charts, 8) });
@@ -34,7 +34,7 @@ namespace mguardxlib.Tests
                 Assert.Equal(new[] { i, 10 + i }, new int[] { Slot(shares, i)[0], Slot(shares, i)[31] });
             }
             Module1.DestroyChartOptionsArray((it*)charts);
-            Module1.eeh((ix*)shares);
+            Module1.DestroyFileShareArray((ix*)shares);
             Assert.Equal(new int[4] { 0, 0, 0, 2 }, new Span<int>(charts, 4).ToArray());
             Assert.Equal(new int[4] { 0, 0, 0, 1 }, new Span<int>(shares, 4).ToArray());
         }
@@ -51,14 +51,14 @@ namespace mguardxlib.Tests
             for (int i = 0; i < 2; i++)
             {
                 action[11] = file[7] = (byte)(20 + i);
-                Assert.Equal((uint)i, Module1.eaw(actions, (guardxlib.commands.ismx.admin.Action*)action));
-                Assert.Equal((uint)i, Module1.dfb(files, (guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef*)file));
+                Assert.Equal((uint)i, Module1.AddAction(actions, (guardxlib.commands.ismx.admin.Action*)action));
+                Assert.Equal((uint)i, Module1.AddFileRef(files, (guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef*)file));
             }
             Assert.Equal(new[] { 2, 2, 2, 2 }, new[] { Int(actions, 4), Int(actions, 8), Int(files, 4), Int(files, 8) });
             Assert.Equal(21, ((byte*)Int(actions, 0))[23]);
             Assert.Equal(21, ((byte*)Int(files, 0))[15]);
-            Module1.dsx(actions);
-            Module1.dfh(files);
+            Module1.DestroyActionArray(actions);
+            Module1.DestroyFileRefArray(files);
             Assert.Equal(new[] { 0, 0, 0 }, new[] { Int(actions, 0), Int(files, 0), Int(files, 4) });
         }
 

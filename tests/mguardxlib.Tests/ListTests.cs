@@ -11,15 +11,15 @@ namespace mguardxlib.Tests
         {
             container.dq* list = List("old");
             // The comment's own example: the quoted delimiter stays, the empty token is left out.
-            Assert.Equal(3U, Module1.dta(list, Text("a,\"x,y\",,b"), Text(","), null, true));
+            Assert.Equal(3U, Module1.AddTokens(list, Text("a,\"x,y\",,b"), Text(","), null, true));
             Assert.Equal(new[] { "old", "a", "x,y", "b" }, Lines(list));
             list = List();
             // A doubled quote collapses to one; "" is an empty token, kept when empties are kept.
-            Assert.Equal(2U, Module1.dta(list, Text("\"a\"\"b\";\"\""), Text(";"), null, false));
+            Assert.Equal(2U, Module1.AddTokens(list, Text("\"a\"\"b\";\"\""), Text(";"), null, false));
             Assert.Equal(new[] { "a\"b", "" }, Lines(list));
             list = List();
             // A quote inside a token is plain text, and an unclosed quote takes the rest as is.
-            Assert.Equal(2U, Module1.dta(list, Text("a\"b;\"c\"\"d"), Text(";"), null, true));
+            Assert.Equal(2U, Module1.AddTokens(list, Text("a\"b;\"c\"\"d"), Text(";"), null, true));
             Assert.Equal(new[] { "a\"b", "c\"\"d" }, Lines(list));
         }
 
@@ -28,10 +28,10 @@ namespace mguardxlib.Tests
         {
             container.dq* list = List();
             // A quoted token is never trimmed; one trimmed to nothing is left out here.
-            Assert.Equal(3U, Module1.dta(list, Text(" a ;; b ;  ;\" q \""), Text(";"), Text(" "), true));
+            Assert.Equal(3U, Module1.AddTokens(list, Text(" a ;; b ;  ;\" q \""), Text(";"), Text(" "), true));
             Assert.Equal(new[] { "a", "b", " q " }, Lines(list));
             list = List();
-            Assert.Equal(3U, Module1.dta(list, Text(" a ;  ;b"), Text(";"), Text(" "), false));
+            Assert.Equal(3U, Module1.AddTokens(list, Text(" a ;  ;b"), Text(";"), Text(" "), false));
             Assert.Equal(new[] { "a", "", "b" }, Lines(list));
         }
 
@@ -39,21 +39,21 @@ namespace mguardxlib.Tests
         public void FindingIndexingCopyingAndReleasingNodes()
         {
             container.dq* list = List("one", "two");
-            NODE* two = Module1.dtb(list, Text("two"));
+            NODE* two = Module1.FindNode(list, Text("two"));
             Assert.Equal("two", Read((byte*)two + 8));
-            Assert.True(Module1.dtb(list, Text("tw")) == null);
-            Assert.True(Module1.dss(list, 1U) == two);
-            Assert.True(Module1.dss(list, 2U) == null);
+            Assert.True(Module1.FindNode(list, Text("tw")) == null);
+            Assert.True(Module1.GetNodeAt(list, 1U) == two);
+            Assert.True(Module1.GetNodeAt(list, 2U) == null);
             container.dq* copy = List("zero");
-            Module1.dhq(copy, list);
+            Module1.AppendStringList(copy, list);
             List<string> managed = new List<string> { "stale" };
-            Module1.dzr(ref managed, copy);
+            Module1.CopyMostFrequentViruses(ref managed, copy);
             Assert.Equal(new[] { "zero", "one", "two" }, managed);
-            Module1.dzr(ref managed, null);
+            Module1.CopyMostFrequentViruses(ref managed, null);
             Assert.Empty(managed);
-            Module1.dhr(list);
+            Module1.ClearStringList(list);
             Assert.Equal(new[] { 0, 0, 0, 0 }, new[] { Int(list, 0), Int(list, 84), Int(list, 88), Int(list, 92) });
-            Module1.dpn((container.fn*)list, Module1.dpo(list, Text("again"), 3U));
+            Module1.AppendNode((container.fn*)list, Module1.AllocateNode(list, Text("again"), 3U));
             Assert.Equal(new[] { "aga" }, Lines(list));
         }
     }

@@ -35,12 +35,12 @@ namespace mguardxlib.Tests
             container.dq* list = (container.dq*)Block(96);
             foreach (string line in lines)
             {
-                Module1.dpn((container.fn*)list, Module1.dpo(list, Text(line), uint.MaxValue));
+                Module1.AppendNode((container.fn*)list, Module1.AllocateNode(list, Text(line), uint.MaxValue));
             }
             return list;
         }
 
-        public static string[] Lines(container.dq* list) => Module1.dgy(list).ToArray();
+        public static string[] Lines(container.dq* list) => Module1.GetStringListItems(list).ToArray();
 
         /// <summary>
         /// The wire form of ints (little-endian), strings (NUL-terminated) and raw bytes.

@@ -63,11 +63,11 @@ namespace mguardxlib.Tests
             container.dq* list = List("stale");
             Int(command, 440) = (int)list;
             var config = (guardxlib.commands.guardx.CGetConfigFileCommand*)command;
-            Assert.True(Module1.dgs(config, Pipe(Wire(2, "a=1", "b=2"))));
+            Assert.True(Module1.GetConfigFileReadData(config, Pipe(Wire(2, "a=1", "b=2"))));
             Assert.Equal(new[] { "a=1", "b=2" }, Lines(list));
-            Assert.False(Module1.dgs(config, Pipe(Wire(3, "c", "d"))));
-            Assert.False(Module1.dgs(config, Pipe(Wire(1, new byte[] { 120 }))));
-            Assert.False(Module1.dgs(config, Pipe()));
+            Assert.False(Module1.GetConfigFileReadData(config, Pipe(Wire(3, "c", "d"))));
+            Assert.False(Module1.GetConfigFileReadData(config, Pipe(Wire(1, new byte[] { 120 }))));
+            Assert.False(Module1.GetConfigFileReadData(config, Pipe()));
         }
 
         [Fact]
@@ -77,13 +77,13 @@ namespace mguardxlib.Tests
             GuardxPipe* @in = Pipe(Wire(200));
             GuardxPipe* @out = Pipe();
             Int(@in, 16) = 1234;
-            Module1.dly((es*)command, @in, @out, null);
+            Module1.SendEsCommand((es*)command, @in, @out, null);
             Assert.Equal(new[] { 1234, 0 }, new[] { Int(command, 432), Int(command, 24) });
             Int(@in, 16) = 99;
-            Module1.dlz((es*)command, @in, @out, null);
+            Module1.ExecuteEsCommand((es*)command, @in, @out, null);
             Assert.Equal(new[] { 99, 200 }, new[] { Int(command, 432), Int(command, 24) });
             Assert.Equal(Wire(5, 0, 5, 0), Written(@out));
-            Assert.Equal(StdReturnValue.Succeeded, Module1.drc(null, null));
+            Assert.Equal(StdReturnValue.Succeeded, Module1.NopCommandExecute(null, null));
         }
 
         [Fact]
@@ -91,12 +91,12 @@ namespace mguardxlib.Tests
         {
             var clones = new (uint size, Func<nint, bool, nint> clone)[]
             {
-                (504U, (s, n) => (nint)Module1.drw((guardxlib.commands.guardx.CAutoUpdateMessageCommand2*)s, n)),
-                (456U, (s, n) => (nint)Module1.dsg((guardxlib.commands.kickoff.CStatusChangedCommand*)s, n)),
+                (504U, (s, n) => (nint)Module1.CloneAutoUpdateMessageCommand((guardxlib.commands.guardx.CAutoUpdateMessageCommand2*)s, n)),
+                (456U, (s, n) => (nint)Module1.CloneStatusChangedCommand((guardxlib.commands.kickoff.CStatusChangedCommand*)s, n)),
                 (608U, (s, n) => (nint)Module1.dgg((guardxlib.commands.guardx.CAddLicenseCommand2*)s, n)),
-                (596U, (s, n) => (nint)Module1.dht((guardxlib.commands.guardx.CStartScanCommand2*)s, n)),
-                (452U, (s, n) => (nint)Module1.dls((guardxlib.commands.guardx.CCleanBadlistCommand*)s, n)),
-                (456U, (s, n) => (nint)Module1.dmd((guardxlib.commands.guardx.CCleanSystemCommand*)s, n)),
+                (596U, (s, n) => (nint)Module1.CloneStartScanCommand((guardxlib.commands.guardx.CStartScanCommand2*)s, n)),
+                (452U, (s, n) => (nint)Module1.CloneCleanBadlistCommand((guardxlib.commands.guardx.CCleanBadlistCommand*)s, n)),
+                (456U, (s, n) => (nint)Module1.CloneCleanSystemCommand((guardxlib.commands.guardx.CCleanSystemCommand*)s, n)),
                 (480U, (s, n) => (nint)Module1.CloneChangedEvent((CChangedEvent*)s, n)),
                 (612U, (s, n) => (nint)Module1.CloneClientUnreachableEvent((CClientUnreachableEvent*)s, n)),
             };
@@ -107,8 +107,8 @@ namespace mguardxlib.Tests
                 {
                     source[i] = (byte)i;
                 }
-                Module1.fal((CGuardxPipeCommand*)source, (CBinaryParam*)(source + 432));
-                Module1.fau((CReturnMessages*)(source + 52), StdReturnValue.InvalidParameter, StringId.IDS_COMMAND_UPLOAD_VIRUS_ERROR_INVALID_VIRUS_FILE);
+                Module1.SetBinaryParam((CGuardxPipeCommand*)source, (CBinaryParam*)(source + 432));
+                Module1.AddReturnMessage((CReturnMessages*)(source + 52), StdReturnValue.InvalidParameter, StringId.IDS_COMMAND_UPLOAD_VIRUS_ERROR_INVALID_VIRUS_FILE);
                 byte* same = (byte*)clone((nint)source, false);
                 byte* renewed = (byte*)clone((nint)source, true);
                 Assert.Equal(new Span<byte>(source + 64, (int)size - 64).ToArray(), new Span<byte>(same + 64, (int)size - 64).ToArray());
@@ -116,7 +116,7 @@ namespace mguardxlib.Tests
                 Assert.NotEqual(77, Int(renewed, 4));
                 Assert.NotEqual(Int(source, 52), Int(same, 52));
                 Assert.Equal(new[] { 400, 1 }, Messages(same));
-                Module1.dbe((mguardxlib.CAutoUpdateMessageCommand2*)source);
+                Module1.DestroyAutoUpdateMessageCommand((mguardxlib.CAutoUpdateMessageCommand2*)source);
                 Module1.DestroyClientUnreachableEvent((CClientUnreachableEvent*)same);
                 Assert.Equal(new[] { 0, 0 }, new[] { Int(source, 52), Int(same, 56) });
                 Assert.Equal(new[] { 400, 1 }, Messages(renewed));
@@ -127,22 +127,22 @@ namespace mguardxlib.Tests
         public void UploadSendsItsParamAndASupportFileAnswerFillsIt()
         {
             byte* upload = Command(6, 0, 468U);
-            Module1.eao((CUploadVirusCommand*)upload);
+            Module1.InitUploadVirusCommand((CUploadVirusCommand*)upload);
             Assert.Equal((int)(upload + 448), Int(upload, 8));
             Assert.Equal(new[] { 400, 1, 401, 2 }, Messages(upload));
             Int(upload, 460) = (int)Text("EICAR");
             Int(upload, 464) = 5;
             GuardxPipe* @out = Pipe();
-            Module1.fca((CGuardxPipeCommand*)upload, null, @out, null);
+            Module1.SendPipeCommand((CGuardxPipeCommand*)upload, null, @out, null);
             Assert.Equal(Wire(6, 0, 5, new byte[] { 69, 73, 67, 65, 82 }), Written(@out));
 
             byte* support = Command(7, 0, 452U);
-            Module1.dig((guardxlib.commands.guardxservice.CGetSupportfileCommand*)support);
+            Module1.InitGetSupportfileCommand((guardxlib.commands.guardxservice.CGetSupportfileCommand*)support);
             Assert.Equal((int)(support + 432), Int(support, 8));
             Assert.Equal(new[] { 100, 3, 100, 4 }, Messages(support));
-            Assert.True(Module1.fcb((CGuardxPipeCommand*)support, Pipe(Wire(200, 3, new byte[] { 1, 2, 3 })), Pipe(), null));
+            Assert.True(Module1.ExecutePipeCommand((CGuardxPipeCommand*)support, Pipe(Wire(200, 3, new byte[] { 1, 2, 3 })), Pipe(), null));
             Assert.Equal(new byte[] { 1, 2, 3 }, new Span<byte>((void*)Int(support, 444), Int(support, 448)).ToArray());
-            Assert.False(Module1.fcb((CGuardxPipeCommand*)support, Pipe(Wire(200, 4, new byte[] { 1 })), Pipe(), null));
+            Assert.False(Module1.ExecutePipeCommand((CGuardxPipeCommand*)support, Pipe(Wire(200, 4, new byte[] { 1 })), Pipe(), null));
             Assert.Equal(3, Int(support, 448));
         }
     }
