@@ -1,7 +1,7 @@
 internal partial class Module1
 {
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool GrowChartOptionsArray(iv* array, uint nGrow)
+    internal static unsafe bool GrowChartOptionsArray(ChartOptionsArray* array, uint nGrow)
     {
         ChartOptionsStruct** newData;
         // An nGrow of 0 means automatic growth by the larger of the grow step and a quarter of the
@@ -38,7 +38,7 @@ internal partial class Module1
     }
     
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool ResizeChartOptionsArray(iv* array, uint nStartCount, uint _nGrowCount)
+    internal static unsafe bool ResizeChartOptionsArray(ChartOptionsArray* array, uint nStartCount, uint _nGrowCount)
     {
         RemoveAllChartOptions(array);
         void* buffer;
@@ -69,11 +69,11 @@ internal partial class Module1
     
     internal static unsafe void DestroyChartOptionsArray(it* array)
     {
-        RemoveAllChartOptions((iv*)array);
+        RemoveAllChartOptions((ChartOptionsArray*)array);
     }
     
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool ResizeTaskSpecArray(hh* array, uint nStartCount, uint _nGrowCount)
+    internal static unsafe bool ResizeTaskSpecArray(TaskSpecArray* array, uint nStartCount, uint _nGrowCount)
     {
         // The clear runs first because the malloc below overwrites the data pointer. Without it,
         // the old elements and buffer could no longer be reached.
@@ -114,7 +114,7 @@ internal partial class Module1
     /// max(nGrowCount, 1). Resize's result is ignored; on allocation failure the array comes back
     /// empty with capacity 0.
     /// </summary>
-    internal static unsafe hh* ConstructTaskSpecArray(hh* array, uint nStartCount, uint nGrowCount)
+    internal static unsafe TaskSpecArray* ConstructTaskSpecArray(TaskSpecArray* array, uint nStartCount, uint nGrowCount)
     {
         *(int*)array = 0;
         *(int*)((nint)array + 4) = 0;
@@ -143,7 +143,7 @@ internal partial class Module1
     /// Count and capacity are reset even when no buffer exists, so a second call does nothing
     /// further.
     /// </summary>
-    internal static unsafe void RemoveAllTaskSpecs(hh* array)
+    internal static unsafe void RemoveAllTaskSpecs(TaskSpecArray* array)
     {
         if (*(int*)array != 0)
         {
@@ -167,7 +167,7 @@ internal partial class Module1
     
     internal static unsafe void DestroyTaskSpecArray(ig* array)
     {
-        RemoveAllTaskSpecs((hh*)array);
+        RemoveAllTaskSpecs((TaskSpecArray*)array);
     }
     
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -226,15 +226,15 @@ internal partial class Module1
         RemoveAllHj((hj*)array);
     }
     
-    internal static unsafe void DestroyStringArrayParam(guardxlib.commands.hy* param)
+    internal static unsafe void DestroyStringArrayParam(guardxlib.commands.StringArrayParam* param)
     {
-        RemoveAllStrings((hz*)((nint)param + 8));
+        RemoveAllStrings((StringArray*)((nint)param + 8));
     }
     
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool GrowStringArray(hz* array, uint nGrow)
+    internal static unsafe bool GrowStringArray(StringArray* array, uint nGrow)
     {
-        v* newData;
+        NarrowString* newData;
         if (nGrow == 0u)
         {
             uint growCount;
@@ -251,7 +251,7 @@ internal partial class Module1
             }
             nGrow = chosen;
         }
-        newData = (v*)realloc((void*)*(int*)array, (uint)(*(int*)((nint)array + 8)) + nGrow << 2);
+        newData = (NarrowString*)realloc((void*)*(int*)array, (uint)(*(int*)((nint)array + 8)) + nGrow << 2);
         if (newData == null)
         {
             return false;
@@ -261,19 +261,19 @@ internal partial class Module1
         return true;
     }
     
-    internal static unsafe void DestroyStringArray(hz* array)
+    internal static unsafe void DestroyStringArray(StringArray* array)
     {
         RemoveAllStrings(array);
     }
     
-    internal static unsafe void DestroyIntListParam(guardxlib.commands.hv* param)
+    internal static unsafe void DestroyIntListParam(guardxlib.commands.IntListParam* param)
     {
         // The list is embedded at +8; only its buffer is freed.
-        RemoveAllInts((hw*)((nint)param + 8));
+        RemoveAllInts((IntArray*)((nint)param + 8));
     }
     
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool GrowIntArray(hw* array, uint nGrow)
+    internal static unsafe bool GrowIntArray(IntArray* array, uint nGrow)
     {
         int* newData;
         if (nGrow == 0u)
@@ -302,7 +302,7 @@ internal partial class Module1
         return true;
     }
     
-    internal static unsafe void RemoveAllInts(hw* array)
+    internal static unsafe void RemoveAllInts(IntArray* array)
     {
         // Plain values own nothing, so the buffer is freed without visiting the elements.
         uint data = (uint)(*(int*)array);
@@ -315,19 +315,19 @@ internal partial class Module1
         *(int*)((nint)array + 8) = 0;
     }
     
-    internal static unsafe void DestroyIntArray(hw* array)
+    internal static unsafe void DestroyIntArray(IntArray* array)
     {
         RemoveAllInts(array);
     }
     
-    internal static unsafe void DestroyUInt64ListParam(guardxlib.commands.hs* param)
+    internal static unsafe void DestroyUInt64ListParam(guardxlib.commands.UInt64ListParam* param)
     {
         // The list is embedded at +8; only its buffer is freed.
-        RemoveAllUInt64s((ht*)((nint)param + 8));
+        RemoveAllUInt64s((UInt64Array*)((nint)param + 8));
     }
     
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool GrowUInt64Array(ht* array, uint nGrow)
+    internal static unsafe bool GrowUInt64Array(UInt64Array* array, uint nGrow)
     {
         ulong* newData;
         if (nGrow == 0u)
@@ -357,7 +357,7 @@ internal partial class Module1
         return true;
     }
     
-    internal static unsafe void RemoveAllUInt64s(ht* array)
+    internal static unsafe void RemoveAllUInt64s(UInt64Array* array)
     {
         uint data = (uint)(*(int*)array);
         if (data != 0u)
@@ -369,7 +369,7 @@ internal partial class Module1
         *(int*)((nint)array + 8) = 0;
     }
     
-    internal static unsafe void DestroyUInt64Array(ht* array)
+    internal static unsafe void DestroyUInt64Array(UInt64Array* array)
     {
         RemoveAllUInt64s(array);
     }
@@ -482,7 +482,7 @@ internal partial class Module1
     }
     
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool LoadInt64Param(guardxlib.commands.hp* param, guardxlib.CParameterStore* @params)
+    internal static unsafe bool LoadInt64Param(guardxlib.commands.Int64Param* param, guardxlib.CParameterStore* @params)
     {
         byte parsed;
         sbyte* text;
@@ -544,7 +544,7 @@ internal partial class Module1
     }
     
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool LoadUInt16Param(guardxlib.commands.ho* param, guardxlib.CParameterStore* @params)
+    internal static unsafe bool LoadUInt16Param(guardxlib.commands.UInt16Param* param, guardxlib.CParameterStore* @params)
     {
         byte parsed;
         sbyte* text;
@@ -567,7 +567,7 @@ internal partial class Module1
     }
     
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool ResizeChangeLogArray(ib* array, uint nStartCount, uint _nGrowCount)
+    internal static unsafe bool ResizeChangeLogArray(ChangeLogArray* array, uint nStartCount, uint _nGrowCount)
     {
         RemoveAllChangeLogEntries(array);
         void* buffer;
@@ -606,7 +606,7 @@ internal partial class Module1
         }
     }
     
-    internal static unsafe void RemoveAllChangeLogEntries(ib* array)
+    internal static unsafe void RemoveAllChangeLogEntries(ChangeLogArray* array)
     {
         if (*(int*)array != 0)
         {
@@ -926,7 +926,7 @@ internal partial class Module1
     }
     
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool LoadChangedEventTypeParam(guardxlib.commands.jm* param, guardxlib.CParameterStore* @params)
+    internal static unsafe bool LoadChangedEventTypeParam(guardxlib.commands.ChangedEventTypeParam* param, guardxlib.CParameterStore* @params)
     {
         byte parsed;
         sbyte* text;
@@ -979,7 +979,7 @@ internal partial class Module1
     
     internal static unsafe guardxlib.commands.CStringListParam* ConstructStringListParam(guardxlib.commands.CStringListParam* param, sbyte* NamePrefix, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bIsContainer)
     {
-        AssignString((v*)((nint)param + 112), NamePrefix);
+        AssignString((NarrowString*)((nint)param + 112), NamePrefix);
         *(bool*)((nint)param + 109) = bIsContainer;
         *(sbyte*)((nint)param + 108) = 0;
         *(sbyte*)((nint)param + 4) = 1;
@@ -987,7 +987,7 @@ internal partial class Module1
     }
     
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool ResizeUIntArray(jr* array, uint nStartCount, uint _nGrowCount)
+    internal static unsafe bool ResizeUIntArray(UIntArray* array, uint nStartCount, uint _nGrowCount)
     {
         RemoveAllUInts(array);
         void* buffer;
@@ -1017,7 +1017,7 @@ internal partial class Module1
     }
     
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool ResizeBoolArray(jp* array, uint nStartCount, uint _nGrowCount)
+    internal static unsafe bool ResizeBoolArray(BoolArray* array, uint nStartCount, uint _nGrowCount)
     {
         RemoveAllBools(array);
         void* buffer;
@@ -1047,14 +1047,14 @@ internal partial class Module1
         return true;
     }
     
-    internal static unsafe void DestroyUIntListParam(guardxlib.commands.jt* param)
+    internal static unsafe void DestroyUIntListParam(guardxlib.commands.UIntListParam* param)
     {
         // The list is embedded at +8; only its buffer is freed.
-        RemoveAllUInts((jr*)((nint)param + 8));
+        RemoveAllUInts((UIntArray*)((nint)param + 8));
     }
     
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool GrowUIntArray(jr* array, uint nGrow)
+    internal static unsafe bool GrowUIntArray(UIntArray* array, uint nGrow)
     {
         uint* newData;
         if (nGrow == 0u)
@@ -1083,7 +1083,7 @@ internal partial class Module1
         return true;
     }
     
-    internal static unsafe void RemoveAllUInts(jr* array)
+    internal static unsafe void RemoveAllUInts(UIntArray* array)
     {
         uint data = (uint)(*(int*)array);
         if (data != 0u)
@@ -1095,19 +1095,19 @@ internal partial class Module1
         *(int*)((nint)array + 8) = 0;
     }
     
-    internal static unsafe void DestroyUIntArray(jr* array)
+    internal static unsafe void DestroyUIntArray(UIntArray* array)
     {
         RemoveAllUInts(array);
     }
     
-    internal static unsafe void DestroyBoolListParam(guardxlib.commands.ju* param)
+    internal static unsafe void DestroyBoolListParam(guardxlib.commands.BoolListParam* param)
     {
         // The list is embedded at +8; only its buffer is freed.
-        RemoveAllBools((jp*)((nint)param + 8));
+        RemoveAllBools((BoolArray*)((nint)param + 8));
     }
     
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool GrowBoolArray(jp* array, uint nGrow)
+    internal static unsafe bool GrowBoolArray(BoolArray* array, uint nGrow)
     {
         bool* newData;
         if (nGrow == 0u)
@@ -1137,7 +1137,7 @@ internal partial class Module1
         return true;
     }
     
-    internal static unsafe void RemoveAllBools(jp* array)
+    internal static unsafe void RemoveAllBools(BoolArray* array)
     {
         uint data = (uint)(*(int*)array);
         if (data != 0u)
@@ -1149,7 +1149,7 @@ internal partial class Module1
         *(int*)((nint)array + 8) = 0;
     }
     
-    internal static unsafe void DestroyBoolArray(jp* array)
+    internal static unsafe void DestroyBoolArray(BoolArray* array)
     {
         RemoveAllBools(array);
     }
@@ -1160,7 +1160,7 @@ internal partial class Module1
     }
     
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool GrowResultPairArray(jv* array, uint nGrow)
+    internal static unsafe bool GrowResultPairArray(ResultPairArray* array, uint nGrow)
     {
         guardxlib.commands.ismx.admin.ResultPair** newData;
         if (nGrow == 0u)
@@ -1193,7 +1193,7 @@ internal partial class Module1
     /// Zeroed first so that ResizeResultPairArray starts from an empty array. The 32 is replaced by
     /// max(nGrowCount, 1), and a failed allocation leaves the array empty.
     /// </summary>
-    internal static unsafe jv* ConstructResultPairArray(jv* array, uint nStartCount, uint nGrowCount)
+    internal static unsafe ResultPairArray* ConstructResultPairArray(ResultPairArray* array, uint nStartCount, uint nGrowCount)
     {
         *(int*)array = 0;
         *(int*)((nint)array + 4) = 0;
@@ -1204,7 +1204,7 @@ internal partial class Module1
     }
     
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool ResizeResultPairArray(jv* array, uint nStartCount, uint _nGrowCount)
+    internal static unsafe bool ResizeResultPairArray(ResultPairArray* array, uint nStartCount, uint _nGrowCount)
     {
         // The array is cleared through RemoveAllResultPairs before a fresh block is allocated for nStartCount
         // pointers. The count is not set here.

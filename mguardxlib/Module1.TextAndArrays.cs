@@ -157,7 +157,7 @@ internal partial class Module1
 		return true;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool GrowKnownVirusArray(bu* array, uint nGrow)
+	internal static unsafe bool GrowKnownVirusArray(KnownVirusArray* array, uint nGrow)
 	{
 		// A grow step of 0 means growing by the larger of the stored step and a quarter of the
 		// count. With 100 elements and a step of 8, capacity rises by 25.
@@ -292,18 +292,18 @@ internal partial class Module1
 	{
 		DestroyCt((container.ct*)item);
 	}
-	internal unsafe static void SetWideStringParamDefault(guardxlib.commands.bj* param)
+	internal unsafe static void SetWideStringParamDefault(guardxlib.commands.WideStringParam* param)
 	{
-		CopyWideString((bk*)(*(int*)((byte*)param + 12)), (bk*)((byte*)param + 20));
+		CopyWideString((WideString*)(*(int*)((byte*)param + 12)), (WideString*)((byte*)param + 20));
 	}
 	/// <summary>
 	/// A missing name stores the default text and returns false.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool LoadWideStringParam(guardxlib.commands.bj* param, guardxlib.CParameterStore* @params)
+	internal unsafe static bool LoadWideStringParam(guardxlib.commands.WideStringParam* param, guardxlib.CParameterStore* @params)
 	{
 		char* defaultValue = (char*)(*(int*)((byte*)param + 20));
-		bk* target = (bk*)(*(int*)((byte*)param + 12));
+		WideString* target = (WideString*)(*(int*)((byte*)param + 12));
 		sbyte* text = (sbyte*)(*(int*)((byte*)param + 8));
 		sbyte* text2 = GetParameter(@params, text);
 		bool flag = text2 == null;
@@ -323,15 +323,15 @@ internal partial class Module1
 	/// <summary>
 	/// Only the name pointer is stored, so pName has to outlive param. Byte +4 is set to 1.
 	/// </summary>
-	internal unsafe static guardxlib.commands.bj* ConstructWideStringParam(guardxlib.commands.bj* param, sbyte* pName, char* defaultValue)
+	internal unsafe static guardxlib.commands.WideStringParam* ConstructWideStringParam(guardxlib.commands.WideStringParam* param, sbyte* pName, char* defaultValue)
 	{
 		*((int*)param + 2) = (int)pName;
-		AssignWideString((bk*)((byte*)param + 20), defaultValue);
+		AssignWideString((WideString*)((byte*)param + 20), defaultValue);
 		*((byte*)param + 4) = 1;
 		return param;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool GrowVirusActionArray(df* array, uint nGrow)
+	internal unsafe static bool GrowVirusActionArray(VirusActionArray* array, uint nGrow)
 	{
 		// Same growth rule as GrowKnownVirusArray, for 8-byte elements.
 		bool flag = nGrow == 0U;
@@ -361,7 +361,7 @@ internal partial class Module1
 	/// Can be called again: the pointer is zeroed after free, and count and capacity always end at
 	/// 0.
 	/// </summary>
-	internal unsafe static void RemoveAllVirusActions(df* array)
+	internal unsafe static void RemoveAllVirusActions(VirusActionArray* array)
 	{
 		uint num = (uint)(*(int*)array);
 		bool flag = num != 0U;
@@ -373,7 +373,7 @@ internal partial class Module1
 		*((int*)array + 1) = 0;
 		*((int*)array + 2) = 0;
 	}
-	internal unsafe static void DestroyVirusActionArray(df* array)
+	internal unsafe static void DestroyVirusActionArray(VirusActionArray* array)
 	{
 		RemoveAllVirusActions(array);
 	}
@@ -449,7 +449,7 @@ internal partial class Module1
 	/// Returns the text held by dest. pDefaultUsed may be null; otherwise it gets 1 when Default
 	/// was used.
 	/// </summary>
-	internal unsafe static sbyte* GetParameterOrDefault(guardxlib.CParameterStore* store, v* dest, sbyte* pName, sbyte* Default, bool* pDefaultUsed)
+	internal unsafe static sbyte* GetParameterOrDefault(guardxlib.CParameterStore* store, NarrowString* dest, sbyte* pName, sbyte* Default, bool* pDefaultUsed)
 	{
 		sbyte* text = GetParameter(store, pName);
 		bool flag = text == null;
@@ -475,7 +475,7 @@ internal partial class Module1
 		return text2;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool GrowFileRefArray(di* array, uint nGrow)
+	internal unsafe static bool GrowFileRefArray(FileRefArray* array, uint nGrow)
 	{
 		// Same growth rule as GrowKnownVirusArray, for 8-byte elements.
 		bool flag = nGrow == 0U;
@@ -505,7 +505,7 @@ internal partial class Module1
 	/// Appends a copy of NewElement and returns its index. Capacity is checked before the slot at
 	/// count is written.
 	/// </summary>
-	internal unsafe static uint AddFileRef(di* array, guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef* NewElement)
+	internal unsafe static uint AddFileRef(FileRefArray* array, guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef* NewElement)
 	{
 		bool flag = (uint)(*((int*)array + 1)) >= (uint)(*((int*)array + 2));
 		if (flag)
@@ -521,7 +521,7 @@ internal partial class Module1
 	/// <summary>
 	/// Elements are 8 bytes wide, and each goes to DestroyFileRef first.
 	/// </summary>
-	internal unsafe static void RemoveAllFileRefs(di* array)
+	internal unsafe static void RemoveAllFileRefs(FileRefArray* array)
 	{
 		bool flag = *(int*)array != 0;
 		if (flag)
@@ -543,7 +543,7 @@ internal partial class Module1
 		*((int*)array + 1) = 0;
 		*((int*)array + 2) = 0;
 	}
-	internal unsafe static void DestroyFileRefArray(di* array)
+	internal unsafe static void DestroyFileRefArray(FileRefArray* array)
 	{
 		RemoveAllFileRefs(array);
 	}
@@ -652,12 +652,12 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool GetConfigFileReadData(guardxlib.commands.guardx.CGetConfigFileCommand* command, GuardxPipe* @in)
 	{
-		ClearStringList((container.dq*)(*(int*)((byte*)command + 440)));
+		ClearStringList((container.StringList*)(*(int*)((byte*)command + 440)));
 		bool result = false;
 		bool flag = ReadCommandData((guardxlib.commands.internal_.CGuardxPipeCommand*)command, @in);
 		if (flag)
 		{
-			container.dq* daveStringList = (container.dq*)(*(int*)((byte*)command + 440));
+			container.StringList* daveStringList = (container.StringList*)(*(int*)((byte*)command + 440));
 			bool flag2 = ReadStringList((CMyStream*)((byte*)@in + 28), daveStringList);
 			if (flag2)
 			{
@@ -670,7 +670,7 @@ internal partial class Module1
 	/// Walks the list from the head at +84. Each node links to the next at offset 0 and holds its
 	/// text at offset 8, and list order is kept.
 	/// </summary>
-	internal unsafe static List<string> GetStringListItems(container.dq* daveStringList)
+	internal unsafe static List<string> GetStringListItems(container.StringList* daveStringList)
 	{
 		List<string> list = new List<string>();
 		NODE* ptr = (NODE*)(*(int*)((byte*)daveStringList + 84));
@@ -686,7 +686,7 @@ internal partial class Module1
 		}
 		return list;
 	}
-	internal unsafe static void AppendStringList(container.dq* target, container.dq* l)
+	internal unsafe static void AppendStringList(container.StringList* target, container.StringList* l)
 	{
 		NODE* ptr = (NODE*)(*(int*)((byte*)l + 84));
 		bool flag = ptr != null;
@@ -697,7 +697,7 @@ internal partial class Module1
 				sbyte* text = (sbyte*)ptr + 8;
 				// The next link is read before the text is handed to target.
 				ptr = (NODE*)(*(int*)ptr);
-				AppendNode((container.fn*)target, AllocateNode(target, text, uint.MaxValue));
+				AppendNode((container.NodeList*)target, AllocateNode(target, text, uint.MaxValue));
 			}
 			while (ptr != null);
 		}
@@ -736,7 +736,7 @@ internal partial class Module1
 	}
 	internal unsafe static void DestroyStringListParam(guardxlib.commands.CStringListParam* param)
 	{
-		ClearStringList((container.dq*)(*(int*)((byte*)param + 8)));
+		ClearStringList((container.StringList*)(*(int*)((byte*)param + 8)));
 	}
 	internal unsafe static void InitGetSupportfileCommand(guardxlib.commands.guardxservice.CGetSupportfileCommand* command)
 	{
@@ -750,7 +750,7 @@ internal partial class Module1
 	/// Same as LoadUIntParam, with TryParseInt32 parsing into the permission value.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool LoadPermissionParam(guardxlib.commands.bl* param, guardxlib.CParameterStore* @params)
+	internal unsafe static bool LoadPermissionParam(guardxlib.commands.PermissionParam* param, guardxlib.CParameterStore* @params)
 	{
 		guardxlib.commands.guardxservice.EPERMISSION* ptr = (guardxlib.commands.guardxservice.EPERMISSION*)(*((int*)param + 3));
 		uint num = (uint)(*((int*)param + 5));
@@ -809,7 +809,7 @@ internal partial class Module1
 	/// <summary>
 	/// The 64-bit default sits at +24 rather than +20.
 	/// </summary>
-	internal unsafe static guardxlib.commands.bs* ConstructUInt64Param(guardxlib.commands.bs* param, sbyte* pName, ulong defaultValue)
+	internal unsafe static guardxlib.commands.UInt64Param* ConstructUInt64Param(guardxlib.commands.UInt64Param* param, sbyte* pName, ulong defaultValue)
 	{
 		*((int*)param + 2) = (int)pName;
 		*(long*)((byte*)param + 24) = (long)defaultValue;
@@ -964,10 +964,10 @@ internal partial class Module1
 		}
 		return result;
 	}
-	internal unsafe static guardxlib.commands.dx* ConstructStringParam(guardxlib.commands.dx* param, sbyte* pName, sbyte* defaultValue)
+	internal unsafe static guardxlib.commands.StringParam* ConstructStringParam(guardxlib.commands.StringParam* param, sbyte* pName, sbyte* defaultValue)
 	{
 		*((int*)param + 2) = (int)pName;
-		AssignString((v*)((byte*)param + 20), defaultValue);
+		AssignString((NarrowString*)((byte*)param + 20), defaultValue);
 		*((byte*)param + 4) = 1;
 		return param;
 	}
@@ -1226,7 +1226,7 @@ internal partial class Module1
 		}
 		return result;
 	}
-	internal unsafe static void RemoveAllKnownViruses(bu* array)
+	internal unsafe static void RemoveAllKnownViruses(KnownVirusArray* array)
 	{
 		uint num = (uint)(*(int*)array);
 		bool flag = num != 0U;
@@ -1238,7 +1238,7 @@ internal partial class Module1
 		*((int*)array + 1) = 0;
 		*((int*)array + 2) = 0;
 	}
-	internal unsafe static void DestroyKnownVirusArray(bu* array)
+	internal unsafe static void DestroyKnownVirusArray(KnownVirusArray* array)
 	{
 		RemoveAllKnownViruses(array);
 	}

@@ -16,7 +16,7 @@ internal partial class Module1
    /// <summary>
    /// Same as ConstructUIntParam with a bool default stored at offset 17.
    /// </summary>
-   internal static unsafe guardxlib.commands.bt* ConstructBoolParam(guardxlib.commands.bt* self, sbyte* pName, [System.Runtime.InteropServices.MarshalAs(
+   internal static unsafe guardxlib.commands.BoolParam* ConstructBoolParam(guardxlib.commands.BoolParam* self, sbyte* pName, [System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )] bool defaultValue)
     {
@@ -52,9 +52,9 @@ internal partial class Module1
     }
 
 
-   internal static unsafe void DestroyStringList(container.dq* self)
+   internal static unsafe void DestroyStringList(container.StringList* self)
     {
-        RemoveAllNodes((container.fn*)self);
+        RemoveAllNodes((container.NodeList*)self);
     }
 
 
@@ -340,7 +340,7 @@ internal partial class Module1
    /// <summary>
    /// Same as ConstructUIntParam with a signed default.
    /// </summary>
-   internal static unsafe guardxlib.commands.bq* ConstructIntParam(guardxlib.commands.bq* self, sbyte* pName, int defaultValue)
+   internal static unsafe guardxlib.commands.IntParam* ConstructIntParam(guardxlib.commands.IntParam* self, sbyte* pName, int defaultValue)
     {
         *(int*)((nint)self + 8) = (int)pName;
         *(int*)((nint)self + 20) = defaultValue;
@@ -353,7 +353,7 @@ internal partial class Module1
    /// Walks the linked list from its head, so the cost grows with nIndex. An index at or past the
    /// count at offset 92 gives null.
    /// </summary>
-   internal static unsafe NODE* GetNodeAt(container.dq* self, uint nIndex)
+   internal static unsafe NODE* GetNodeAt(container.StringList* self, uint nIndex)
     {
         if (nIndex >= (uint)(*(int*)((nint)self + 92)))
         {
@@ -378,7 +378,7 @@ internal partial class Module1
    /// Opens the file for reading only, lets others keep reading or writing it, and fails if it does
    /// not exist. An open failure returns 0 and adds nothing.
    /// </summary>
-   internal static unsafe uint AddFileLines(container.dq* self, sbyte* lpszFile)
+   internal static unsafe uint AddFileLines(container.StringList* self, sbyte* lpszFile)
     {
         int result = 0;
         void* handle = CreateFileA(lpszFile, 2147483648u, 3u, null, 3u, 0u, 0);
@@ -398,13 +398,13 @@ internal partial class Module1
     }
 
 
-   internal static unsafe void DestroyVirusRefArray(hc* self)
+   internal static unsafe void DestroyVirusRefArray(VirusRefArray* self)
     {
         RemoveAllVirusRefs(self);
     }
 
 
-   internal static unsafe void DestroyActionArray(ha* self)
+   internal static unsafe void DestroyActionArray(ActionArray* self)
     {
         RemoveAllActions(self);
     }
@@ -415,7 +415,7 @@ internal partial class Module1
    /// nodes the call added, not the list's total count. For example, a,"x,y",,b with delimiter ","
    /// and ignoreempty set gives three tokens: a, x,y and b.
    /// </summary>
-   internal static unsafe uint AddTokens(container.dq* self, sbyte* buffer, sbyte* delimiters, sbyte* trimchars, [System.Runtime.InteropServices.MarshalAs(
+   internal static unsafe uint AddTokens(container.StringList* self, sbyte* buffer, sbyte* delimiters, sbyte* trimchars, [System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )] bool ignoreempty)
     {
@@ -464,7 +464,7 @@ internal partial class Module1
                                 // zero-length token, which is kept only when ignoreempty is false.
                                 if (tokenStart <= previous || !ignoreempty)
                                 {
-                                    AppendNode((container.fn*)self, AllocateNode(self, tokenStart, (uint)(previous - tokenStart + 1)));
+                                    AppendNode((container.NodeList*)self, AllocateNode(self, tokenStart, (uint)(previous - tokenStart + 1)));
                                     // The node at offset 88 is taken as the one just added. Each
                                     // doubled quote in it collapses in place to one, so "a""b" is
                                     // stored as a"b.
@@ -538,7 +538,7 @@ internal partial class Module1
                                 // added with length zero.
                                 if (tokenStart <= tokenEnd || !ignoreempty)
                                 {
-                                    AppendNode((container.fn*)self, AllocateNode(self, tokenStart, (uint)(tokenEnd - tokenStart + 1)));
+                                    AppendNode((container.NodeList*)self, AllocateNode(self, tokenStart, (uint)(tokenEnd - tokenStart + 1)));
                                 }
                                 tokenStart = null;
                             }
@@ -584,7 +584,7 @@ internal partial class Module1
                 }
                 if (tokenStart <= tokenEnd || !ignoreempty)
                 {
-                    AppendNode((container.fn*)self, AllocateNode(self, tokenStart, (uint)(tokenEnd - tokenStart + 1)));
+                    AppendNode((container.NodeList*)self, AllocateNode(self, tokenStart, (uint)(tokenEnd - tokenStart + 1)));
                 }
             }
         }
@@ -595,7 +595,7 @@ internal partial class Module1
    /// <summary>
    /// Returns the first node whose text matches lpszString according to TextEquals, or null if none does.
    /// </summary>
-   internal static unsafe NODE* FindNode(container.dq* self, sbyte* lpszString)
+   internal static unsafe NODE* FindNode(container.StringList* self, sbyte* lpszString)
     {
         bool flag = true;
         NODE* ptr = (NODE*)(*(int*)((nint)self + 84));
@@ -614,7 +614,7 @@ internal partial class Module1
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool GrowSingleChartDataArray(ip* self, uint nGrow)
+   internal static unsafe bool GrowSingleChartDataArray(SingleChartDataArray* self, uint nGrow)
     {
         if (nGrow == 0)
         {
@@ -640,7 +640,7 @@ internal partial class Module1
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool LoadChartTypeParam(guardxlib.commands.hg* self, guardxlib.CParameterStore* @params)
+   internal static unsafe bool LoadChartTypeParam(guardxlib.commands.ChartTypeParam* self, guardxlib.CParameterStore* @params)
     {
         ChartType* ptr = (ChartType*)(*(int*)((nint)self + 12));
         sbyte* ptr2 = (sbyte*)(*(int*)((nint)self + 8));
@@ -660,7 +660,7 @@ internal partial class Module1
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool LoadChartTargetParam(guardxlib.commands.hf* self, guardxlib.CParameterStore* @params)
+   internal static unsafe bool LoadChartTargetParam(guardxlib.commands.ChartTargetParam* self, guardxlib.CParameterStore* @params)
     {
         ChartTarget* ptr = (ChartTarget*)(*(int*)((nint)self + 12));
         sbyte* ptr2 = (sbyte*)(*(int*)((nint)self + 8));
@@ -678,7 +678,7 @@ internal partial class Module1
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool LoadChartOrderParam(guardxlib.commands.he* self, guardxlib.CParameterStore* @params)
+   internal static unsafe bool LoadChartOrderParam(guardxlib.commands.ChartOrderParam* self, guardxlib.CParameterStore* @params)
     {
         ChartOrder* ptr = (ChartOrder*)(*(int*)((nint)self + 12));
         sbyte* ptr2 = (sbyte*)(*(int*)((nint)self + 8));
@@ -696,7 +696,7 @@ internal partial class Module1
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool ResizeSingleChartDataArray(ip* self, uint nStartCount, uint _nGrowCount)
+   internal static unsafe bool ResizeSingleChartDataArray(SingleChartDataArray* self, uint nStartCount, uint _nGrowCount)
     {
         RemoveAllSingleChartData(self);
         if (_nGrowCount > 1U)
@@ -737,7 +737,7 @@ internal partial class Module1
     }
 
 
-   internal static unsafe void RemoveAllSingleChartData(ip* self)
+   internal static unsafe void RemoveAllSingleChartData(SingleChartDataArray* self)
     {
         if (*(int*)self != 0)
         {
@@ -755,14 +755,14 @@ internal partial class Module1
 
    internal static unsafe void DestroySingleChartDataArray(io* self)
     {
-        RemoveAllSingleChartData((ip*)self);
+        RemoveAllSingleChartData((SingleChartDataArray*)self);
     }
 
 
    /// <summary>
    /// Appends a copy of NewElement and returns its index. The array is grown when full.
    /// </summary>
-   internal static unsafe uint AddChartOptions(iv* self, ChartOptionsStruct* NewElement)
+   internal static unsafe uint AddChartOptions(ChartOptionsArray* self, ChartOptionsStruct* NewElement)
     {
         if ((uint)(*(int*)((nint)self + 4)) >= (uint)(*(int*)((nint)self + 8)))
         {
@@ -804,7 +804,7 @@ internal partial class Module1
    /// <summary>
    /// Appends a copy of NewElement like AddChartOptions, with 32-byte elements.
    /// </summary>
-   internal static unsafe uint AddFileShare(iy* self, FileShareStruct* NewElement)
+   internal static unsafe uint AddFileShare(FileShareArray* self, FileShareStruct* NewElement)
     {
         if ((uint)(*(int*)((nint)self + 4)) >= (uint)(*(int*)((nint)self + 8)))
         {
@@ -866,7 +866,7 @@ internal partial class Module1
    /// Always replaces the managed list. A null source leaves it empty, and otherwise its order
    /// matches the node order.
    /// </summary>
-   internal static unsafe void CopyMostFrequentViruses(ref System.Collections.Generic.List<string> mostFrequentViruses, container.dq* pmostFrequentViruses)
+   internal static unsafe void CopyMostFrequentViruses(ref System.Collections.Generic.List<string> mostFrequentViruses, container.StringList* pmostFrequentViruses)
     {
         mostFrequentViruses = new System.Collections.Generic.List<string>();
         if (pmostFrequentViruses != null)
@@ -933,7 +933,7 @@ internal partial class Module1
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool GrowVirusRefArray(hc* self, uint nGrow)
+   internal static unsafe bool GrowVirusRefArray(VirusRefArray* self, uint nGrow)
     {
         if (nGrow == 0)
         {
@@ -1016,7 +1016,7 @@ internal partial class Module1
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool GrowActionArray(ha* self, uint nGrow)
+   internal static unsafe bool GrowActionArray(ActionArray* self, uint nGrow)
     {
         if (nGrow == 0)
         {
@@ -1038,7 +1038,7 @@ internal partial class Module1
    /// <summary>
    /// Copies NewElement into the next 12-byte slot and returns that slot's index.
    /// </summary>
-   internal static unsafe uint AddAction(ha* self, guardxlib.commands.ismx.admin.Action* NewElement)
+   internal static unsafe uint AddAction(ActionArray* self, guardxlib.commands.ismx.admin.Action* NewElement)
     {
         if ((uint)(*(int*)((nint)self + 4)) >= (uint)(*(int*)((nint)self + 8)))
         {
@@ -1106,7 +1106,7 @@ internal partial class Module1
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool ResizeIntArray(hw* self, uint nStartCount, uint _nGrowCount)
+   internal static unsafe bool ResizeIntArray(IntArray* self, uint nStartCount, uint _nGrowCount)
     {
         RemoveAllInts(self);
         if (_nGrowCount > 1U)
@@ -1136,7 +1136,7 @@ internal partial class Module1
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool GrowFileShareArray(iy* self, uint nGrow)
+   internal static unsafe bool GrowFileShareArray(FileShareArray* self, uint nGrow)
     {
         if (nGrow == 0)
         {
@@ -1158,7 +1158,7 @@ internal partial class Module1
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool ResizeFileShareArray(iy* self, uint nStartCount, uint _nGrowCount)
+   internal static unsafe bool ResizeFileShareArray(FileShareArray* self, uint nStartCount, uint _nGrowCount)
     {
         RemoveAllFileShares(self);
         if (_nGrowCount > 1U)
@@ -1187,68 +1187,68 @@ internal partial class Module1
 
    internal static unsafe void DestroyFileShareArray(ix* self)
     {
-        RemoveAllFileShares((iy*)self);
+        RemoveAllFileShares((FileShareArray*)self);
     }
 
 
    // Arrays of plain elements own nothing but their buffer, which RemoveAllInts frees.
    internal static unsafe void RemoveAllFa(fa* self)
     {
-        RemoveAllInts((hw*)self);
+        RemoveAllInts((IntArray*)self);
     }
 
 
    internal static unsafe void RemoveAllGo(go* self)
     {
-        RemoveAllInts((hw*)self);
+        RemoveAllInts((IntArray*)self);
     }
 
 
    internal static unsafe void RemoveAllJb(jb* self)
     {
-        RemoveAllInts((hw*)self);
+        RemoveAllInts((IntArray*)self);
     }
 
 
-   internal static unsafe void RemoveAllActions(ha* self)
+   internal static unsafe void RemoveAllActions(ActionArray* self)
     {
-        RemoveAllInts((hw*)self);
+        RemoveAllInts((IntArray*)self);
     }
 
 
-   internal static unsafe void RemoveAllVirusRefs(hc* self)
+   internal static unsafe void RemoveAllVirusRefs(VirusRefArray* self)
     {
-        RemoveAllInts((hw*)self);
+        RemoveAllInts((IntArray*)self);
     }
 
 
    internal static unsafe void RemoveAllVirusRefs(jd* self)
     {
-        RemoveAllInts((hw*)self);
+        RemoveAllInts((IntArray*)self);
     }
 
 
-   // Arrays of 4-byte slots that each own one block (an element, or a v string's text): RemoveAllJh
+   // Arrays of 4-byte slots that each own one block (an element, or a NarrowString's text): RemoveAllJh
    // frees the block of every slot through DeleteJhElement, then the buffer.
-   internal static unsafe void RemoveAllFileShares(iy* self)
+   internal static unsafe void RemoveAllFileShares(FileShareArray* self)
     {
         RemoveAllJh((jh*)self);
     }
 
 
-   internal static unsafe void RemoveAllChartOptions(iv* self)
+   internal static unsafe void RemoveAllChartOptions(ChartOptionsArray* self)
     {
         RemoveAllJh((jh*)self);
     }
 
 
-   internal static unsafe void RemoveAllResultPairs(jv* self)
+   internal static unsafe void RemoveAllResultPairs(ResultPairArray* self)
     {
         RemoveAllJh((jh*)self);
     }
 
 
-   internal static unsafe void RemoveAllStrings(hz* self)
+   internal static unsafe void RemoveAllStrings(StringArray* self)
     {
         RemoveAllJh((jh*)self);
     }
@@ -1358,7 +1358,7 @@ internal partial class Module1
    /// <summary>
    /// Assigns a copy of text (null empties the string) and frees the text held before.
    /// </summary>
-   internal static unsafe void AssignString(v* self, sbyte* text)
+   internal static unsafe void AssignString(NarrowString* self, sbyte* text)
     {
         void* copy = null;
         if (text != null)
@@ -1374,7 +1374,7 @@ internal partial class Module1
    /// <summary>
    /// Assigns a copy of the UTF-16 text (null empties the string) and frees the text held before.
    /// </summary>
-   internal static unsafe void AssignWideString(bk* self, char* text)
+   internal static unsafe void AssignWideString(WideString* self, char* text)
     {
         void* copy = null;
         if (text != null)
@@ -1390,7 +1390,7 @@ internal partial class Module1
    /// <summary>
    /// Assigns the UTF-16 form of UTF-8 text. Bytes that DecodeUtf8 rejects are left out.
    /// </summary>
-   internal static unsafe void AssignUtf8ToWideString(bk* self, sbyte* text)
+   internal static unsafe void AssignUtf8ToWideString(WideString* self, sbyte* text)
     {
         uint length = TextLength(text);
         ushort* wide = (ushort*)malloc(length * 2U + 2U);
@@ -1409,7 +1409,7 @@ internal partial class Module1
     }
 
 
-   internal static unsafe void CopyWideString(bk* self, bk* source)
+   internal static unsafe void CopyWideString(WideString* self, WideString* source)
     {
         AssignWideString(self, (char*)(*(int*)source));
     }
@@ -1457,7 +1457,7 @@ internal partial class Module1
    /// it), NUL-terminated. The heap at +0 holds the newest block, and each block starts with a
    /// link to the one before; the node follows (+0 next, +4 length, +8 text).
    /// </summary>
-   internal static unsafe NODE* AllocateNode(container.dq* self, sbyte* text, uint len)
+   internal static unsafe NODE* AllocateNode(container.StringList* self, sbyte* text, uint len)
     {
         if (len == uint.MaxValue)
         {
@@ -1478,7 +1478,7 @@ internal partial class Module1
    /// <summary>
    /// Appends node after the tail (+88) and counts it (+92).
    /// </summary>
-   internal static unsafe void AppendNode(container.fn* self, NODE* node)
+   internal static unsafe void AppendNode(container.NodeList* self, NODE* node)
     {
         int tail = *(int*)((nint)self + 88);
         if (tail != 0)
@@ -1513,7 +1513,7 @@ internal partial class Module1
    /// <summary>
    /// Releases every node and leaves an empty list that takes new ones.
    /// </summary>
-   internal static unsafe void RemoveAllNodes(container.fn* self)
+   internal static unsafe void RemoveAllNodes(container.NodeList* self)
     {
         FreeHeapBlocks((CMyHeapLocal*)self);
         *(int*)((nint)self + 84) = 0;
@@ -1522,7 +1522,7 @@ internal partial class Module1
     }
 
 
-   internal static unsafe void ClearStringList(container.dq* self)
+   internal static unsafe void ClearStringList(container.StringList* self)
     {
         DestroyStringList(self);
     }
@@ -1531,7 +1531,7 @@ internal partial class Module1
    /// <summary>
    /// Reads the whole open file and adds its lines, empty ones left out. Returns how many it added.
    /// </summary>
-   internal static unsafe uint AddFileLines(container.dq* self, void* handle)
+   internal static unsafe uint AddFileLines(container.StringList* self, void* handle)
     {
         uint size = GetFileSize(handle, null);
         sbyte* buffer = (sbyte*)malloc(size + 1U);
@@ -1585,11 +1585,11 @@ internal partial class Module1
         memmove(entry, pName, length);
         entry[length] = 61;
         entry[length + 1U] = (sbyte)(value ? 49 : 48);
-        NODE* node = AllocateNode((container.dq*)self, entry, length + 2U);
+        NODE* node = AllocateNode((container.StringList*)self, entry, length + 2U);
         sbyte* old = GetParameter((guardxlib.CParameterStore*)self, pName);
         if (old == null)
         {
-            AppendNode((container.fn*)self, node);
+            AppendNode((container.NodeList*)self, node);
             return;
         }
         int oldNode = (int)(old - length - 9);
@@ -1623,7 +1623,7 @@ internal partial class Module1
         System.Runtime.CompilerServices.Unsafe.InitBlock(table, 0, 96U);
         string directory = System.IO.Path.GetDirectoryName(typeof(Module1).Assembly.Location);
         nint path = System.Runtime.InteropServices.Marshal.StringToCoTaskMemUTF8(System.IO.Path.Combine(directory, "mguardxlib.strings"));
-        AddFileLines((container.dq*)table, (sbyte*)path);
+        AddFileLines((container.StringList*)table, (sbyte*)path);
         System.Runtime.InteropServices.Marshal.FreeCoTaskMem(path);
         *(int*)self = (int)table;
         *(int*)((nint)self + 4) = 0;
@@ -1641,14 +1641,14 @@ internal partial class Module1
         sbyte* text = GetParameter((guardxlib.CParameterStore*)(*(int*)self), (sbyte*)key);
         System.Runtime.InteropServices.Marshal.FreeCoTaskMem(key);
         sbyte empty = 0;
-        AssignUtf8ToWideString((bk*)((nint)self + 4), (text != null) ? text : &empty);
+        AssignUtf8ToWideString((WideString*)((nint)self + 4), (text != null) ? text : &empty);
         return (char*)(*(int*)((nint)self + 4));
     }
 
 
    internal static unsafe void DestroyLanguageManager(LanguageManager* self)
     {
-        RemoveAllNodes((container.fn*)(*(int*)self));
+        RemoveAllNodes((container.NodeList*)(*(int*)self));
         free(*(int*)self);
         free(*(int*)((nint)self + 4));
     }
@@ -1779,7 +1779,7 @@ internal partial class Module1
    [return: System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )]
-   internal static unsafe bool ReadStringList(CMyStream* self, container.dq* list)
+   internal static unsafe bool ReadStringList(CMyStream* self, container.StringList* list)
     {
         uint count;
         if (!ReadStream(self, &count, 4U))
@@ -1800,7 +1800,7 @@ internal partial class Module1
             {
                 return false;
             }
-            AppendNode((container.fn*)list, AllocateNode(list, text, length));
+            AppendNode((container.NodeList*)list, AllocateNode(list, text, length));
             *(int*)((nint)self + 12) = (int)(position + length + 1U);
         }
         return true;
@@ -1821,7 +1821,7 @@ internal partial class Module1
     {
         if ((uint)(*(int*)((nint)self + 4)) >= (uint)(*(int*)((nint)self + 8)))
         {
-            GrowUInt64Array((ht*)self, 1U);
+            GrowUInt64Array((UInt64Array*)self, 1U);
         }
         int* pair = (int*)(*(int*)self + *(int*)((nint)self + 4) * 8);
         pair[0] = (int)value;
@@ -1952,13 +1952,13 @@ internal partial class Module1
 
    internal static unsafe void ReleaseAutoUpdateMessageCommand(guardxlib.commands.guardx.CAutoUpdateMessageCommand2* self)
     {
-        RemoveAllUInt64s((ht*)((nint)self + 52));
+        RemoveAllUInt64s((UInt64Array*)((nint)self + 52));
     }
 
 
    internal static unsafe void ReleaseClientUnreachableEvent(guardxlib.commands.ismx.admin.CClientUnreachableEvent* self)
     {
-        RemoveAllUInt64s((ht*)((nint)self + 52));
+        RemoveAllUInt64s((UInt64Array*)((nint)self + 52));
     }
 
 

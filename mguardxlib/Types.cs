@@ -3,14 +3,14 @@
 global using CClientUnreachableEvent = guardxlib.commands.ismx.admin.CClientUnreachableEvent;
 
 internal struct NODE { }
-internal struct v { }
-internal struct bk { }
+internal struct NarrowString { }
+internal struct WideString { }
 internal struct bn { }
-internal struct bu { }
+internal struct KnownVirusArray { }
 internal struct bw { }
 internal struct bx { }
-internal struct df { }
-internal struct di { }
+internal struct VirusActionArray { }
+internal struct FileRefArray { }
 internal struct eg { }
 internal struct ei { }
 internal struct el { }
@@ -24,36 +24,36 @@ internal struct go { }
 internal struct gq { }
 internal struct gw { }
 internal struct gz { }
-internal struct ha { }
-internal struct hc { }
-internal struct hh { }
+internal struct ActionArray { }
+internal struct VirusRefArray { }
+internal struct TaskSpecArray { }
 internal struct hj { }
 internal struct hl { }
 internal struct hn { }
 internal struct hq { }
-internal struct ht { }
-internal struct hw { }
-internal struct hz { }
-internal struct ib { }
+internal struct UInt64Array { }
+internal struct IntArray { }
+internal struct StringArray { }
+internal struct ChangeLogArray { }
 internal struct ig { }
 internal struct ih { }
 internal struct ij { }
 internal struct ik { }
 internal struct io { }
-internal struct ip { }
+internal struct SingleChartDataArray { }
 internal struct it { }
-internal struct iv { }
+internal struct ChartOptionsArray { }
 internal struct ix { }
-internal struct iy { }
+internal struct FileShareArray { }
 internal struct ja { }
 internal struct jb { }
 internal struct jd { }
 internal struct jf { }
 internal struct jh { }
 internal struct jj { }
-internal struct jp { }
-internal struct jr { }
-internal struct jv { }
+internal struct BoolArray { }
+internal struct UIntArray { }
+internal struct ResultPairArray { }
 internal struct CMyHeapLocal { }
 internal struct CMyStream { }
 internal struct GuardxPipe { }
@@ -70,12 +70,12 @@ namespace container
     internal struct cs { }
     internal struct ct { }
     internal struct cu { }
-    internal struct dq { }
+    internal struct StringList { }
     internal struct fj { }
     internal struct fk { }
     internal struct fl { }
     internal struct fm { }
-    internal struct fn { }
+    internal struct NodeList { }
 }
 
 namespace ismx.comm
@@ -131,27 +131,27 @@ namespace guardxlib.commands
     internal struct CReturnMessages { }
     internal struct CStringListParam { }
     internal struct TaskSpec { }
-    internal struct bj { }
-    internal struct bl { }
+    internal struct WideStringParam { }
+    internal struct PermissionParam { }
     internal struct bm { }
     internal struct bp { }
-    internal struct bq { }
+    internal struct IntParam { }
     internal struct br { }
-    internal struct bs { }
-    internal struct bt { }
-    internal struct dx { }
+    internal struct UInt64Param { }
+    internal struct BoolParam { }
+    internal struct StringParam { }
     internal struct es { }
-    internal struct he { }
-    internal struct hf { }
-    internal struct hg { }
-    internal struct ho { }
-    internal struct hp { }
-    internal struct hs { }
-    internal struct hv { }
-    internal struct hy { }
-    internal struct jm { }
-    internal struct jt { }
-    internal struct ju { }
+    internal struct ChartOrderParam { }
+    internal struct ChartTargetParam { }
+    internal struct ChartTypeParam { }
+    internal struct UInt16Param { }
+    internal struct Int64Param { }
+    internal struct UInt64ListParam { }
+    internal struct IntListParam { }
+    internal struct StringArrayParam { }
+    internal struct ChangedEventTypeParam { }
+    internal struct UIntListParam { }
+    internal struct BoolListParam { }
 }
 
 namespace guardxlib.commands.comm

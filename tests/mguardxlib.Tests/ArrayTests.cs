@@ -11,8 +11,8 @@ namespace mguardxlib.Tests
         [Fact]
         public void PointerSlotAppendsStoreCopiesAndGrowByTheStep()
         {
-            iv* charts = (iv*)Block(16);
-            iy* shares = (iy*)Block(16);
+            ChartOptionsArray* charts = (ChartOptionsArray*)Block(16);
+            FileShareArray* shares = (FileShareArray*)Block(16);
             Assert.True(Module1.ResizeChartOptionsArray(charts, 0U, 2U));
             Assert.True(Module1.ResizeFileShareArray(shares, 1U, 0U));
             byte* chart = Block(64);
@@ -42,8 +42,8 @@ namespace mguardxlib.Tests
         [Fact]
         public void InlineAppendsCopyIntoTheNextSlot()
         {
-            ha* actions = (ha*)Block(16);
-            di* files = (di*)Block(16);
+            ActionArray* actions = (ActionArray*)Block(16);
+            FileRefArray* files = (FileRefArray*)Block(16);
             Int(actions, 12) = 1;
             Int(files, 12) = 1;
             byte* action = Block(12);
@@ -65,7 +65,7 @@ namespace mguardxlib.Tests
         [Fact]
         public void AutomaticGrowthTakesTheLargerOfStepAndQuarterCount()
         {
-            hw* ints = (hw*)Block(16);
+            IntArray* ints = (IntArray*)Block(16);
             Int(ints, 4) = 40;
             Int(ints, 8) = 40;
             Int(ints, 12) = 8;
@@ -84,7 +84,7 @@ namespace mguardxlib.Tests
         [Fact]
         public void ResizeReleasesWhatWasHeldAndDestroyEmpties()
         {
-            hh* specs = Module1.ConstructTaskSpecArray((hh*)Module1.malloc(16U), 2U, 0U);
+            TaskSpecArray* specs = Module1.ConstructTaskSpecArray((TaskSpecArray*)Module1.malloc(16U), 2U, 0U);
             Assert.Equal(new[] { 0, 2, 1 }, new[] { Int(specs, 4), Int(specs, 8), Int(specs, 12) });
             Int((void*)Int(specs, 0), 0) = (int)Block(60);
             Int((void*)Int(specs, 0), 4) = (int)Block(60);
@@ -102,7 +102,7 @@ namespace mguardxlib.Tests
         [Fact]
         public void ElementDestroyersReadEachSlotAsA32BitPointer()
         {
-            foreach (Action<nint> removeAll in new Action<nint>[] { a => Module1.RemoveAllChangeLogEntries((ib*)a), a => Module1.RemoveAllLicenseInfos((ik*)a), a => Module1.des((bx*)a) })
+            foreach (Action<nint> removeAll in new Action<nint>[] { a => Module1.RemoveAllChangeLogEntries((ChangeLogArray*)a), a => Module1.RemoveAllLicenseInfos((ik*)a), a => Module1.des((bx*)a) })
             {
                 byte* array = Block(16);
                 int* slots = (int*)Block(8);

@@ -24,7 +24,7 @@ namespace mguardxlib.Tests
         {
             string path = Path.GetTempFileName();
             File.WriteAllText(path, "first\r\n\r\nsecond\nthird");
-            container.dq* list = List("kept");
+            container.StringList* list = List("kept");
             Assert.Equal(3U, Module1.AddFileLines(list, Text(path)));
             Assert.Equal(new[] { "kept", "first", "second", "third" }, Lines(list));
             File.Delete(path);

@@ -9,7 +9,7 @@ namespace mguardxlib.Tests
         [Fact]
         public void SplittingHandlesQuotesAndCountsWhatItAdds()
         {
-            container.dq* list = List("old");
+            container.StringList* list = List("old");
             // The comment's own example: the quoted delimiter stays, the empty token is left out.
             Assert.Equal(3U, Module1.AddTokens(list, Text("a,\"x,y\",,b"), Text(","), null, true));
             Assert.Equal(new[] { "old", "a", "x,y", "b" }, Lines(list));
@@ -26,7 +26,7 @@ namespace mguardxlib.Tests
         [Fact]
         public void SplittingTrimsAndKeepsEmptiesOnlyWhenAsked()
         {
-            container.dq* list = List();
+            container.StringList* list = List();
             // A quoted token is never trimmed; one trimmed to nothing is left out here.
             Assert.Equal(3U, Module1.AddTokens(list, Text(" a ;; b ;  ;\" q \""), Text(";"), Text(" "), true));
             Assert.Equal(new[] { "a", "b", " q " }, Lines(list));
@@ -38,13 +38,13 @@ namespace mguardxlib.Tests
         [Fact]
         public void FindingIndexingCopyingAndReleasingNodes()
         {
-            container.dq* list = List("one", "two");
+            container.StringList* list = List("one", "two");
             NODE* two = Module1.FindNode(list, Text("two"));
             Assert.Equal("two", Read((byte*)two + 8));
             Assert.True(Module1.FindNode(list, Text("tw")) == null);
             Assert.True(Module1.GetNodeAt(list, 1U) == two);
             Assert.True(Module1.GetNodeAt(list, 2U) == null);
-            container.dq* copy = List("zero");
+            container.StringList* copy = List("zero");
             Module1.AppendStringList(copy, list);
             List<string> managed = new List<string> { "stale" };
             Module1.CopyMostFrequentViruses(ref managed, copy);
@@ -53,7 +53,7 @@ namespace mguardxlib.Tests
             Assert.Empty(managed);
             Module1.ClearStringList(list);
             Assert.Equal(new[] { 0, 0, 0, 0 }, new[] { Int(list, 0), Int(list, 84), Int(list, 88), Int(list, 92) });
-            Module1.AppendNode((container.fn*)list, Module1.AllocateNode(list, Text("again"), 3U));
+            Module1.AppendNode((container.NodeList*)list, Module1.AllocateNode(list, Text("again"), 3U));
             Assert.Equal(new[] { "aga" }, Lines(list));
         }
     }

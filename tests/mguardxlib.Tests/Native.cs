@@ -30,17 +30,17 @@ namespace mguardxlib.Tests
 
         public static ref int Int(void* block, int offset) => ref *(int*)((byte*)block + offset);
 
-        public static container.dq* List(params string[] lines)
+        public static container.StringList* List(params string[] lines)
         {
-            container.dq* list = (container.dq*)Block(96);
+            container.StringList* list = (container.StringList*)Block(96);
             foreach (string line in lines)
             {
-                Module1.AppendNode((container.fn*)list, Module1.AllocateNode(list, Text(line), uint.MaxValue));
+                Module1.AppendNode((container.NodeList*)list, Module1.AllocateNode(list, Text(line), uint.MaxValue));
             }
             return list;
         }
 
-        public static string[] Lines(container.dq* list) => Module1.GetStringListItems(list).ToArray();
+        public static string[] Lines(container.StringList* list) => Module1.GetStringListItems(list).ToArray();
 
         /// <summary>
         /// The wire form of ints (little-endian), strings (NUL-terminated) and raw bytes.

@@ -23,7 +23,7 @@ namespace mguardxlib.Tests
         [Fact]
         public void LoginSetsTheSessionSettingFromTheAnswer()
         {
-            container.dq* context = List("user=me");
+            container.StringList* context = List("user=me");
             foreach ((int status, string setting) in new[] { (200, "dan=1"), (440, "dan=0") })
             {
                 byte* command = Command(9, 1);
@@ -60,7 +60,7 @@ namespace mguardxlib.Tests
         public void ConfigFileAnswerReplacesTheCommandsList()
         {
             byte* command = Command(3, 0, 444U);
-            container.dq* list = List("stale");
+            container.StringList* list = List("stale");
             Int(command, 440) = (int)list;
             var config = (guardxlib.commands.guardx.CGetConfigFileCommand*)command;
             Assert.True(Module1.GetConfigFileReadData(config, Pipe(Wire(2, "a=1", "b=2"))));
