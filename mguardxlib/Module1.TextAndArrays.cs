@@ -14,24 +14,20 @@ internal partial class Module1
 	{
 		uint num = (uint)(*s);
 		*uc = num;
-		bool flag = num == 0U;
 		uint result;
-		if (flag)
+		if (num == 0U)
 		{
 			result = 0U;
 		}
 		else
 		{
-			bool flag2 = num >= 55296U && num < 57344U;
-			if (flag2)
+			if (num >= 55296U && num < 57344U)
 			{
-				bool flag3 = num < 56320U;
-				if (flag3)
+				if (num < 56320U)
 				{
 					// A high surrogate as the last readable unit reports 0 consumed, the same as
 					// end of text.
-					bool flag4 = l < 2U;
-					if (flag4)
+					if (l < 2U)
 					{
 						*uc = 0U;
 						result = 0U;
@@ -40,8 +36,7 @@ internal partial class Module1
 					uint num2 = (uint)(*(ushort*)((byte*)s + 2));
 					// Unsigned wrap makes this one test for 0xDC00..0xDFFF. A unit below 0xDC00
 					// wraps to a huge value and fails.
-					bool flag5 = num2 - 56320U <= 1023U;
-					if (flag5)
+					if (num2 - 56320U <= 1023U)
 					{
 						*uc = ((num & 1023U) + 64U) * 1024U + (num2 & 1023U);
 						result = 2U;
@@ -72,24 +67,21 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe uint EncodeUtf8(uint uc, byte* d)
 	{
-		bool flag = uc == 0U;
 		uint result;
-		if (flag)
+		if (uc == 0U)
 		{
 			result = 0U;
 		}
 		else
 		{
-			bool flag2 = uc < 128U;
-			if (flag2)
+			if (uc < 128U)
 			{
 				*d = (byte)uc;
 				result = 1U;
 			}
 			else
 			{
-				bool flag3 = uc < 2048U;
-				if (flag3)
+				if (uc < 2048U)
 				{
 					*d = (byte)((uc >> 6 & 1023U) | 192U);
 					*(d + 1) = (byte)((uc & 63U) | 128U);
@@ -97,8 +89,7 @@ internal partial class Module1
 				}
 				else
 				{
-					bool flag4 = uc < 65536U;
-					if (flag4)
+					if (uc < 65536U)
 					{
 						*d = (byte)((uc >> 12 & 1048575U) | 224U);
 						*(d + 1) = (byte)((uc >> 6 & 63U) | 128U);
@@ -107,8 +98,7 @@ internal partial class Module1
 					}
 					else
 					{
-						bool flag5 = uc <= 1114111U;
-						if (flag5)
+						if (uc <= 1114111U)
 						{
 							*d = (byte)((uc >> 18 & 16777215U) | 240U);
 							*(d + 1) = (byte)((uc >> 12 & 63U) | 128U);
@@ -141,13 +131,11 @@ internal partial class Module1
 		uint num = (nGrowCount > 1U) ? nGrowCount : 1U;
 		*(int*)((byte*)array + 12) = (int)num;
 		*(int*)((byte*)array + 8) = (int)nStartCount;
-		bool flag = nStartCount != 0U;
-		if (flag)
+		if (nStartCount != 0U)
 		{
 			void* ptr = (void*)Module1.malloc(nStartCount << 2);
 			*(int*)array = (int)ptr;
-			bool flag2 = ptr == null;
-			if (flag2)
+			if (ptr == null)
 			{
 				*(int*)((byte*)array + 8) = 0;
 				*(int*)((byte*)array + 4) = 0;
@@ -161,8 +149,7 @@ internal partial class Module1
 	{
 		// A grow step of 0 means growing by the larger of the stored step and a quarter of the
 		// count. With 100 elements and a step of 8, capacity rises by 25.
-		bool flag = nGrow == 0U;
-		if (flag)
+		if (nGrow == 0U)
 		{
 			uint newSize = (uint)(*((int*)array + 1) / 4);
 			uint num = (uint)(*((int*)array + 3));
@@ -173,9 +160,8 @@ internal partial class Module1
 		// are stored as 32-bit ints, so this layout holds only for blocks below 2 GiB. Elements here
 		// are 8 bytes. On realloc failure, the old block and capacity are kept.
 		guardxlib.commands.guardx.KnownVirusEntry* ptr = (guardxlib.commands.guardx.KnownVirusEntry*)Module1.realloc((void*)(*(int*)array), ((uint)(*((int*)array + 2)) + nGrow) * 8U);
-		bool flag2 = ptr == null;
 		bool flag3;
-		if (flag2)
+		if (ptr == null)
 		{
 			flag3 = false;
 		}
@@ -195,15 +181,13 @@ internal partial class Module1
 	internal unsafe static sbyte* TrimChars(sbyte* In, sbyte* noChars)
 	{
 		int num2 = 0;
-		bool flag = *In != 0;
-		if (flag)
+		if (*In != 0)
 		{
 			sbyte first = *noChars;
 			for (;;)
 			{
 				int num3 = 0;
-				bool flag2 = first != 0;
-				if (flag2)
+				if (first != 0)
 				{
 					sbyte current = *(In + num2);
 					sbyte candidate = first;
@@ -211,27 +195,23 @@ internal partial class Module1
 					{
 						num3++;
 						candidate = *(noChars + num3);
-						bool flag3 = candidate == 0;
-						if (flag3)
+						if (candidate == 0)
 						{
 							break;
 						}
 					}
 				}
-				bool flag4 = *(noChars + num3) == 0;
-				if (flag4)
+				if (*(noChars + num3) == 0)
 				{
 					break;
 				}
 				num2++;
-				bool flag5 = *(In + num2) == 0;
-				if (flag5)
+				if (*(In + num2) == 0)
 				{
 					break;
 				}
 			}
-			bool flag6 = num2 != 0;
-			if (flag6)
+			if (num2 != 0)
 			{
 				sbyte* rest = In + num2;
 				sbyte* end = rest;
@@ -249,15 +229,13 @@ internal partial class Module1
 			last++;
 		}
 		int num = (int)(last - In) - 1;
-		bool flag7 = num >= 0;
-		if (flag7)
+		if (num >= 0)
 		{
 			do
 			{
 				int num4 = 0;
 				sbyte first2 = *noChars;
-				bool flag8 = first2 != 0;
-				if (flag8)
+				if (first2 != 0)
 				{
 					sbyte current2 = *(In + num);
 					sbyte candidate2 = first2;
@@ -265,15 +243,13 @@ internal partial class Module1
 					{
 						num4++;
 						candidate2 = *(noChars + num4);
-						bool flag9 = candidate2 == 0;
-						if (flag9)
+						if (candidate2 == 0)
 						{
 							break;
 						}
 					}
 				}
-				bool flag10 = *(noChars + num4) == 0;
-				if (flag10)
+				if (*(noChars + num4) == 0)
 				{
 					break;
 				}
@@ -306,9 +282,8 @@ internal partial class Module1
 		WideString* target = (WideString*)(*(int*)((byte*)param + 12));
 		sbyte* text = (sbyte*)(*(int*)((byte*)param + 8));
 		sbyte* text2 = GetParameter(@params, text);
-		bool flag = text2 == null;
 		bool flag2;
-		if (flag)
+		if (text2 == null)
 		{
 			AssignWideString(target, defaultValue);
 			flag2 = false;
@@ -334,8 +309,7 @@ internal partial class Module1
 	internal unsafe static bool GrowVirusActionArray(VirusActionArray* array, uint nGrow)
 	{
 		// Same growth rule as GrowKnownVirusArray, for 8-byte elements.
-		bool flag = nGrow == 0U;
-		if (flag)
+		if (nGrow == 0U)
 		{
 			uint newSize = (uint)(*((int*)array + 1) / 4);
 			uint num = (uint)(*((int*)array + 3));
@@ -343,9 +317,8 @@ internal partial class Module1
 			nGrow = num2;
 		}
 		guardxlib.commands.guardx.CVirusListActionCommand.Action* ptr = (guardxlib.commands.guardx.CVirusListActionCommand.Action*)Module1.realloc((void*)(*(int*)array), ((uint)(*((int*)array + 2)) + nGrow) * 8U);
-		bool flag2 = ptr == null;
 		bool flag3;
-		if (flag2)
+		if (ptr == null)
 		{
 			flag3 = false;
 		}
@@ -364,8 +337,7 @@ internal partial class Module1
 	internal unsafe static void RemoveAllVirusActions(VirusActionArray* array)
 	{
 		uint num = (uint)(*(int*)array);
-		bool flag = num != 0U;
-		if (flag)
+		if (num != 0U)
 		{
 			Module1.free((void*)num);
 			*(int*)array = 0;
@@ -387,13 +359,11 @@ internal partial class Module1
 		uint num = (nGrowCount > 1U) ? nGrowCount : 1U;
 		*(int*)((byte*)array + 12) = (int)num;
 		*(int*)((byte*)array + 8) = (int)nStartCount;
-		bool flag = nStartCount != 0U;
-		if (flag)
+		if (nStartCount != 0U)
 		{
 			void* ptr = (void*)Module1.malloc(nStartCount << 2);
 			*(int*)array = (int)ptr;
-			bool flag2 = ptr == null;
-			if (flag2)
+			if (ptr == null)
 			{
 				*(int*)((byte*)array + 8) = 0;
 				*(int*)((byte*)array + 4) = 0;
@@ -408,8 +378,7 @@ internal partial class Module1
 	internal unsafe static void der(guardxlib.commands.guardxservice.LicenseRef** pa)
 	{
 		guardxlib.commands.guardxservice.LicenseRef* ptr = (guardxlib.commands.guardxservice.LicenseRef*)(*(int*)pa);
-		bool flag = ptr != null;
-		if (flag)
+		if (ptr != null)
 		{
 			deq(ptr);
 			Module1.delete((void*)ptr, 40U);
@@ -421,12 +390,10 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void des(bx* array)
 	{
-		bool flag = *(int*)array != 0;
-		if (flag)
+		if (*(int*)array != 0)
 		{
 			uint num = 0U;
-			bool flag2 = 0U < (uint)(*(int*)((byte*)array + 4));
-			if (flag2)
+			if (0U < (uint)(*(int*)((byte*)array + 4)))
 			{
 				do
 				{
@@ -452,10 +419,9 @@ internal partial class Module1
 	internal unsafe static sbyte* GetParameterOrDefault(guardxlib.CParameterStore* store, NarrowString* dest, sbyte* pName, sbyte* Default, bool* pDefaultUsed)
 	{
 		sbyte* text = GetParameter(store, pName);
-		bool flag = text == null;
 		sbyte* text2;
 		bool flag2;
-		if (flag)
+		if (text == null)
 		{
 			AssignString(dest, Default);
 			flag2 = false;
@@ -465,8 +431,7 @@ internal partial class Module1
 			AssignString(dest, text);
 			flag2 = true;
 		}
-		bool flag3 = pDefaultUsed != null;
-		if (flag3)
+		if (pDefaultUsed != null)
 		{
 			int num = ((!flag2) ? 1 : 0);
 			*(byte*)pDefaultUsed = (byte)num;
@@ -478,8 +443,7 @@ internal partial class Module1
 	internal unsafe static bool GrowFileRefArray(FileRefArray* array, uint nGrow)
 	{
 		// Same growth rule as GrowKnownVirusArray, for 8-byte elements.
-		bool flag = nGrow == 0U;
-		if (flag)
+		if (nGrow == 0U)
 		{
 			uint newSize = (uint)(*((int*)array + 1) / 4);
 			uint num = (uint)(*((int*)array + 3));
@@ -487,9 +451,8 @@ internal partial class Module1
 			nGrow = num2;
 		}
 		guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef* ptr = (guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef*)Module1.realloc((void*)(*(int*)array), ((uint)(*((int*)array + 2)) + nGrow) * 8U);
-		bool flag2 = ptr == null;
 		bool flag3;
-		if (flag2)
+		if (ptr == null)
 		{
 			flag3 = false;
 		}
@@ -507,8 +470,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static uint AddFileRef(FileRefArray* array, guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef* NewElement)
 	{
-		bool flag = (uint)(*((int*)array + 1)) >= (uint)(*((int*)array + 2));
-		if (flag)
+		if ((uint)(*((int*)array + 1)) >= (uint)(*((int*)array + 2)))
 		{
 			GrowFileRefArray(array, 0U);
 		}
@@ -523,12 +485,10 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void RemoveAllFileRefs(FileRefArray* array)
 	{
-		bool flag = *(int*)array != 0;
-		if (flag)
+		if (*(int*)array != 0)
 		{
 			uint num = 0U;
-			bool flag2 = 0U < (uint)(*((int*)array + 1));
-			if (flag2)
+			if (0U < (uint)(*((int*)array + 1)))
 			{
 				do
 				{
@@ -556,25 +516,21 @@ internal partial class Module1
 	internal unsafe static bool TryParseUInt32(sbyte* text, uint* dest)
 	{
 		sbyte ch = *text;
-		bool flag = ch == 45;
-		if (flag)
+		if (ch == 45)
 		{
 			return false;
 		}
-		bool flag2 = ch == 43;
-		if (flag2)
+		if (ch == 43)
 		{
 			text++;
 		}
 		ch = *text;
-		bool flag3 = ch >= 48 && ch <= 57;
-		if (flag3)
+		if (ch >= 48 && ch <= 57)
 		{
 			uint num = 0U;
 			while (ch != 0)
 			{
-				bool flag4 = ch < 48 || ch > 57;
-				if (flag4)
+				if (ch < 48 || ch > 57)
 				{
 					return false;
 				}
@@ -624,8 +580,7 @@ internal partial class Module1
 		guardxlib.commands.guardx.CAddLicenseCommand2* result;
 		try
 		{
-			bool flag2 = ptr != null;
-			if (flag2)
+			if (ptr != null)
 			{
 				result = dgf(ptr, source, fGenerateNewId);
 				flag = true;
@@ -638,8 +593,7 @@ internal partial class Module1
 		}
 		finally
 		{
-			bool flag3 = !flag;
-			if (flag3)
+			if (!flag)
 			{
 				Module1.delete((void*)ptr, 608U);
 			}
@@ -654,12 +608,10 @@ internal partial class Module1
 	{
 		ClearStringList((container.StringList*)(*(int*)((byte*)command + 440)));
 		bool result = false;
-		bool flag = ReadCommandData((guardxlib.commands.internal_.CGuardxPipeCommand*)command, @in);
-		if (flag)
+		if (ReadCommandData((guardxlib.commands.internal_.CGuardxPipeCommand*)command, @in))
 		{
 			container.StringList* daveStringList = (container.StringList*)(*(int*)((byte*)command + 440));
-			bool flag2 = ReadStringList((CMyStream*)((byte*)@in + 28), daveStringList);
-			if (flag2)
+			if (ReadStringList((CMyStream*)((byte*)@in + 28), daveStringList))
 			{
 				result = true;
 			}
@@ -674,8 +626,7 @@ internal partial class Module1
 	{
 		List<string> list = new List<string>();
 		NODE* ptr = (NODE*)(*(int*)((byte*)daveStringList + 84));
-		bool flag = ptr != null;
-		if (flag)
+		if (ptr != null)
 		{
 			do
 			{
@@ -689,8 +640,7 @@ internal partial class Module1
 	internal unsafe static void AppendStringList(container.StringList* target, container.StringList* l)
 	{
 		NODE* ptr = (NODE*)(*(int*)((byte*)l + 84));
-		bool flag = ptr != null;
-		if (flag)
+		if (ptr != null)
 		{
 			do
 			{
@@ -712,8 +662,7 @@ internal partial class Module1
 		guardxlib.commands.guardx.CStartScanCommand2* result;
 		try
 		{
-			bool flag2 = ptr != null;
-			if (flag2)
+			if (ptr != null)
 			{
 				result = CopyStartScanCommand(ptr, source, fGenerateNewId);
 				flag = true;
@@ -726,8 +675,7 @@ internal partial class Module1
 		}
 		finally
 		{
-			bool flag3 = !flag;
-			if (flag3)
+			if (!flag)
 			{
 				Module1.delete((void*)ptr, 596U);
 			}
@@ -775,25 +723,21 @@ internal partial class Module1
 	internal unsafe static bool TryParseUInt64(sbyte* text, ulong* dest)
 	{
 		sbyte ch = *text;
-		bool flag = ch == 45;
-		if (flag)
+		if (ch == 45)
 		{
 			return false;
 		}
-		bool flag2 = ch == 43;
-		if (flag2)
+		if (ch == 43)
 		{
 			text++;
 		}
 		ch = *text;
-		bool flag3 = ch >= 48 && ch <= 57;
-		if (flag3)
+		if (ch >= 48 && ch <= 57)
 		{
 			ulong num = 0UL;
 			while (ch != 0)
 			{
-				bool flag4 = ch < 48 || ch > 57;
-				if (flag4)
+				if (ch < 48 || ch > 57)
 				{
 					return false;
 				}
@@ -823,13 +767,11 @@ internal partial class Module1
 		uint num = (nGrowCount > 1U) ? nGrowCount : 1U;
 		*(int*)((byte*)array + 12) = (int)num;
 		*(int*)((byte*)array + 8) = (int)nStartCount;
-		bool flag = nStartCount != 0U;
-		if (flag)
+		if (nStartCount != 0U)
 		{
 			void* ptr = (void*)Module1.malloc(nStartCount << 2);
 			*(int*)array = (int)ptr;
-			bool flag2 = ptr == null;
-			if (flag2)
+			if (ptr == null)
 			{
 				*(int*)((byte*)array + 8) = 0;
 				*(int*)((byte*)array + 4) = 0;
@@ -841,8 +783,7 @@ internal partial class Module1
 	internal unsafe static void RemoveAllEg(eg* array)
 	{
 		uint num = (uint)(*(int*)array);
-		bool flag = num != 0U;
-		if (flag)
+		if (num != 0U)
 		{
 			Module1.free((void*)num);
 			*(int*)array = 0;
@@ -857,8 +798,7 @@ internal partial class Module1
 	internal unsafe static void RemoveAllEi(ei* array)
 	{
 		uint num = (uint)(*(int*)array);
-		bool flag = num != 0U;
-		if (flag)
+		if (num != 0U)
 		{
 			Module1.free((void*)num);
 			*(int*)array = 0;
@@ -873,8 +813,7 @@ internal partial class Module1
 	internal unsafe static void RemoveAllEl(el* array)
 	{
 		uint num = (uint)(*(int*)array);
-		bool flag = num != 0U;
-		if (flag)
+		if (num != 0U)
 		{
 			Module1.free((void*)num);
 			*(int*)array = 0;
@@ -896,8 +835,7 @@ internal partial class Module1
 		guardxlib.commands.guardx.CCleanBadlistCommand* result;
 		try
 		{
-			bool flag2 = ptr != null;
-			if (flag2)
+			if (ptr != null)
 			{
 				result = CopyCleanBadlistCommand(ptr, source, fGenerateNewId);
 				flag = true;
@@ -910,8 +848,7 @@ internal partial class Module1
 		}
 		finally
 		{
-			bool flag3 = !flag;
-			if (flag3)
+			if (!flag)
 			{
 				Module1.delete((void*)ptr, 452U);
 			}
@@ -942,8 +879,7 @@ internal partial class Module1
 		guardxlib.commands.guardx.CCleanSystemCommand* result;
 		try
 		{
-			bool flag2 = ptr != null;
-			if (flag2)
+			if (ptr != null)
 			{
 				result = CopyCleanSystemCommand(ptr, source, fGenerateNewId);
 				flag = true;
@@ -956,8 +892,7 @@ internal partial class Module1
 		}
 		finally
 		{
-			bool flag3 = !flag;
-			if (flag3)
+			if (!flag)
 			{
 				Module1.delete((void*)ptr, 456U);
 			}
@@ -983,8 +918,7 @@ internal partial class Module1
 			end++;
 		}
 		uint num = (uint)(end - Path);
-		bool flag = num != 0U;
-		if (flag)
+		if (num != 0U)
 		{
 			// Starting one before Path lets num index the character just before the returned
 			// position.
@@ -992,8 +926,7 @@ internal partial class Module1
 			do
 			{
 				sbyte ch = *(ptr + num);
-				bool flag2 = ch == 92 || ch == 47 || ch == 58;
-				if (flag2)
+				if (ch == 92 || ch == 47 || ch == 58)
 				{
 					break;
 				}
@@ -1016,8 +949,7 @@ internal partial class Module1
 			end++;
 		}
 		uint num = (uint)(end - Path);
-		bool flag = num != 0U;
-		if (flag)
+		if (num != 0U)
 		{
 			bool found = false;
 			do
@@ -1044,8 +976,7 @@ internal partial class Module1
 			while (num != 0U);
 			if (found)
 			{
-				bool flag2 = bAfter;
-				if (flag2)
+				if (bAfter)
 				{
 					*(Path + num + 1) = 0;
 				}
@@ -1066,16 +997,14 @@ internal partial class Module1
 	{
 		uint num = (uint)(*s);
 		*uc = num;
-		bool flag = num == 0U;
 		uint result;
-		if (flag)
+		if (num == 0U)
 		{
 			result = 0U;
 		}
 		else
 		{
-			bool flag2 = num < 128U;
-			if (flag2)
+			if (num < 128U)
 			{
 				result = 1U;
 			}
@@ -1083,19 +1012,16 @@ internal partial class Module1
 			{
 				// 0x80..0xBF are continuation bytes, and 0xC0 and 0xC1 can only start overlong
 				// two-byte forms, so all of them are rejected as leads.
-				bool flag3 = num < 194U;
-				if (flag3)
+				if (num < 194U)
 				{
 					*uc = 0U;
 					result = 1U;
 				}
 				else
 				{
-					bool flag4 = num < 224U;
-					if (flag4)
+					if (num < 224U)
 					{
-						bool flag5 = l < 2U;
-						if (flag5)
+						if (l < 2U)
 						{
 							*uc = 0U;
 							result = 0U;
@@ -1103,8 +1029,7 @@ internal partial class Module1
 						else
 						{
 							byte second = *(s + 1);
-							bool flag6 = (second & 192) != 128;
-							if (flag6)
+							if ((second & 192) != 128)
 							{
 								*uc = 0U;
 								result = 1U;
@@ -1118,11 +1043,9 @@ internal partial class Module1
 					}
 					else
 					{
-						bool flag7 = num < 240U;
-						if (flag7)
+						if (num < 240U)
 						{
-							bool flag8 = l < 3U;
-							if (flag8)
+							if (l < 3U)
 							{
 								*uc = 0U;
 								result = 0U;
@@ -1130,12 +1053,10 @@ internal partial class Module1
 							else
 							{
 								byte second2 = *(s + 1);
-								bool flag9 = (second2 & 192) == 128;
-								if (flag9)
+								if ((second2 & 192) == 128)
 								{
 									byte third = *(s + 2);
-									bool flag10 = (third & 192) == 128;
-									if (flag10)
+									if ((third & 192) == 128)
 									{
 										*uc = (uint)(((second2 & 63) + ((int)num & 15) * 64) * 64 + (third & 63));
 										result = 3U;
@@ -1149,27 +1070,22 @@ internal partial class Module1
 						else
 						{
 							// Leads above 0xF4 would encode values past 0x10FFFF.
-							bool flag11 = num <= 244U;
-							if (flag11)
+							if (num <= 244U)
 							{
-								bool flag12 = l < 4U;
-								if (flag12)
+								if (l < 4U)
 								{
 									*uc = 0U;
 									result = 0U;
 									return result;
 								}
 								byte second3 = *(s + 1);
-								bool flag13 = (second3 & 192) == 128;
-								if (flag13)
+								if ((second3 & 192) == 128)
 								{
 									byte third2 = *(s + 2);
-									bool flag14 = (third2 & 192) == 128;
-									if (flag14)
+									if ((third2 & 192) == 128)
 									{
 										byte fourth = *(s + 3);
-										bool flag15 = (fourth & 192) == 128;
-										if (flag15)
+										if ((fourth & 192) == 128)
 										{
 											*uc = (uint)((((second3 & 63) + ((int)num & 7) * 64) * 64 + (third2 & 63)) * 64 + (fourth & 63));
 											result = 4U;
@@ -1193,24 +1109,21 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static uint EncodeUtf16(uint uc, ushort* d)
 	{
-		bool flag = uc == 0U;
 		uint result;
-		if (flag)
+		if (uc == 0U)
 		{
 			result = 0U;
 		}
 		else
 		{
-			bool flag2 = uc < 65536U;
-			if (flag2)
+			if (uc < 65536U)
 			{
 				*d = (ushort)uc;
 				result = 1U;
 			}
 			else
 			{
-				bool flag3 = uc <= 1114111U;
-				if (flag3)
+				if (uc <= 1114111U)
 				{
 					// 0x1F600 becomes 0xF600 here, giving D83D DE00.
 					uc -= 65536U;
@@ -1229,8 +1142,7 @@ internal partial class Module1
 	internal unsafe static void RemoveAllKnownViruses(KnownVirusArray* array)
 	{
 		uint num = (uint)(*(int*)array);
-		bool flag = num != 0U;
-		if (flag)
+		if (num != 0U)
 		{
 			Module1.free((void*)num);
 			*(int*)array = 0;
@@ -1247,12 +1159,10 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void RemoveAllEy(ey* array)
 	{
-		bool flag = *(int*)array != 0;
-		if (flag)
+		if (*(int*)array != 0)
 		{
 			uint num = 0U;
-			bool flag2 = 0U < (uint)(*((int*)array + 1));
-			if (flag2)
+			if (0U < (uint)(*((int*)array + 1)))
 			{
 				int num2 = 0;
 				do
@@ -1281,25 +1191,21 @@ internal partial class Module1
 	internal unsafe static bool dom(sbyte* text, uint* dest)
 	{
 		sbyte ch = *text;
-		bool flag = ch == 45;
-		if (flag)
+		if (ch == 45)
 		{
 			return false;
 		}
-		bool flag2 = ch == 43;
-		if (flag2)
+		if (ch == 43)
 		{
 			text++;
 		}
 		ch = *text;
-		bool flag3 = ch >= 48 && ch <= 57;
-		if (flag3)
+		if (ch >= 48 && ch <= 57)
 		{
 			uint num = 0U;
 			while (ch != 0)
 			{
-				bool flag4 = ch < 48 || ch > 57;
-				if (flag4)
+				if (ch < 48 || ch > 57)
 				{
 					return false;
 				}
@@ -1316,8 +1222,7 @@ internal partial class Module1
 	internal unsafe static bool GrowUIntArray(bn* array, uint nGrow)
 	{
 		// Same growth rule as GrowKnownVirusArray, for 4-byte elements.
-		bool flag = nGrow == 0U;
-		if (flag)
+		if (nGrow == 0U)
 		{
 			uint newSize = (uint)(*((int*)array + 1) / 4);
 			uint num = (uint)(*((int*)array + 3));
@@ -1325,9 +1230,8 @@ internal partial class Module1
 			nGrow = num2;
 		}
 		uint* ptr = (uint*)Module1.realloc((void*)(*(int*)array), ((uint)(*((int*)array + 2)) + nGrow) * 4U);
-		bool flag2 = ptr == null;
 		bool flag3;
-		if (flag2)
+		if (ptr == null)
 		{
 			flag3 = false;
 		}
@@ -1342,8 +1246,7 @@ internal partial class Module1
 	internal unsafe static void RemoveAllUInts(bn* array)
 	{
 		uint num = (uint)(*(int*)array);
-		bool flag = num != 0U;
-		if (flag)
+		if (num != 0U)
 		{
 			Module1.free((void*)num);
 			*(int*)array = 0;
