@@ -8,31 +8,31 @@ namespace mguardxlib
 
 		public unsafe CMLanguage()
 		{
-			// If the native setup throws, the finally frees the 32-byte block, because flag turns
-			// true only after that setup returns.
-			LanguageManager* ptr2 = (LanguageManager*)Module1.@new(32uL);
-			bool flag = false;
-			LanguageManager* ptr;
+			// If the native setup throws, the finally frees the 32-byte block, because constructed
+			// turns true only after that setup returns.
+			LanguageManager* memory = (LanguageManager*)Module1.@new(32uL);
+			bool constructed = false;
+			LanguageManager* manager;
 			try
 			{
-				if (ptr2 != null)
+				if (memory != null)
 				{
-					ptr = Module1.ConstructLanguageManager(ptr2);
+					manager = Module1.ConstructLanguageManager(memory);
 				}
 				else
 				{
-					ptr = null;
+					manager = null;
 				}
-				flag = true;
+				constructed = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!constructed)
 				{
-					Module1.delete(ptr2, 32uL);
+					Module1.delete(memory, 32uL);
 				}
 			}
-			m_pLangManager = ptr;
+			m_pLangManager = manager;
 		}
 
 		private void Destruct()
@@ -64,11 +64,11 @@ namespace mguardxlib
 		/// </summary>
 		private unsafe void DoDestruction()
 		{
-			LanguageManager* ptr = m_pLangManager;
-			if (ptr != null)
+			LanguageManager* manager = m_pLangManager;
+			if (manager != null)
 			{
-				Module1.DestroyLanguageManager(ptr);
-				Module1.delete(ptr, 32uL);
+				Module1.DestroyLanguageManager(manager);
+				Module1.delete(manager, 32uL);
 			}
 			m_pLangManager = null;
 		}

@@ -12,18 +12,18 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe uint DecodeUtf16(uint* uc, ushort* s, uint l)
 	{
-		uint num = (uint)(*s);
-		*uc = num;
+		uint unit = (uint)(*s);
+		*uc = unit;
 		uint result;
-		if (num == 0U)
+		if (unit == 0U)
 		{
 			result = 0U;
 		}
 		else
 		{
-			if (num >= 55296U && num < 57344U)
+			if (unit >= 55296U && unit < 57344U)
 			{
-				if (num < 56320U)
+				if (unit < 56320U)
 				{
 					// A high surrogate as the last readable unit reports 0 consumed, the same as
 					// end of text.
@@ -33,12 +33,12 @@ internal partial class Module1
 						result = 0U;
 						return result;
 					}
-					uint num2 = (uint)(*(ushort*)((byte*)s + 2));
+					uint next = (uint)(*(ushort*)((byte*)s + 2));
 					// Unsigned wrap makes this one test for 0xDC00..0xDFFF. A unit below 0xDC00
 					// wraps to a huge value and fails.
-					if (num2 - 56320U <= 1023U)
+					if (next - 56320U <= 1023U)
 					{
-						*uc = ((num & 1023U) + 64U) * 1024U + (num2 & 1023U);
+						*uc = ((unit & 1023U) + 64U) * 1024U + (next & 1023U);
 						result = 2U;
 						return result;
 					}
@@ -58,8 +58,7 @@ internal partial class Module1
 	/// </summary>
 	internal static uint Utf8Length(uint uc)
 	{
-		uint num = (uint)((uc <= 0U) ? 0 : ((uc < 128U) ? 1 : ((uc < 2048U) ? 2 : ((uc <= 65535U) ? 3 : ((int)((uc <= 1114111U) ? 4 : 0))))));
-		return num;
+		return (uint)((uc <= 0U) ? 0 : ((uc < 128U) ? 1 : ((uc < 2048U) ? 2 : ((uc <= 65535U) ? 3 : ((int)((uc <= 1114111U) ? 4 : 0))))));
 	}
 	/// <summary>
 	/// Writes the UTF-8 form of uc to d, which needs room for four bytes, and returns the byte
@@ -128,14 +127,14 @@ internal partial class Module1
 	internal unsafe static bool ResizeUIntArray(bn* array, uint nStartCount, uint nGrowCount)
 	{
 		RemoveAllUInts(array);
-		uint num = (nGrowCount > 1U) ? nGrowCount : 1U;
-		*(int*)((byte*)array + 12) = (int)num;
+		uint growCount = (nGrowCount > 1U) ? nGrowCount : 1U;
+		*(int*)((byte*)array + 12) = (int)growCount;
 		*(int*)((byte*)array + 8) = (int)nStartCount;
 		if (nStartCount != 0U)
 		{
-			void* ptr = (void*)Module1.malloc(nStartCount << 2);
-			*(int*)array = (int)ptr;
-			if (ptr == null)
+			void* buffer = (void*)Module1.malloc(nStartCount << 2);
+			*(int*)array = (int)buffer;
+			if (buffer == null)
 			{
 				*(int*)((byte*)array + 8) = 0;
 				*(int*)((byte*)array + 4) = 0;
@@ -151,27 +150,26 @@ internal partial class Module1
 		// count. With 100 elements and a step of 8, capacity rises by 25.
 		if (nGrow == 0U)
 		{
-			uint newSize = (uint)(*((int*)array + 1) / 4);
-			uint num = (uint)(*((int*)array + 3));
-			uint num2 = (num > newSize) ? num : newSize;
-			nGrow = num2;
+			uint quarterSize = (uint)(*((int*)array + 1) / 4);
+			uint growCount = (uint)(*((int*)array + 3));
+			nGrow = (growCount > quarterSize) ? growCount : quarterSize;
 		}
 		// Array layout is a data pointer, count, capacity and grow step, four bytes each. Pointers
 		// are stored as 32-bit ints, so this layout holds only for blocks below 2 GiB. Elements here
 		// are 8 bytes. On realloc failure, the old block and capacity are kept.
-		guardxlib.commands.guardx.KnownVirusEntry* ptr = (guardxlib.commands.guardx.KnownVirusEntry*)Module1.realloc((void*)(*(int*)array), ((uint)(*((int*)array + 2)) + nGrow) * 8U);
-		bool flag3;
-		if (ptr == null)
+		guardxlib.commands.guardx.KnownVirusEntry* newData = (guardxlib.commands.guardx.KnownVirusEntry*)Module1.realloc((void*)(*(int*)array), ((uint)(*((int*)array + 2)) + nGrow) * 8U);
+		bool grown;
+		if (newData == null)
 		{
-			flag3 = false;
+			grown = false;
 		}
 		else
 		{
-			*(int*)array = (int)ptr;
+			*(int*)array = (int)newData;
 			*((int*)array + 2) += (int)nGrow;
-			flag3 = true;
+			grown = true;
 		}
-		return flag3;
+		return grown;
 	}
 	/// <summary>
 	/// Strips, in place, every leading and trailing character found in the zero-terminated set
@@ -180,40 +178,40 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static sbyte* TrimChars(sbyte* In, sbyte* noChars)
 	{
-		int num2 = 0;
+		int leading = 0;
 		if (*In != 0)
 		{
 			sbyte first = *noChars;
 			for (;;)
 			{
-				int num3 = 0;
+				int setIndex = 0;
 				if (first != 0)
 				{
-					sbyte current = *(In + num2);
+					sbyte current = *(In + leading);
 					sbyte candidate = first;
 					while (current != candidate)
 					{
-						num3++;
-						candidate = *(noChars + num3);
+						setIndex++;
+						candidate = *(noChars + setIndex);
 						if (candidate == 0)
 						{
 							break;
 						}
 					}
 				}
-				if (*(noChars + num3) == 0)
+				if (*(noChars + setIndex) == 0)
 				{
 					break;
 				}
-				num2++;
-				if (*(In + num2) == 0)
+				leading++;
+				if (*(In + leading) == 0)
 				{
 					break;
 				}
 			}
-			if (num2 != 0)
+			if (leading != 0)
 			{
-				sbyte* rest = In + num2;
+				sbyte* rest = In + leading;
 				sbyte* end = rest;
 				while (*end != 0)
 				{
@@ -228,35 +226,35 @@ internal partial class Module1
 		{
 			last++;
 		}
-		int num = (int)(last - In) - 1;
-		if (num >= 0)
+		int position = (int)(last - In) - 1;
+		if (position >= 0)
 		{
 			do
 			{
-				int num4 = 0;
-				sbyte first2 = *noChars;
-				if (first2 != 0)
+				int setIndex = 0;
+				sbyte first = *noChars;
+				if (first != 0)
 				{
-					sbyte current2 = *(In + num);
-					sbyte candidate2 = first2;
-					while (current2 != candidate2)
+					sbyte current = *(In + position);
+					sbyte candidate = first;
+					while (current != candidate)
 					{
-						num4++;
-						candidate2 = *(noChars + num4);
-						if (candidate2 == 0)
+						setIndex++;
+						candidate = *(noChars + setIndex);
+						if (candidate == 0)
 						{
 							break;
 						}
 					}
 				}
-				if (*(noChars + num4) == 0)
+				if (*(noChars + setIndex) == 0)
 				{
 					break;
 				}
-				*(In + num) = 0;
-				num--;
+				*(In + position) = 0;
+				position--;
 			}
-			while (num >= 0);
+			while (position >= 0);
 		}
 		return In;
 	}
@@ -280,20 +278,20 @@ internal partial class Module1
 	{
 		char* defaultValue = (char*)(*(int*)((byte*)param + 20));
 		WideString* target = (WideString*)(*(int*)((byte*)param + 12));
-		sbyte* text = (sbyte*)(*(int*)((byte*)param + 8));
-		sbyte* text2 = GetParameter(@params, text);
-		bool flag2;
-		if (text2 == null)
+		sbyte* name = (sbyte*)(*(int*)((byte*)param + 8));
+		sbyte* text = GetParameter(@params, name);
+		bool found;
+		if (text == null)
 		{
 			AssignWideString(target, defaultValue);
-			flag2 = false;
+			found = false;
 		}
 		else
 		{
-			AssignUtf8ToWideString(target, text2);
-			flag2 = true;
+			AssignUtf8ToWideString(target, text);
+			found = true;
 		}
-		return flag2;
+		return found;
 	}
 	/// <summary>
 	/// Only the name pointer is stored, so pName has to outlive param. Byte +4 is set to 1.
@@ -311,24 +309,23 @@ internal partial class Module1
 		// Same growth rule as GrowKnownVirusArray, for 8-byte elements.
 		if (nGrow == 0U)
 		{
-			uint newSize = (uint)(*((int*)array + 1) / 4);
-			uint num = (uint)(*((int*)array + 3));
-			uint num2 = (num > newSize) ? num : newSize;
-			nGrow = num2;
+			uint quarterSize = (uint)(*((int*)array + 1) / 4);
+			uint growCount = (uint)(*((int*)array + 3));
+			nGrow = (growCount > quarterSize) ? growCount : quarterSize;
 		}
-		guardxlib.commands.guardx.CVirusListActionCommand.Action* ptr = (guardxlib.commands.guardx.CVirusListActionCommand.Action*)Module1.realloc((void*)(*(int*)array), ((uint)(*((int*)array + 2)) + nGrow) * 8U);
-		bool flag3;
-		if (ptr == null)
+		guardxlib.commands.guardx.CVirusListActionCommand.Action* newData = (guardxlib.commands.guardx.CVirusListActionCommand.Action*)Module1.realloc((void*)(*(int*)array), ((uint)(*((int*)array + 2)) + nGrow) * 8U);
+		bool grown;
+		if (newData == null)
 		{
-			flag3 = false;
+			grown = false;
 		}
 		else
 		{
-			*(int*)array = (int)ptr;
+			*(int*)array = (int)newData;
 			*((int*)array + 2) += (int)nGrow;
-			flag3 = true;
+			grown = true;
 		}
-		return flag3;
+		return grown;
 	}
 	/// <summary>
 	/// Can be called again: the pointer is zeroed after free, and count and capacity always end at
@@ -336,10 +333,10 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void RemoveAllVirusActions(VirusActionArray* array)
 	{
-		uint num = (uint)(*(int*)array);
-		if (num != 0U)
+		uint data = (uint)(*(int*)array);
+		if (data != 0U)
 		{
-			Module1.free((void*)num);
+			Module1.free((void*)data);
 			*(int*)array = 0;
 		}
 		*((int*)array + 1) = 0;
@@ -419,25 +416,25 @@ internal partial class Module1
 	internal unsafe static sbyte* GetParameterOrDefault(guardxlib.CParameterStore* store, NarrowString* dest, sbyte* pName, sbyte* Default, bool* pDefaultUsed)
 	{
 		sbyte* text = GetParameter(store, pName);
-		sbyte* text2;
-		bool flag2;
+		sbyte* result;
+		bool found;
 		if (text == null)
 		{
 			AssignString(dest, Default);
-			flag2 = false;
+			found = false;
 		}
 		else
 		{
 			AssignString(dest, text);
-			flag2 = true;
+			found = true;
 		}
 		if (pDefaultUsed != null)
 		{
-			int num = ((!flag2) ? 1 : 0);
-			*(byte*)pDefaultUsed = (byte)num;
+			int defaultUsed = ((!found) ? 1 : 0);
+			*(byte*)pDefaultUsed = (byte)defaultUsed;
 		}
-		text2 = (sbyte*)(*(int*)dest);
-		return text2;
+		result = (sbyte*)(*(int*)dest);
+		return result;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool GrowFileRefArray(FileRefArray* array, uint nGrow)
@@ -445,24 +442,23 @@ internal partial class Module1
 		// Same growth rule as GrowKnownVirusArray, for 8-byte elements.
 		if (nGrow == 0U)
 		{
-			uint newSize = (uint)(*((int*)array + 1) / 4);
-			uint num = (uint)(*((int*)array + 3));
-			uint num2 = (num > newSize) ? num : newSize;
-			nGrow = num2;
+			uint quarterSize = (uint)(*((int*)array + 1) / 4);
+			uint growCount = (uint)(*((int*)array + 3));
+			nGrow = (growCount > quarterSize) ? growCount : quarterSize;
 		}
-		guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef* ptr = (guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef*)Module1.realloc((void*)(*(int*)array), ((uint)(*((int*)array + 2)) + nGrow) * 8U);
-		bool flag3;
-		if (ptr == null)
+		guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef* newData = (guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef*)Module1.realloc((void*)(*(int*)array), ((uint)(*((int*)array + 2)) + nGrow) * 8U);
+		bool grown;
+		if (newData == null)
 		{
-			flag3 = false;
+			grown = false;
 		}
 		else
 		{
-			*(int*)array = (int)ptr;
+			*(int*)array = (int)newData;
 			*((int*)array + 2) += (int)nGrow;
-			flag3 = true;
+			grown = true;
 		}
-		return flag3;
+		return grown;
 	}
 	/// <summary>
 	/// Appends a copy of NewElement and returns its index. Capacity is checked before the slot at
@@ -475,10 +471,9 @@ internal partial class Module1
 			GrowFileRefArray(array, 0U);
 		}
 		CopyFileRef((guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef*)(*((int*)array + 1) * 8 + *(int*)array), NewElement);
-		uint num = (uint)(*((int*)array + 1));
-		uint result = num;
-		*((int*)array + 1) = (int)num + 1;
-		return result;
+		uint index = (uint)(*((int*)array + 1));
+		*((int*)array + 1) = (int)index + 1;
+		return index;
 	}
 	/// <summary>
 	/// Elements are 8 bytes wide, and each goes to DestroyFileRef first.
@@ -487,15 +482,15 @@ internal partial class Module1
 	{
 		if (*(int*)array != 0)
 		{
-			uint num = 0U;
+			uint index = 0U;
 			if (0U < (uint)(*((int*)array + 1)))
 			{
 				do
 				{
-					DestroyFileRef((guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef*)(*(int*)array + (int)(num * 8U)));
-					num += 1U;
+					DestroyFileRef((guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef*)(*(int*)array + (int)(index * 8U)));
+					index += 1U;
 				}
-				while (num < (uint)(*((int*)array + 1)));
+				while (index < (uint)(*((int*)array + 1)));
 			}
 			Module1.free((void*)(*(int*)array));
 			*(int*)array = 0;
@@ -527,7 +522,7 @@ internal partial class Module1
 		ch = *text;
 		if (ch >= 48 && ch <= 57)
 		{
-			uint num = 0U;
+			uint value = 0U;
 			while (ch != 0)
 			{
 				if (ch < 48 || ch > 57)
@@ -536,11 +531,11 @@ internal partial class Module1
 				}
 				// Unsigned arithmetic, so subtracting 48 after the add gives the same result as
 				// adding the digit value.
-				num = (uint)ch + num * 10U - 48U;
+				value = (uint)ch + value * 10U - 48U;
 				text++;
 				ch = *text;
 			}
-			*dest = num;
+			*dest = value;
 			return true;
 		}
 		return false;
@@ -553,21 +548,21 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool LoadUIntParam(guardxlib.commands.bp* param, guardxlib.CParameterStore* @params)
 	{
-		uint* ptr = (uint*)(*((int*)param + 3));
-		uint num = (uint)(*((int*)param + 5));
-		sbyte* text = (sbyte*)(*((int*)param + 2));
-		sbyte* text2 = GetParameter(@params, text);
-		byte result;
-		if (text2 == null)
+		uint* target = (uint*)(*((int*)param + 3));
+		uint defaultValue = (uint)(*((int*)param + 5));
+		sbyte* name = (sbyte*)(*((int*)param + 2));
+		sbyte* text = GetParameter(@params, name);
+		byte parsed;
+		if (text == null)
 		{
-			*ptr = num;
-			result = 0;
+			*target = defaultValue;
+			parsed = 0;
 		}
 		else
 		{
-			result = (byte)(TryParseUInt32(text2, ptr) ? 1 : 0);
+			parsed = (byte)(TryParseUInt32(text, target) ? 1 : 0);
 		}
-		return result != 0;
+		return parsed != 0;
 	}
 	/// <summary>
 	/// Copies source into a fresh 608-byte block. If dgf throws, the finally block frees it, so the
@@ -625,31 +620,31 @@ internal partial class Module1
 	internal unsafe static List<string> GetStringListItems(container.StringList* daveStringList)
 	{
 		List<string> list = new List<string>();
-		NODE* ptr = (NODE*)(*(int*)((byte*)daveStringList + 84));
-		if (ptr != null)
+		NODE* node = (NODE*)(*(int*)((byte*)daveStringList + 84));
+		if (node != null)
 		{
 			do
 			{
-				list.Add(Utf8ToString((sbyte*)ptr + 8));
-				ptr = (NODE*)(*(int*)ptr);
+				list.Add(Utf8ToString((sbyte*)node + 8));
+				node = (NODE*)(*(int*)node);
 			}
-			while (ptr != null);
+			while (node != null);
 		}
 		return list;
 	}
 	internal unsafe static void AppendStringList(container.StringList* target, container.StringList* l)
 	{
-		NODE* ptr = (NODE*)(*(int*)((byte*)l + 84));
-		if (ptr != null)
+		NODE* node = (NODE*)(*(int*)((byte*)l + 84));
+		if (node != null)
 		{
 			do
 			{
-				sbyte* text = (sbyte*)ptr + 8;
+				sbyte* text = (sbyte*)node + 8;
 				// The next link is read before the text is handed to target.
-				ptr = (NODE*)(*(int*)ptr);
+				node = (NODE*)(*(int*)node);
 				AppendNode((container.NodeList*)target, AllocateNode(target, text, uint.MaxValue));
 			}
-			while (ptr != null);
+			while (node != null);
 		}
 	}
 	/// <summary>
@@ -657,27 +652,27 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static guardxlib.commands.guardx.CStartScanCommand2* CloneStartScanCommand(guardxlib.commands.guardx.CStartScanCommand2* source, [MarshalAs(UnmanagedType.U1)] bool fGenerateNewId)
 	{
-		guardxlib.commands.guardx.CStartScanCommand2* ptr = (guardxlib.commands.guardx.CStartScanCommand2*)Module1.@new(596U);
-		bool flag = false;
+		guardxlib.commands.guardx.CStartScanCommand2* memory = (guardxlib.commands.guardx.CStartScanCommand2*)Module1.@new(596U);
+		bool constructed = false;
 		guardxlib.commands.guardx.CStartScanCommand2* result;
 		try
 		{
-			if (ptr != null)
+			if (memory != null)
 			{
-				result = CopyStartScanCommand(ptr, source, fGenerateNewId);
-				flag = true;
+				result = CopyStartScanCommand(memory, source, fGenerateNewId);
+				constructed = true;
 			}
 			else
 			{
 				result = null;
-				flag = true;
+				constructed = true;
 			}
 		}
 		finally
 		{
-			if (!flag)
+			if (!constructed)
 			{
-				Module1.delete((void*)ptr, 596U);
+				Module1.delete((void*)memory, 596U);
 			}
 		}
 		return result;
@@ -689,10 +684,10 @@ internal partial class Module1
 	internal unsafe static void InitGetSupportfileCommand(guardxlib.commands.guardxservice.CGetSupportfileCommand* command)
 	{
 		SetBinaryParam((guardxlib.commands.internal_.CGuardxPipeCommand*)command, (guardxlib.commands.CBinaryParam*)((byte*)command + 432));
-		guardxlib.commands.CReturnMessages* ptr = (guardxlib.commands.CReturnMessages*)((byte*)command + 52);
+		guardxlib.commands.CReturnMessages* messages = (guardxlib.commands.CReturnMessages*)((byte*)command + 52);
 		// Progress messages are queued in this order.
-		AddReturnMessage(ptr, guardxlib.commands.StdReturnValue.ContinueProcessing, guardxlib.i18n.StringId._GuardXService_GetSupportfilesCommand_progressCompressing);
-		AddReturnMessage(ptr, guardxlib.commands.StdReturnValue.ContinueProcessing, guardxlib.i18n.StringId._GuardXService_GetSupportfilesCommand_progressCreating);
+		AddReturnMessage(messages, guardxlib.commands.StdReturnValue.ContinueProcessing, guardxlib.i18n.StringId._GuardXService_GetSupportfilesCommand_progressCompressing);
+		AddReturnMessage(messages, guardxlib.commands.StdReturnValue.ContinueProcessing, guardxlib.i18n.StringId._GuardXService_GetSupportfilesCommand_progressCreating);
 	}
 	/// <summary>
 	/// Same as LoadUIntParam, with TryParseInt32 parsing into the permission value.
@@ -700,21 +695,21 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool LoadPermissionParam(guardxlib.commands.PermissionParam* param, guardxlib.CParameterStore* @params)
 	{
-		guardxlib.commands.guardxservice.EPERMISSION* ptr = (guardxlib.commands.guardxservice.EPERMISSION*)(*((int*)param + 3));
-		uint num = (uint)(*((int*)param + 5));
-		sbyte* text = (sbyte*)(*((int*)param + 2));
-		sbyte* text2 = GetParameter(@params, text);
-		byte result;
-		if (text2 == null)
+		guardxlib.commands.guardxservice.EPERMISSION* target = (guardxlib.commands.guardxservice.EPERMISSION*)(*((int*)param + 3));
+		uint defaultValue = (uint)(*((int*)param + 5));
+		sbyte* name = (sbyte*)(*((int*)param + 2));
+		sbyte* text = GetParameter(@params, name);
+		byte parsed;
+		if (text == null)
 		{
-			*(int*)ptr = (int)num;
-			result = 0;
+			*(int*)target = (int)defaultValue;
+			parsed = 0;
 		}
 		else
 		{
-			result = (byte)(TryParseInt32(text2, (int*)ptr) ? 1 : 0);
+			parsed = (byte)(TryParseInt32(text, (int*)target) ? 1 : 0);
 		}
-		return result != 0;
+		return parsed != 0;
 	}
 	/// <summary>
 	/// Same rules as TryParseUInt32 for ulong, wrapping modulo 2^64.
@@ -734,18 +729,18 @@ internal partial class Module1
 		ch = *text;
 		if (ch >= 48 && ch <= 57)
 		{
-			ulong num = 0UL;
+			ulong value = 0UL;
 			while (ch != 0)
 			{
 				if (ch < 48 || ch > 57)
 				{
 					return false;
 				}
-				num = (ulong)((long)(ch - 48)) + num * 10UL;
+				value = (ulong)((long)(ch - 48)) + value * 10UL;
 				text++;
 				ch = *text;
 			}
-			*dest = num;
+			*dest = value;
 			return true;
 		}
 		return false;
@@ -764,14 +759,14 @@ internal partial class Module1
 	internal unsafe static bool ResizeElArray(el* array, uint nStartCount, uint nGrowCount)
 	{
 		RemoveAllEl(array);
-		uint num = (nGrowCount > 1U) ? nGrowCount : 1U;
-		*(int*)((byte*)array + 12) = (int)num;
+		uint growCount = (nGrowCount > 1U) ? nGrowCount : 1U;
+		*(int*)((byte*)array + 12) = (int)growCount;
 		*(int*)((byte*)array + 8) = (int)nStartCount;
 		if (nStartCount != 0U)
 		{
-			void* ptr = (void*)Module1.malloc(nStartCount << 2);
-			*(int*)array = (int)ptr;
-			if (ptr == null)
+			void* buffer = (void*)Module1.malloc(nStartCount << 2);
+			*(int*)array = (int)buffer;
+			if (buffer == null)
 			{
 				*(int*)((byte*)array + 8) = 0;
 				*(int*)((byte*)array + 4) = 0;
@@ -782,10 +777,10 @@ internal partial class Module1
 	}
 	internal unsafe static void RemoveAllEg(eg* array)
 	{
-		uint num = (uint)(*(int*)array);
-		if (num != 0U)
+		uint data = (uint)(*(int*)array);
+		if (data != 0U)
 		{
-			Module1.free((void*)num);
+			Module1.free((void*)data);
 			*(int*)array = 0;
 		}
 		*((int*)array + 1) = 0;
@@ -797,10 +792,10 @@ internal partial class Module1
 	}
 	internal unsafe static void RemoveAllEi(ei* array)
 	{
-		uint num = (uint)(*(int*)array);
-		if (num != 0U)
+		uint data = (uint)(*(int*)array);
+		if (data != 0U)
 		{
-			Module1.free((void*)num);
+			Module1.free((void*)data);
 			*(int*)array = 0;
 		}
 		*((int*)array + 1) = 0;
@@ -812,10 +807,10 @@ internal partial class Module1
 	}
 	internal unsafe static void RemoveAllEl(el* array)
 	{
-		uint num = (uint)(*(int*)array);
-		if (num != 0U)
+		uint data = (uint)(*(int*)array);
+		if (data != 0U)
 		{
-			Module1.free((void*)num);
+			Module1.free((void*)data);
 			*(int*)array = 0;
 		}
 		*((int*)array + 1) = 0;
@@ -830,27 +825,27 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static guardxlib.commands.guardx.CCleanBadlistCommand* CloneCleanBadlistCommand(guardxlib.commands.guardx.CCleanBadlistCommand* source, [MarshalAs(UnmanagedType.U1)] bool fGenerateNewId)
 	{
-		guardxlib.commands.guardx.CCleanBadlistCommand* ptr = (guardxlib.commands.guardx.CCleanBadlistCommand*)Module1.@new(452U);
-		bool flag = false;
+		guardxlib.commands.guardx.CCleanBadlistCommand* memory = (guardxlib.commands.guardx.CCleanBadlistCommand*)Module1.@new(452U);
+		bool constructed = false;
 		guardxlib.commands.guardx.CCleanBadlistCommand* result;
 		try
 		{
-			if (ptr != null)
+			if (memory != null)
 			{
-				result = CopyCleanBadlistCommand(ptr, source, fGenerateNewId);
-				flag = true;
+				result = CopyCleanBadlistCommand(memory, source, fGenerateNewId);
+				constructed = true;
 			}
 			else
 			{
 				result = null;
-				flag = true;
+				constructed = true;
 			}
 		}
 		finally
 		{
-			if (!flag)
+			if (!constructed)
 			{
-				Module1.delete((void*)ptr, 452U);
+				Module1.delete((void*)memory, 452U);
 			}
 		}
 		return result;
@@ -874,27 +869,27 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static guardxlib.commands.guardx.CCleanSystemCommand* CloneCleanSystemCommand(guardxlib.commands.guardx.CCleanSystemCommand* source, [MarshalAs(UnmanagedType.U1)] bool fGenerateNewId)
 	{
-		guardxlib.commands.guardx.CCleanSystemCommand* ptr = (guardxlib.commands.guardx.CCleanSystemCommand*)Module1.@new(456U);
-		bool flag = false;
+		guardxlib.commands.guardx.CCleanSystemCommand* memory = (guardxlib.commands.guardx.CCleanSystemCommand*)Module1.@new(456U);
+		bool constructed = false;
 		guardxlib.commands.guardx.CCleanSystemCommand* result;
 		try
 		{
-			if (ptr != null)
+			if (memory != null)
 			{
-				result = CopyCleanSystemCommand(ptr, source, fGenerateNewId);
-				flag = true;
+				result = CopyCleanSystemCommand(memory, source, fGenerateNewId);
+				constructed = true;
 			}
 			else
 			{
 				result = null;
-				flag = true;
+				constructed = true;
 			}
 		}
 		finally
 		{
-			if (!flag)
+			if (!constructed)
 			{
-				Module1.delete((void*)ptr, 456U);
+				Module1.delete((void*)memory, 456U);
 			}
 		}
 		return result;
@@ -917,24 +912,24 @@ internal partial class Module1
 		{
 			end++;
 		}
-		uint num = (uint)(end - Path);
-		if (num != 0U)
+		uint length = (uint)(end - Path);
+		if (length != 0U)
 		{
-			// Starting one before Path lets num index the character just before the returned
+			// Starting one before Path lets length index the character just before the returned
 			// position.
-			sbyte* ptr = Path - 1;
+			sbyte* before = Path - 1;
 			do
 			{
-				sbyte ch = *(ptr + num);
+				sbyte ch = *(before + length);
 				if (ch == 92 || ch == 47 || ch == 58)
 				{
 					break;
 				}
-				num -= 1U;
+				length -= 1U;
 			}
-			while (num != 0U);
+			while (length != 0U);
 		}
-		return Path + num;
+		return Path + length;
 	}
 	/// <summary>
 	/// Cuts Path in place at the last separator and leaves it unchanged when none is found. bAfter
@@ -948,13 +943,13 @@ internal partial class Module1
 		{
 			end++;
 		}
-		uint num = (uint)(end - Path);
-		if (num != 0U)
+		uint length = (uint)(end - Path);
+		if (length != 0U)
 		{
 			bool found = false;
 			do
 			{
-				sbyte ch = *(Path + num);
+				sbyte ch = *(Path + length);
 				if (ch == 92)
 				{
 					found = true;
@@ -964,25 +959,25 @@ internal partial class Module1
 				// /x", not as a path separator.
 				if (ch == 47)
 				{
-					sbyte previous = *(Path + num - 1);
+					sbyte previous = *(Path + length - 1);
 					if (previous != 32 && previous != 9)
 					{
 						found = true;
 						break;
 					}
 				}
-				num -= 1U;
+				length -= 1U;
 			}
-			while (num != 0U);
+			while (length != 0U);
 			if (found)
 			{
 				if (bAfter)
 				{
-					*(Path + num + 1) = 0;
+					*(Path + length + 1) = 0;
 				}
 				else
 				{
-					*(Path + num) = 0;
+					*(Path + length) = 0;
 				}
 			}
 		}
@@ -995,16 +990,16 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static uint DecodeUtf8(uint* uc, byte* s, uint l)
 	{
-		uint num = (uint)(*s);
-		*uc = num;
+		uint lead = (uint)(*s);
+		*uc = lead;
 		uint result;
-		if (num == 0U)
+		if (lead == 0U)
 		{
 			result = 0U;
 		}
 		else
 		{
-			if (num < 128U)
+			if (lead < 128U)
 			{
 				result = 1U;
 			}
@@ -1012,14 +1007,14 @@ internal partial class Module1
 			{
 				// 0x80..0xBF are continuation bytes, and 0xC0 and 0xC1 can only start overlong
 				// two-byte forms, so all of them are rejected as leads.
-				if (num < 194U)
+				if (lead < 194U)
 				{
 					*uc = 0U;
 					result = 1U;
 				}
 				else
 				{
-					if (num < 224U)
+					if (lead < 224U)
 					{
 						if (l < 2U)
 						{
@@ -1036,14 +1031,14 @@ internal partial class Module1
 							}
 							else
 							{
-								*uc = (uint)((second & 63) | (((int)num & 31) << 6));
+								*uc = (uint)((second & 63) | (((int)lead & 31) << 6));
 								result = 2U;
 							}
 						}
 					}
 					else
 					{
-						if (num < 240U)
+						if (lead < 240U)
 						{
 							if (l < 3U)
 							{
@@ -1052,13 +1047,13 @@ internal partial class Module1
 							}
 							else
 							{
-								byte second2 = *(s + 1);
-								if ((second2 & 192) == 128)
+								byte second = *(s + 1);
+								if ((second & 192) == 128)
 								{
 									byte third = *(s + 2);
 									if ((third & 192) == 128)
 									{
-										*uc = (uint)(((second2 & 63) + ((int)num & 15) * 64) * 64 + (third & 63));
+										*uc = (uint)(((second & 63) + ((int)lead & 15) * 64) * 64 + (third & 63));
 										result = 3U;
 										return result;
 									}
@@ -1070,7 +1065,7 @@ internal partial class Module1
 						else
 						{
 							// Leads above 0xF4 would encode values past 0x10FFFF.
-							if (num <= 244U)
+							if (lead <= 244U)
 							{
 								if (l < 4U)
 								{
@@ -1078,16 +1073,16 @@ internal partial class Module1
 									result = 0U;
 									return result;
 								}
-								byte second3 = *(s + 1);
-								if ((second3 & 192) == 128)
+								byte second = *(s + 1);
+								if ((second & 192) == 128)
 								{
-									byte third2 = *(s + 2);
-									if ((third2 & 192) == 128)
+									byte third = *(s + 2);
+									if ((third & 192) == 128)
 									{
 										byte fourth = *(s + 3);
 										if ((fourth & 192) == 128)
 										{
-											*uc = (uint)((((second3 & 63) + ((int)num & 7) * 64) * 64 + (third2 & 63)) * 64 + (fourth & 63));
+											*uc = (uint)((((second & 63) + ((int)lead & 7) * 64) * 64 + (third & 63)) * 64 + (fourth & 63));
 											result = 4U;
 											return result;
 										}
@@ -1141,10 +1136,10 @@ internal partial class Module1
 	}
 	internal unsafe static void RemoveAllKnownViruses(KnownVirusArray* array)
 	{
-		uint num = (uint)(*(int*)array);
-		if (num != 0U)
+		uint data = (uint)(*(int*)array);
+		if (data != 0U)
 		{
-			Module1.free((void*)num);
+			Module1.free((void*)data);
 			*(int*)array = 0;
 		}
 		*((int*)array + 1) = 0;
@@ -1161,17 +1156,17 @@ internal partial class Module1
 	{
 		if (*(int*)array != 0)
 		{
-			uint num = 0U;
+			uint index = 0U;
 			if (0U < (uint)(*((int*)array + 1)))
 			{
-				int num2 = 0;
+				int offset = 0;
 				do
 				{
-					DestroyEyElement(num2 + *(int*)array);
-					num += 1U;
-					num2 += 52;
+					DestroyEyElement(offset + *(int*)array);
+					index += 1U;
+					offset += 52;
 				}
-				while (num < (uint)(*((int*)array + 1)));
+				while (index < (uint)(*((int*)array + 1)));
 			}
 			Module1.free((void*)(*(int*)array));
 			*(int*)array = 0;
@@ -1202,18 +1197,18 @@ internal partial class Module1
 		ch = *text;
 		if (ch >= 48 && ch <= 57)
 		{
-			uint num = 0U;
+			uint value = 0U;
 			while (ch != 0)
 			{
 				if (ch < 48 || ch > 57)
 				{
 					return false;
 				}
-				num = (uint)ch + num * 10U - 48U;
+				value = (uint)ch + value * 10U - 48U;
 				text++;
 				ch = *text;
 			}
-			*dest = num;
+			*dest = value;
 			return true;
 		}
 		return false;
@@ -1224,31 +1219,30 @@ internal partial class Module1
 		// Same growth rule as GrowKnownVirusArray, for 4-byte elements.
 		if (nGrow == 0U)
 		{
-			uint newSize = (uint)(*((int*)array + 1) / 4);
-			uint num = (uint)(*((int*)array + 3));
-			uint num2 = (num > newSize) ? num : newSize;
-			nGrow = num2;
+			uint quarterSize = (uint)(*((int*)array + 1) / 4);
+			uint growCount = (uint)(*((int*)array + 3));
+			nGrow = (growCount > quarterSize) ? growCount : quarterSize;
 		}
-		uint* ptr = (uint*)Module1.realloc((void*)(*(int*)array), ((uint)(*((int*)array + 2)) + nGrow) * 4U);
-		bool flag3;
-		if (ptr == null)
+		uint* newData = (uint*)Module1.realloc((void*)(*(int*)array), ((uint)(*((int*)array + 2)) + nGrow) * 4U);
+		bool grown;
+		if (newData == null)
 		{
-			flag3 = false;
+			grown = false;
 		}
 		else
 		{
-			*(int*)array = (int)ptr;
+			*(int*)array = (int)newData;
 			*((int*)array + 2) += (int)nGrow;
-			flag3 = true;
+			grown = true;
 		}
-		return flag3;
+		return grown;
 	}
 	internal unsafe static void RemoveAllUInts(bn* array)
 	{
-		uint num = (uint)(*(int*)array);
-		if (num != 0U)
+		uint data = (uint)(*(int*)array);
+		if (data != 0U)
 		{
-			Module1.free((void*)num);
+			Module1.free((void*)data);
 			*(int*)array = 0;
 		}
 		*((int*)array + 1) = 0;

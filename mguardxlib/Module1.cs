@@ -111,11 +111,11 @@ internal partial class Module1
         // list.
         if (nStartCount != 0)
         {
-            void* ptr = malloc(nStartCount << 2);
-            *(int*)self = (int)ptr;
+            void* buffer = malloc(nStartCount << 2);
+            *(int*)self = (int)buffer;
             // On allocation failure, capacity and count are zeroed so the list reads as empty. The
             // null pointer is already stored.
-            if (ptr == null)
+            if (buffer == null)
             {
                 *(int*)((nint)self + 8) = 0;
                 *(int*)((nint)self + 4) = 0;
@@ -143,9 +143,9 @@ internal partial class Module1
         *(int*)((nint)self + 8) = (int)nStartCount;
         if (nStartCount != 0)
         {
-            void* ptr = malloc(nStartCount << 2);
-            *(int*)self = (int)ptr;
-            if (ptr == null)
+            void* buffer = malloc(nStartCount << 2);
+            *(int*)self = (int)buffer;
+            if (buffer == null)
             {
                 *(int*)((nint)self + 8) = 0;
                 *(int*)((nint)self + 4) = 0;
@@ -202,22 +202,22 @@ internal partial class Module1
     {
         if (n != 0)
         {
-            uint num = 0U;
+            uint length = 0U;
             // n - 1 is unsigned, so this test exists to keep n = 1 from copying anything.
-            if (num < n - 1U)
+            if (length < n - 1U)
             {
-                while (src[num] != 0)
+                while (src[length] != 0)
                 {
-                    num++;
-                    if (num >= n - 1U)
+                    length++;
+                    if (length >= n - 1U)
                     {
                         break;
                     }
                 }
             }
             // memmove allows dest and src to overlap.
-            memmove(dest, src, num);
-            dest[num] = 0;
+            memmove(dest, src, length);
+            dest[length] = 0;
             return dest;
         }
         return null;
@@ -230,27 +230,27 @@ internal partial class Module1
     {
         // Allocates the copy and builds it with CopyAutoUpdateMessageCommand. The finally block frees the memory only if
         // the build threw. Otherwise the caller owns the result.
-        guardxlib.commands.guardx.CAutoUpdateMessageCommand2* ptr = (guardxlib.commands.guardx.CAutoUpdateMessageCommand2*)@new(504U);
-        bool flag = false;
+        guardxlib.commands.guardx.CAutoUpdateMessageCommand2* memory = (guardxlib.commands.guardx.CAutoUpdateMessageCommand2*)@new(504U);
+        bool constructed = false;
         guardxlib.commands.guardx.CAutoUpdateMessageCommand2* result;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                result = CopyAutoUpdateMessageCommand(ptr, self, fGenerateNewId);
-                flag = true;
+                result = CopyAutoUpdateMessageCommand(memory, self, fGenerateNewId);
+                constructed = true;
             }
             else
             {
                 result = null;
-                flag = true;
+                constructed = true;
             }
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
-                delete(ptr, (void*)504U);
+                delete(memory, (void*)504U);
             }
         }
         return result;
@@ -262,27 +262,27 @@ internal partial class Module1
     )] bool fGenerateNewId)
     {
         // Same pattern as CloneAutoUpdateMessageCommand, for a 456-byte command.
-        guardxlib.commands.kickoff.CStatusChangedCommand* ptr = (guardxlib.commands.kickoff.CStatusChangedCommand*)@new(456U);
-        bool flag = false;
+        guardxlib.commands.kickoff.CStatusChangedCommand* memory = (guardxlib.commands.kickoff.CStatusChangedCommand*)@new(456U);
+        bool constructed = false;
         guardxlib.commands.kickoff.CStatusChangedCommand* result;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                result = CopyStatusChangedCommand(ptr, self, fGenerateNewId);
-                flag = true;
+                result = CopyStatusChangedCommand(memory, self, fGenerateNewId);
+                constructed = true;
             }
             else
             {
                 result = null;
-                flag = true;
+                constructed = true;
             }
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
-                delete(ptr, (void*)456U);
+                delete(memory, (void*)456U);
             }
         }
         return result;
@@ -316,7 +316,7 @@ internal partial class Module1
         {
             return false;
         }
-        int num = 0;
+        int value = 0;
         while (b != 0)
         {
             if (b < 48 || b > 57)
@@ -324,15 +324,15 @@ internal partial class Module1
                 return false;
             }
             // Each step shifts the value one decimal place, so "123" builds 1, then 12, then 123.
-            num = b + num * 10 - 48;
+            value = b + value * 10 - 48;
             text++;
             b = *text;
         }
         if (negative)
         {
-            num = -num;
+            value = -value;
         }
-        *dest = num;
+        *dest = value;
         return true;
     }
 
@@ -359,18 +359,18 @@ internal partial class Module1
         {
             return null;
         }
-        NODE* ptr = (NODE*)(*(int*)((nint)self + 84));
+        NODE* node = (NODE*)(*(int*)((nint)self + 84));
         if (nIndex > 0)
         {
-            uint num = nIndex;
+            uint steps = nIndex;
             do
             {
-                num--;
-                ptr = (NODE*)(*(int*)ptr);
+                steps--;
+                node = (NODE*)(*(int*)node);
             }
-            while (num > 0);
+            while (steps > 0);
         }
-        return ptr;
+        return node;
     }
 
 
@@ -597,17 +597,16 @@ internal partial class Module1
    /// </summary>
    internal static unsafe NODE* FindNode(container.StringList* self, sbyte* lpszString)
     {
-        bool flag = true;
-        NODE* ptr = (NODE*)(*(int*)((nint)self + 84));
-        while (ptr != null)
+        NODE* node = (NODE*)(*(int*)((nint)self + 84));
+        while (node != null)
         {
-            if (TextEquals((sbyte*)((nint)ptr + 8), lpszString, false) == flag)
+            if (TextEquals((sbyte*)((nint)node + 8), lpszString, false))
             {
                 break;
             }
-            ptr = (NODE*)(*(int*)ptr);
+            node = (NODE*)(*(int*)node);
         }
-        return ptr;
+        return node;
     }
 
 
@@ -620,18 +619,18 @@ internal partial class Module1
         {
             // With nGrow 0, growth is a quarter of the current count or the stored grow count,
             // whichever is larger. A count of 40 with grow count 8 grows by 10.
-            uint num = (uint)(*(int*)((nint)self + 4)) >> 2;
-            uint num2 = (uint)(*(int*)((nint)self + 12));
-            nGrow = ((!(num2 > num)) ? num : num2);
+            uint quarterSize = (uint)(*(int*)((nint)self + 4)) >> 2;
+            uint growCount = (uint)(*(int*)((nint)self + 12));
+            nGrow = ((!(growCount > quarterSize)) ? quarterSize : growCount);
         }
         // Addition binds tighter than shift, so the byte size is (capacity + nGrow) * 4. If
         // realloc fails, the old block and capacity are left unchanged.
-        SingleChartData** ptr = (SingleChartData**)realloc(*(int*)self, (uint)(*(int*)((nint)self + 8)) + nGrow << 2);
-        if (ptr == null)
+        SingleChartData** newData = (SingleChartData**)realloc(*(int*)self, (uint)(*(int*)((nint)self + 8)) + nGrow << 2);
+        if (newData == null)
         {
             return false;
         }
-        *(int*)self = (int)ptr;
+        *(int*)self = (int)newData;
         *(int*)((nint)self + 8) = *(int*)((nint)self + 8) + (int)nGrow;
         return true;
     }
@@ -642,17 +641,17 @@ internal partial class Module1
     )]
    internal static unsafe bool LoadChartTypeParam(guardxlib.commands.ChartTypeParam* self, guardxlib.CParameterStore* @params)
     {
-        ChartType* ptr = (ChartType*)(*(int*)((nint)self + 12));
-        sbyte* ptr2 = (sbyte*)(*(int*)((nint)self + 8));
+        ChartType* target = (ChartType*)(*(int*)((nint)self + 12));
+        sbyte* name = (sbyte*)(*(int*)((nint)self + 8));
         ChartType chartType = (ChartType)(*(int*)((nint)self + 20));
-        sbyte* ptr3 = GetParameter(@params, ptr2);
-        if (ptr3 != null)
+        sbyte* text = GetParameter(@params, name);
+        if (text != null)
         {
             // When parsing fails, the target keeps whatever it held before, since TryParseInt32 writes only
             // on success.
-            return TryParseInt32(ptr3, (int*)ptr);
+            return TryParseInt32(text, (int*)target);
         }
-        *(int*)ptr = (int)chartType;
+        *(int*)target = (int)chartType;
         return false;
     }
 
@@ -662,15 +661,15 @@ internal partial class Module1
     )]
    internal static unsafe bool LoadChartTargetParam(guardxlib.commands.ChartTargetParam* self, guardxlib.CParameterStore* @params)
     {
-        ChartTarget* ptr = (ChartTarget*)(*(int*)((nint)self + 12));
-        sbyte* ptr2 = (sbyte*)(*(int*)((nint)self + 8));
+        ChartTarget* target = (ChartTarget*)(*(int*)((nint)self + 12));
+        sbyte* name = (sbyte*)(*(int*)((nint)self + 8));
         ChartTarget chartTarget = (ChartTarget)(*(int*)((nint)self + 20));
-        sbyte* ptr3 = GetParameter(@params, ptr2);
-        if (ptr3 != null)
+        sbyte* text = GetParameter(@params, name);
+        if (text != null)
         {
-            return TryParseInt32(ptr3, (int*)ptr);
+            return TryParseInt32(text, (int*)target);
         }
-        *(int*)ptr = (int)chartTarget;
+        *(int*)target = (int)chartTarget;
         return false;
     }
 
@@ -680,15 +679,15 @@ internal partial class Module1
     )]
    internal static unsafe bool LoadChartOrderParam(guardxlib.commands.ChartOrderParam* self, guardxlib.CParameterStore* @params)
     {
-        ChartOrder* ptr = (ChartOrder*)(*(int*)((nint)self + 12));
-        sbyte* ptr2 = (sbyte*)(*(int*)((nint)self + 8));
+        ChartOrder* target = (ChartOrder*)(*(int*)((nint)self + 12));
+        sbyte* name = (sbyte*)(*(int*)((nint)self + 8));
         ChartOrder chartOrder = (ChartOrder)(*(int*)((nint)self + 20));
-        sbyte* ptr3 = GetParameter(@params, ptr2);
-        if (ptr3 != null)
+        sbyte* text = GetParameter(@params, name);
+        if (text != null)
         {
-            return TryParseInt32(ptr3, (int*)ptr);
+            return TryParseInt32(text, (int*)target);
         }
-        *(int*)ptr = (int)chartOrder;
+        *(int*)target = (int)chartOrder;
         return false;
     }
 
@@ -710,9 +709,9 @@ internal partial class Module1
         *(int*)((nint)self + 8) = (int)nStartCount;
         if (nStartCount != 0)
         {
-            void* ptr = malloc(nStartCount << 2);
-            *(int*)self = (int)ptr;
-            if (ptr == null)
+            void* buffer = malloc(nStartCount << 2);
+            *(int*)self = (int)buffer;
+            if (buffer == null)
             {
                 *(int*)((nint)self + 8) = 0;
                 *(int*)((nint)self + 4) = 0;
@@ -728,11 +727,11 @@ internal partial class Module1
    /// </summary>
    internal static unsafe void DeleteSingleChartData(SingleChartData** pa)
     {
-        SingleChartData* ptr = (SingleChartData*)(*(int*)pa);
-        if (ptr != null)
+        SingleChartData* data = (SingleChartData*)(*(int*)pa);
+        if (data != null)
         {
-            DestroySingleChartData(ptr);
-            delete(ptr, (void*)12U);
+            DestroySingleChartData(data);
+            delete(data, (void*)12U);
         }
     }
 
@@ -769,27 +768,27 @@ internal partial class Module1
             GrowChartOptionsArray(self, 0U);
         }
         ChartOptionsStruct** slot = (ChartOptionsStruct**)(*(int*)((nint)self + 4) * 4 + *(int*)self);
-        ChartOptionsStruct* ptr2 = (ChartOptionsStruct*)@new(64U);
-        bool flag = false;
+        ChartOptionsStruct* element = (ChartOptionsStruct*)@new(64U);
+        bool constructed = false;
         ChartOptionsStruct* result;
         try
         {
-            if (ptr2 != null)
+            if (element != null)
             {
-                result = CopyChartOptions(ptr2, NewElement);
-                flag = true;
+                result = CopyChartOptions(element, NewElement);
+                constructed = true;
             }
             else
             {
                 result = null;
-                flag = true;
+                constructed = true;
             }
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
-                delete(ptr2, (void*)64U);
+                delete(element, (void*)64U);
             }
         }
         *(int*)slot = (int)result;
@@ -811,27 +810,27 @@ internal partial class Module1
             GrowFileShareArray(self, 0U);
         }
         FileShareStruct** slot = (FileShareStruct**)(*(int*)((nint)self + 4) * 4 + *(int*)self);
-        FileShareStruct* ptr2 = (FileShareStruct*)@new(32U);
-        bool flag = false;
+        FileShareStruct* element = (FileShareStruct*)@new(32U);
+        bool constructed = false;
         FileShareStruct* result;
         try
         {
-            if (ptr2 != null)
+            if (element != null)
             {
-                result = CopyFileShare(ptr2, NewElement);
-                flag = true;
+                result = CopyFileShare(element, NewElement);
+                constructed = true;
             }
             else
             {
                 result = null;
-                flag = true;
+                constructed = true;
             }
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
-                delete(ptr2, (void*)32U);
+                delete(element, (void*)32U);
             }
         }
         *(int*)slot = (int)result;
@@ -896,9 +895,9 @@ internal partial class Module1
         *(int*)((nint)self + 8) = (int)nStartCount;
         if (nStartCount != 0)
         {
-            void* ptr = malloc(nStartCount << 2);
-            *(int*)self = (int)ptr;
-            if (ptr == null)
+            void* buffer = malloc(nStartCount << 2);
+            *(int*)self = (int)buffer;
+            if (buffer == null)
             {
                 *(int*)((nint)self + 8) = 0;
                 *(int*)((nint)self + 4) = 0;
@@ -937,17 +936,17 @@ internal partial class Module1
     {
         if (nGrow == 0)
         {
-            uint num = (uint)(*(int*)((nint)self + 4)) >> 2;
-            uint num2 = (uint)(*(int*)((nint)self + 12));
-            nGrow = ((!(num2 > num)) ? num : num2);
+            uint quarterSize = (uint)(*(int*)((nint)self + 4)) >> 2;
+            uint growCount = (uint)(*(int*)((nint)self + 12));
+            nGrow = ((!(growCount > quarterSize)) ? quarterSize : growCount);
         }
         // Elements here are 8 bytes each, so the size is (capacity + nGrow) * 8.
-        guardxlib.commands.ismx.admin.VirusRef* ptr = (guardxlib.commands.ismx.admin.VirusRef*)realloc(*(int*)self, (uint)(*(int*)((nint)self + 8)) + nGrow << 3);
-        if (ptr == null)
+        guardxlib.commands.ismx.admin.VirusRef* newData = (guardxlib.commands.ismx.admin.VirusRef*)realloc(*(int*)self, (uint)(*(int*)((nint)self + 8)) + nGrow << 3);
+        if (newData == null)
         {
             return false;
         }
-        *(int*)self = (int)ptr;
+        *(int*)self = (int)newData;
         *(int*)((nint)self + 8) = *(int*)((nint)self + 8) + (int)nGrow;
         return true;
     }
@@ -960,16 +959,16 @@ internal partial class Module1
     {
         if (nGrow == 0)
         {
-            uint num = (uint)(*(int*)((nint)self + 4)) >> 2;
-            uint num2 = (uint)(*(int*)((nint)self + 12));
-            nGrow = ((!(num2 > num)) ? num : num2);
+            uint quarterSize = (uint)(*(int*)((nint)self + 4)) >> 2;
+            uint growCount = (uint)(*(int*)((nint)self + 12));
+            nGrow = ((!(growCount > quarterSize)) ? quarterSize : growCount);
         }
-        guardxlib.commands.ismx.admin.VirusRef* ptr = (guardxlib.commands.ismx.admin.VirusRef*)realloc(*(int*)self, (uint)(*(int*)((nint)self + 8)) + nGrow << 3);
-        if (ptr == null)
+        guardxlib.commands.ismx.admin.VirusRef* newData = (guardxlib.commands.ismx.admin.VirusRef*)realloc(*(int*)self, (uint)(*(int*)((nint)self + 8)) + nGrow << 3);
+        if (newData == null)
         {
             return false;
         }
-        *(int*)self = (int)ptr;
+        *(int*)self = (int)newData;
         *(int*)((nint)self + 8) = *(int*)((nint)self + 8) + (int)nGrow;
         return true;
     }
@@ -983,9 +982,9 @@ internal partial class Module1
 
    internal static unsafe void InitUploadVirusCommand(guardxlib.commands.ismx.admin.CUploadVirusCommand* self)
     {
-        guardxlib.commands.ismx.admin.CUploadVirusCommand* ptr = (guardxlib.commands.ismx.admin.CUploadVirusCommand*)((nint)self + 52);
-        AddReturnMessage((guardxlib.commands.CReturnMessages*)ptr, guardxlib.commands.StdReturnValue.InvalidParameter, guardxlib.i18n.StringId.IDS_COMMAND_UPLOAD_VIRUS_ERROR_INVALID_VIRUS_FILE);
-        AddReturnMessage((guardxlib.commands.CReturnMessages*)ptr, guardxlib.commands.StdReturnValue.SomeItemsFailed, guardxlib.i18n.StringId.IDS_COMMAND_UPLOAD_VIRUS_WARNING_NO_VIRUS_FILE);
+        guardxlib.commands.ismx.admin.CUploadVirusCommand* messages = (guardxlib.commands.ismx.admin.CUploadVirusCommand*)((nint)self + 52);
+        AddReturnMessage((guardxlib.commands.CReturnMessages*)messages, guardxlib.commands.StdReturnValue.InvalidParameter, guardxlib.i18n.StringId.IDS_COMMAND_UPLOAD_VIRUS_ERROR_INVALID_VIRUS_FILE);
+        AddReturnMessage((guardxlib.commands.CReturnMessages*)messages, guardxlib.commands.StdReturnValue.SomeItemsFailed, guardxlib.i18n.StringId.IDS_COMMAND_UPLOAD_VIRUS_WARNING_NO_VIRUS_FILE);
         SetBinaryParam((guardxlib.commands.internal_.CGuardxPipeCommand*)self, (guardxlib.commands.CBinaryParam*)((nint)self + 448));
     }
 
@@ -997,17 +996,17 @@ internal partial class Module1
     {
         if (nGrow == 0)
         {
-            uint num = (uint)(*(int*)((nint)self + 4)) >> 2;
-            uint num2 = (uint)(*(int*)((nint)self + 12));
-            nGrow = ((!(num2 > num)) ? num : num2);
+            uint quarterSize = (uint)(*(int*)((nint)self + 4)) >> 2;
+            uint growCount = (uint)(*(int*)((nint)self + 12));
+            nGrow = ((!(growCount > quarterSize)) ? quarterSize : growCount);
         }
         // Elements here are 12 bytes each.
-        guardxlib.commands.ismx.admin.Action* ptr = (guardxlib.commands.ismx.admin.Action*)realloc(*(int*)self, ((uint)(*(int*)((nint)self + 8)) + nGrow) * 12u);
-        if (ptr == null)
+        guardxlib.commands.ismx.admin.Action* newData = (guardxlib.commands.ismx.admin.Action*)realloc(*(int*)self, ((uint)(*(int*)((nint)self + 8)) + nGrow) * 12u);
+        if (newData == null)
         {
             return false;
         }
-        *(int*)self = (int)ptr;
+        *(int*)self = (int)newData;
         *(int*)((nint)self + 8) = *(int*)((nint)self + 8) + (int)nGrow;
         return true;
     }
@@ -1020,16 +1019,16 @@ internal partial class Module1
     {
         if (nGrow == 0)
         {
-            uint num = (uint)(*(int*)((nint)self + 4)) >> 2;
-            uint num2 = (uint)(*(int*)((nint)self + 12));
-            nGrow = ((!(num2 > num)) ? num : num2);
+            uint quarterSize = (uint)(*(int*)((nint)self + 4)) >> 2;
+            uint growCount = (uint)(*(int*)((nint)self + 12));
+            nGrow = ((!(growCount > quarterSize)) ? quarterSize : growCount);
         }
-        guardxlib.commands.ismx.admin.Action* ptr = (guardxlib.commands.ismx.admin.Action*)realloc(*(int*)self, ((uint)(*(int*)((nint)self + 8)) + nGrow) * 12u);
-        if (ptr == null)
+        guardxlib.commands.ismx.admin.Action* newData = (guardxlib.commands.ismx.admin.Action*)realloc(*(int*)self, ((uint)(*(int*)((nint)self + 8)) + nGrow) * 12u);
+        if (newData == null)
         {
             return false;
         }
-        *(int*)self = (int)ptr;
+        *(int*)self = (int)newData;
         *(int*)((nint)self + 8) = *(int*)((nint)self + 8) + (int)nGrow;
         return true;
     }
@@ -1068,9 +1067,9 @@ internal partial class Module1
         *(int*)((nint)self + 8) = (int)nStartCount;
         if (nStartCount != 0)
         {
-            void* ptr = malloc(nStartCount << 2);
-            *(int*)self = (int)ptr;
-            if (ptr == null)
+            void* buffer = malloc(nStartCount << 2);
+            *(int*)self = (int)buffer;
+            if (buffer == null)
             {
                 *(int*)((nint)self + 8) = 0;
                 *(int*)((nint)self + 4) = 0;
@@ -1120,9 +1119,9 @@ internal partial class Module1
         *(int*)((nint)self + 8) = (int)nStartCount;
         if (nStartCount != 0)
         {
-            void* ptr = malloc(nStartCount << 2);
-            *(int*)self = (int)ptr;
-            if (ptr == null)
+            void* buffer = malloc(nStartCount << 2);
+            *(int*)self = (int)buffer;
+            if (buffer == null)
             {
                 *(int*)((nint)self + 8) = 0;
                 *(int*)((nint)self + 4) = 0;
@@ -1140,16 +1139,16 @@ internal partial class Module1
     {
         if (nGrow == 0)
         {
-            uint num = (uint)(*(int*)((nint)self + 4)) >> 2;
-            uint num2 = (uint)(*(int*)((nint)self + 12));
-            nGrow = ((!(num2 > num)) ? num : num2);
+            uint quarterSize = (uint)(*(int*)((nint)self + 4)) >> 2;
+            uint growCount = (uint)(*(int*)((nint)self + 12));
+            nGrow = ((!(growCount > quarterSize)) ? quarterSize : growCount);
         }
-        FileShareStruct** ptr = (FileShareStruct**)realloc(*(int*)self, (uint)(*(int*)((nint)self + 8)) + nGrow << 2);
-        if (ptr == null)
+        FileShareStruct** newData = (FileShareStruct**)realloc(*(int*)self, (uint)(*(int*)((nint)self + 8)) + nGrow << 2);
+        if (newData == null)
         {
             return false;
         }
-        *(int*)self = (int)ptr;
+        *(int*)self = (int)newData;
         *(int*)((nint)self + 8) = *(int*)((nint)self + 8) + (int)nGrow;
         return true;
     }
@@ -1172,9 +1171,9 @@ internal partial class Module1
         *(int*)((nint)self + 8) = (int)nStartCount;
         if (nStartCount != 0)
         {
-            void* ptr = malloc(nStartCount << 2);
-            *(int*)self = (int)ptr;
-            if (ptr == null)
+            void* buffer = malloc(nStartCount << 2);
+            *(int*)self = (int)buffer;
+            if (buffer == null)
             {
                 *(int*)((nint)self + 8) = 0;
                 *(int*)((nint)self + 4) = 0;
