@@ -708,7 +708,7 @@ internal partial class Module1
     }
     
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool ResizeLicenseInfoArray(ik* array, uint nStartCount, uint _nGrowCount)
+    internal static unsafe bool ResizeLicenseInfoArray(LicenseInfoArray* array, uint nStartCount, uint _nGrowCount)
     {
         RemoveAllLicenseInfos(array);
         void* buffer;
@@ -742,12 +742,12 @@ internal partial class Module1
         guardxlib.commands.ismx.admin.LicenseInfo2* info = (guardxlib.commands.ismx.admin.LicenseInfo2*)(*(int*)pa);
         if (info != null)
         {
-            elz(info);
+            DestroyLicenseInfo(info);
             delete((void*)info, 40u);
         }
     }
     
-    internal static unsafe void RemoveAllLicenseInfos(ik* array)
+    internal static unsafe void RemoveAllLicenseInfos(LicenseInfoArray* array)
     {
         if (*(int*)array != 0)
         {
@@ -770,7 +770,7 @@ internal partial class Module1
     
     internal static unsafe void DestroyLicenseInfoArray(ij* array)
     {
-        RemoveAllLicenseInfos((ik*)array);
+        RemoveAllLicenseInfos((LicenseInfoArray*)array);
     }
     
     internal static unsafe void CheckClientPasswordExecute(guardxlib.commands.ismx.admin.CCheckClientPasswordCommand* command, GuardxPipe* @in, GuardxPipe* @out, guardxlib.CGuardxSessionContext* context)

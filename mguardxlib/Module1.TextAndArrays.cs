@@ -132,7 +132,7 @@ internal partial class Module1
 		*(int*)((byte*)array + 8) = (int)nStartCount;
 		if (nStartCount != 0U)
 		{
-			void* buffer = (void*)Module1.malloc(nStartCount << 2);
+			void* buffer = malloc(nStartCount << 2);
 			*(int*)array = (int)buffer;
 			if (buffer == null)
 			{
@@ -157,7 +157,7 @@ internal partial class Module1
 		// Array layout is a data pointer, count, capacity and grow step, four bytes each. Pointers
 		// are stored as 32-bit ints, so this layout holds only for blocks below 2 GiB. Elements here
 		// are 8 bytes. On realloc failure, the old block and capacity are kept.
-		guardxlib.commands.guardx.KnownVirusEntry* newData = (guardxlib.commands.guardx.KnownVirusEntry*)Module1.realloc((void*)(*(int*)array), ((uint)(*((int*)array + 2)) + nGrow) * 8U);
+		guardxlib.commands.guardx.KnownVirusEntry* newData = (guardxlib.commands.guardx.KnownVirusEntry*)realloc((void*)(*(int*)array), ((uint)(*((int*)array + 2)) + nGrow) * 8U);
 		bool grown;
 		if (newData == null)
 		{
@@ -218,7 +218,7 @@ internal partial class Module1
 					end++;
 				}
 				// The +1 moves the terminator as well.
-				Module1.memmove((void*)In, (void*)rest, (uint)(end - rest + 1));
+				memmove(In, rest, (uint)(end - rest + 1));
 			}
 		}
 		sbyte* last = In;
@@ -313,7 +313,7 @@ internal partial class Module1
 			uint growCount = (uint)(*((int*)array + 3));
 			nGrow = (growCount > quarterSize) ? growCount : quarterSize;
 		}
-		guardxlib.commands.guardx.CVirusListActionCommand.Action* newData = (guardxlib.commands.guardx.CVirusListActionCommand.Action*)Module1.realloc((void*)(*(int*)array), ((uint)(*((int*)array + 2)) + nGrow) * 8U);
+		guardxlib.commands.guardx.CVirusListActionCommand.Action* newData = (guardxlib.commands.guardx.CVirusListActionCommand.Action*)realloc((void*)(*(int*)array), ((uint)(*((int*)array + 2)) + nGrow) * 8U);
 		bool grown;
 		if (newData == null)
 		{
@@ -336,7 +336,7 @@ internal partial class Module1
 		uint data = (uint)(*(int*)array);
 		if (data != 0U)
 		{
-			Module1.free((void*)data);
+			free((void*)data);
 			*(int*)array = 0;
 		}
 		*((int*)array + 1) = 0;
@@ -347,20 +347,20 @@ internal partial class Module1
 		RemoveAllVirusActions(array);
 	}
 	/// <summary>
-	/// Same as ResizeUIntArray, but held LicenseRef entries are destroyed first through des.
+	/// Same as ResizeUIntArray, but held LicenseRef entries are destroyed first through RemoveAllLicenseRefs.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool dep(bx* array, uint nStartCount, uint nGrowCount)
+	internal unsafe static bool ResizeLicenseRefArray(LicenseRefArray* array, uint nStartCount, uint nGrowCount)
 	{
-		des(array);
-		uint num = (nGrowCount > 1U) ? nGrowCount : 1U;
-		*(int*)((byte*)array + 12) = (int)num;
+		RemoveAllLicenseRefs(array);
+		uint growCount = (nGrowCount > 1U) ? nGrowCount : 1U;
+		*(int*)((byte*)array + 12) = (int)growCount;
 		*(int*)((byte*)array + 8) = (int)nStartCount;
 		if (nStartCount != 0U)
 		{
-			void* ptr = (void*)Module1.malloc(nStartCount << 2);
-			*(int*)array = (int)ptr;
-			if (ptr == null)
+			void* buffer = malloc(nStartCount << 2);
+			*(int*)array = (int)buffer;
+			if (buffer == null)
 			{
 				*(int*)((byte*)array + 8) = 0;
 				*(int*)((byte*)array + 4) = 0;
@@ -370,44 +370,44 @@ internal partial class Module1
 		return true;
 	}
 	/// <summary>
-	/// The slot is not cleared; des frees the whole block right after.
+	/// The slot is not cleared; RemoveAllLicenseRefs frees the whole block right after.
 	/// </summary>
-	internal unsafe static void der(guardxlib.commands.guardxservice.LicenseRef** pa)
+	internal unsafe static void DeleteLicenseRef(guardxlib.commands.guardxservice.LicenseRef** pa)
 	{
-		guardxlib.commands.guardxservice.LicenseRef* ptr = (guardxlib.commands.guardxservice.LicenseRef*)(*(int*)pa);
-		if (ptr != null)
+		guardxlib.commands.guardxservice.LicenseRef* reference = (guardxlib.commands.guardxservice.LicenseRef*)(*(int*)pa);
+		if (reference != null)
 		{
-			deq(ptr);
-			Module1.delete((void*)ptr, 40U);
+			DestroyLicenseRef(reference);
+			delete(reference, 40U);
 		}
 	}
 	/// <summary>
-	/// Each slot points to a LicenseRef that der destroys and deletes before the block itself is
+	/// Each slot points to a LicenseRef that DeleteLicenseRef destroys and deletes before the block itself is
 	/// freed. Count and capacity end at 0 even when no block was held.
 	/// </summary>
-	internal unsafe static void des(bx* array)
+	internal unsafe static void RemoveAllLicenseRefs(LicenseRefArray* array)
 	{
 		if (*(int*)array != 0)
 		{
-			uint num = 0U;
+			uint index = 0U;
 			if (0U < (uint)(*(int*)((byte*)array + 4)))
 			{
 				do
 				{
-					der((guardxlib.commands.guardxservice.LicenseRef**)(*(int*)array + (int)(num * 4U)));
-					num += 1U;
+					DeleteLicenseRef((guardxlib.commands.guardxservice.LicenseRef**)(*(int*)array + (int)(index * 4U)));
+					index += 1U;
 				}
-				while (num < (uint)(*(int*)((byte*)array + 4)));
+				while (index < (uint)(*(int*)((byte*)array + 4)));
 			}
-			Module1.free((void*)(*(int*)array));
+			free((void*)(*(int*)array));
 			*(int*)array = 0;
 		}
 		*(int*)((byte*)array + 4) = 0;
 		*(int*)((byte*)array + 8) = 0;
 	}
-	internal unsafe static void det(bw* array)
+	internal unsafe static void DestroyLicenseRefArray(bw* array)
 	{
-		des((bx*)array);
+		RemoveAllLicenseRefs((LicenseRefArray*)array);
 	}
 	/// <summary>
 	/// Returns the text held by dest. pDefaultUsed may be null; otherwise it gets 1 when Default
@@ -446,7 +446,7 @@ internal partial class Module1
 			uint growCount = (uint)(*((int*)array + 3));
 			nGrow = (growCount > quarterSize) ? growCount : quarterSize;
 		}
-		guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef* newData = (guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef*)Module1.realloc((void*)(*(int*)array), ((uint)(*((int*)array + 2)) + nGrow) * 8U);
+		guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef* newData = (guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef*)realloc((void*)(*(int*)array), ((uint)(*((int*)array + 2)) + nGrow) * 8U);
 		bool grown;
 		if (newData == null)
 		{
@@ -492,7 +492,7 @@ internal partial class Module1
 				}
 				while (index < (uint)(*((int*)array + 1)));
 			}
-			Module1.free((void*)(*(int*)array));
+			free((void*)(*(int*)array));
 			*(int*)array = 0;
 		}
 		*((int*)array + 1) = 0;
@@ -565,32 +565,32 @@ internal partial class Module1
 		return parsed != 0;
 	}
 	/// <summary>
-	/// Copies source into a fresh 608-byte block. If dgf throws, the finally block frees it, so the
+	/// Copies source into a fresh 608-byte block. If CopyAddLicenseCommand throws, the finally block frees it, so the
 	/// size given to delete must match the one given to new. Returns null when allocation fails.
 	/// </summary>
-	internal unsafe static guardxlib.commands.guardx.CAddLicenseCommand2* dgg(guardxlib.commands.guardx.CAddLicenseCommand2* source, [MarshalAs(UnmanagedType.U1)] bool fGenerateNewId)
+	internal unsafe static guardxlib.commands.guardx.CAddLicenseCommand2* CloneAddLicenseCommand(guardxlib.commands.guardx.CAddLicenseCommand2* source, [MarshalAs(UnmanagedType.U1)] bool fGenerateNewId)
 	{
-		guardxlib.commands.guardx.CAddLicenseCommand2* ptr = (guardxlib.commands.guardx.CAddLicenseCommand2*)Module1.@new(608U);
-		bool flag = false;
+		guardxlib.commands.guardx.CAddLicenseCommand2* memory = (guardxlib.commands.guardx.CAddLicenseCommand2*)@new(608U);
+		bool constructed = false;
 		guardxlib.commands.guardx.CAddLicenseCommand2* result;
 		try
 		{
-			if (ptr != null)
+			if (memory != null)
 			{
-				result = dgf(ptr, source, fGenerateNewId);
-				flag = true;
+				result = CopyAddLicenseCommand(memory, source, fGenerateNewId);
+				constructed = true;
 			}
 			else
 			{
 				result = null;
-				flag = true;
+				constructed = true;
 			}
 		}
 		finally
 		{
-			if (!flag)
+			if (!constructed)
 			{
-				Module1.delete((void*)ptr, 608U);
+				delete(memory, 608U);
 			}
 		}
 		return result;
@@ -648,11 +648,11 @@ internal partial class Module1
 		}
 	}
 	/// <summary>
-	/// Same pattern as dgg with a 596-byte block.
+	/// Same pattern as CloneAddLicenseCommand with a 596-byte block.
 	/// </summary>
 	internal unsafe static guardxlib.commands.guardx.CStartScanCommand2* CloneStartScanCommand(guardxlib.commands.guardx.CStartScanCommand2* source, [MarshalAs(UnmanagedType.U1)] bool fGenerateNewId)
 	{
-		guardxlib.commands.guardx.CStartScanCommand2* memory = (guardxlib.commands.guardx.CStartScanCommand2*)Module1.@new(596U);
+		guardxlib.commands.guardx.CStartScanCommand2* memory = (guardxlib.commands.guardx.CStartScanCommand2*)@new(596U);
 		bool constructed = false;
 		guardxlib.commands.guardx.CStartScanCommand2* result;
 		try
@@ -672,7 +672,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				Module1.delete((void*)memory, 596U);
+				delete(memory, 596U);
 			}
 		}
 		return result;
@@ -764,7 +764,7 @@ internal partial class Module1
 		*(int*)((byte*)array + 8) = (int)nStartCount;
 		if (nStartCount != 0U)
 		{
-			void* buffer = (void*)Module1.malloc(nStartCount << 2);
+			void* buffer = malloc(nStartCount << 2);
 			*(int*)array = (int)buffer;
 			if (buffer == null)
 			{
@@ -780,7 +780,7 @@ internal partial class Module1
 		uint data = (uint)(*(int*)array);
 		if (data != 0U)
 		{
-			Module1.free((void*)data);
+			free((void*)data);
 			*(int*)array = 0;
 		}
 		*((int*)array + 1) = 0;
@@ -795,7 +795,7 @@ internal partial class Module1
 		uint data = (uint)(*(int*)array);
 		if (data != 0U)
 		{
-			Module1.free((void*)data);
+			free((void*)data);
 			*(int*)array = 0;
 		}
 		*((int*)array + 1) = 0;
@@ -810,7 +810,7 @@ internal partial class Module1
 		uint data = (uint)(*(int*)array);
 		if (data != 0U)
 		{
-			Module1.free((void*)data);
+			free((void*)data);
 			*(int*)array = 0;
 		}
 		*((int*)array + 1) = 0;
@@ -821,11 +821,11 @@ internal partial class Module1
 		RemoveAllEl(array);
 	}
 	/// <summary>
-	/// Same pattern as dgg with a 452-byte block.
+	/// Same pattern as CloneAddLicenseCommand with a 452-byte block.
 	/// </summary>
 	internal unsafe static guardxlib.commands.guardx.CCleanBadlistCommand* CloneCleanBadlistCommand(guardxlib.commands.guardx.CCleanBadlistCommand* source, [MarshalAs(UnmanagedType.U1)] bool fGenerateNewId)
 	{
-		guardxlib.commands.guardx.CCleanBadlistCommand* memory = (guardxlib.commands.guardx.CCleanBadlistCommand*)Module1.@new(452U);
+		guardxlib.commands.guardx.CCleanBadlistCommand* memory = (guardxlib.commands.guardx.CCleanBadlistCommand*)@new(452U);
 		bool constructed = false;
 		guardxlib.commands.guardx.CCleanBadlistCommand* result;
 		try
@@ -845,7 +845,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				Module1.delete((void*)memory, 452U);
+				delete(memory, 452U);
 			}
 		}
 		return result;
@@ -865,11 +865,11 @@ internal partial class Module1
 		ExecutePipeCommand((guardxlib.commands.internal_.CGuardxPipeCommand*)command, @in, @out, context);
 	}
 	/// <summary>
-	/// Same pattern as dgg with a 456-byte block.
+	/// Same pattern as CloneAddLicenseCommand with a 456-byte block.
 	/// </summary>
 	internal unsafe static guardxlib.commands.guardx.CCleanSystemCommand* CloneCleanSystemCommand(guardxlib.commands.guardx.CCleanSystemCommand* source, [MarshalAs(UnmanagedType.U1)] bool fGenerateNewId)
 	{
-		guardxlib.commands.guardx.CCleanSystemCommand* memory = (guardxlib.commands.guardx.CCleanSystemCommand*)Module1.@new(456U);
+		guardxlib.commands.guardx.CCleanSystemCommand* memory = (guardxlib.commands.guardx.CCleanSystemCommand*)@new(456U);
 		bool constructed = false;
 		guardxlib.commands.guardx.CCleanSystemCommand* result;
 		try
@@ -889,7 +889,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				Module1.delete((void*)memory, 456U);
+				delete(memory, 456U);
 			}
 		}
 		return result;
@@ -1139,7 +1139,7 @@ internal partial class Module1
 		uint data = (uint)(*(int*)array);
 		if (data != 0U)
 		{
-			Module1.free((void*)data);
+			free((void*)data);
 			*(int*)array = 0;
 		}
 		*((int*)array + 1) = 0;
@@ -1168,7 +1168,7 @@ internal partial class Module1
 				}
 				while (index < (uint)(*((int*)array + 1)));
 			}
-			Module1.free((void*)(*(int*)array));
+			free((void*)(*(int*)array));
 			*(int*)array = 0;
 		}
 		*((int*)array + 1) = 0;
@@ -1223,7 +1223,7 @@ internal partial class Module1
 			uint growCount = (uint)(*((int*)array + 3));
 			nGrow = (growCount > quarterSize) ? growCount : quarterSize;
 		}
-		uint* newData = (uint*)Module1.realloc((void*)(*(int*)array), ((uint)(*((int*)array + 2)) + nGrow) * 4U);
+		uint* newData = (uint*)realloc((void*)(*(int*)array), ((uint)(*((int*)array + 2)) + nGrow) * 4U);
 		bool grown;
 		if (newData == null)
 		{
@@ -1242,7 +1242,7 @@ internal partial class Module1
 		uint data = (uint)(*(int*)array);
 		if (data != 0U)
 		{
-			Module1.free((void*)data);
+			free((void*)data);
 			*(int*)array = 0;
 		}
 		*((int*)array + 1) = 0;

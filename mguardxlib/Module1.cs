@@ -1294,10 +1294,10 @@ internal partial class Module1
    internal static unsafe void DestroyChangeLogEntry(guardxlib.commands.ismx.admin.ChangeLogEntry* self) { }
 
 
-   internal static unsafe void elz(guardxlib.commands.ismx.admin.LicenseInfo2* self) { }
+   internal static unsafe void DestroyLicenseInfo(guardxlib.commands.ismx.admin.LicenseInfo2* self) { }
 
 
-   internal static unsafe void deq(guardxlib.commands.guardxservice.LicenseRef* self) { }
+   internal static unsafe void DestroyLicenseRef(guardxlib.commands.guardxservice.LicenseRef* self) { }
 
 
    internal static unsafe void DestroyFileRef(guardxlib.commands.guardxservice.CGetFilesytemCommand.FileRef* self) { }
@@ -1901,7 +1901,7 @@ internal partial class Module1
     }
 
 
-   internal static unsafe guardxlib.commands.guardx.CAddLicenseCommand2* dgf(guardxlib.commands.guardx.CAddLicenseCommand2* self, guardxlib.commands.guardx.CAddLicenseCommand2* source, [System.Runtime.InteropServices.MarshalAs(
+   internal static unsafe guardxlib.commands.guardx.CAddLicenseCommand2* CopyAddLicenseCommand(guardxlib.commands.guardx.CAddLicenseCommand2* self, guardxlib.commands.guardx.CAddLicenseCommand2* source, [System.Runtime.InteropServices.MarshalAs(
         System.Runtime.InteropServices.UnmanagedType.U1
     )] bool fGenerateNewId)
     {

@@ -8,7 +8,7 @@ internal struct WideString { }
 internal struct bn { }
 internal struct KnownVirusArray { }
 internal struct bw { }
-internal struct bx { }
+internal struct LicenseRefArray { }
 internal struct VirusActionArray { }
 internal struct FileRefArray { }
 internal struct eg { }
@@ -38,7 +38,7 @@ internal struct ChangeLogArray { }
 internal struct ig { }
 internal struct ih { }
 internal struct ij { }
-internal struct ik { }
+internal struct LicenseInfoArray { }
 internal struct io { }
 internal struct SingleChartDataArray { }
 internal struct it { }

@@ -102,7 +102,7 @@ namespace mguardxlib.Tests
         [Fact]
         public void ElementDestroyersReadEachSlotAsA32BitPointer()
         {
-            foreach (Action<nint> removeAll in new Action<nint>[] { a => Module1.RemoveAllChangeLogEntries((ChangeLogArray*)a), a => Module1.RemoveAllLicenseInfos((ik*)a), a => Module1.des((bx*)a) })
+            foreach (Action<nint> removeAll in new Action<nint>[] { a => Module1.RemoveAllChangeLogEntries((ChangeLogArray*)a), a => Module1.RemoveAllLicenseInfos((LicenseInfoArray*)a), a => Module1.RemoveAllLicenseRefs((LicenseRefArray*)a) })
             {
                 byte* array = Block(16);
                 int* slots = (int*)Block(8);

@@ -93,7 +93,7 @@ namespace mguardxlib.Tests
             {
                 (504U, (s, n) => (nint)Module1.CloneAutoUpdateMessageCommand((guardxlib.commands.guardx.CAutoUpdateMessageCommand2*)s, n)),
                 (456U, (s, n) => (nint)Module1.CloneStatusChangedCommand((guardxlib.commands.kickoff.CStatusChangedCommand*)s, n)),
-                (608U, (s, n) => (nint)Module1.dgg((guardxlib.commands.guardx.CAddLicenseCommand2*)s, n)),
+                (608U, (s, n) => (nint)Module1.CloneAddLicenseCommand((guardxlib.commands.guardx.CAddLicenseCommand2*)s, n)),
                 (596U, (s, n) => (nint)Module1.CloneStartScanCommand((guardxlib.commands.guardx.CStartScanCommand2*)s, n)),
                 (452U, (s, n) => (nint)Module1.CloneCleanBadlistCommand((guardxlib.commands.guardx.CCleanBadlistCommand*)s, n)),
                 (456U, (s, n) => (nint)Module1.CloneCleanSystemCommand((guardxlib.commands.guardx.CCleanSystemCommand*)s, n)),
