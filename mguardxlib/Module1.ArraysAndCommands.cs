@@ -782,8 +782,8 @@ internal partial class Module1
         int status = *(int*)((nint)command + 24);
         switch (status)
         {
-        case 100:
-        case 200:
+        case (int)guardxlib.commands.StdReturnValue.ContinueProcessing:
+        case (int)guardxlib.commands.StdReturnValue.Succeeded:
             accepted = 1;
             break;
         default:
@@ -801,8 +801,8 @@ internal partial class Module1
         byte accepted;
         switch (status)
         {
-        case 100:
-        case 200:
+        case (int)guardxlib.commands.StdReturnValue.ContinueProcessing:
+        case (int)guardxlib.commands.StdReturnValue.Succeeded:
             accepted = 1;
             break;
         default:

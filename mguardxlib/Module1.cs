@@ -380,15 +380,15 @@ internal partial class Module1
    /// </summary>
    internal static unsafe uint AddFileLines(container.StringList* self, sbyte* lpszFile)
     {
-        int result = 0;
+        uint result = 0U;
         void* handle = CreateFileA(lpszFile, 2147483648u, 3u, null, 3u, 0u, 0);
         if ((nint)handle != -1)
         {
             // The handle is closed on every path once the open has succeeded.
-            result = (int)AddFileLines(self, handle);
+            result = AddFileLines(self, handle);
             CloseHandle(handle);
         }
-        return (uint)result;
+        return result;
     }
 
 
