@@ -134,7 +134,7 @@ internal partial class Module1
         if (spec != null)
         {
             DestroyTaskSpec(spec);
-            delete((void*)spec, 60u);
+            delete(spec, 60u);
         }
     }
     
@@ -440,14 +440,14 @@ internal partial class Module1
         first = *text;
         if (first == 45)
         {
-            text = (sbyte*)((nint)text + 1);
+            text++;
             negative = true;
         }
         else
         {
             if (first == 43)
             {
-                text = (sbyte*)((nint)text + 1);
+                text++;
             }
         }
         current = *text;
@@ -465,7 +465,7 @@ internal partial class Module1
                     }
                     // Digits past the 64-bit range wrap around without being reported.
                     value = current - 48 + value * 10L;
-                    text = (sbyte*)((nint)text + 1);
+                    text++;
                     current = *text;
                 }
                 while (current != 0);
@@ -515,7 +515,7 @@ internal partial class Module1
         }
         if (current == 43)
         {
-            text = (sbyte*)((nint)text + 1);
+            text++;
         }
         current = *text;
         if (current >= 48 && current <= 57)
@@ -532,7 +532,7 @@ internal partial class Module1
                     // The running value is cut to 16 bits at each step, so "70000" stores 4464
                     // (70000 − 65536) and still returns true.
                     value = (ushort)(current + (ushort)(value * 10) - 48);
-                    text = (sbyte*)((nint)text + 1);
+                    text++;
                     current = *text;
                 }
                 while (current != 0);
@@ -602,7 +602,7 @@ internal partial class Module1
         if (entry != null)
         {
             DestroyChangeLogEntry(entry);
-            delete((void*)entry, 40u);
+            delete(entry, 40u);
         }
     }
     
@@ -743,7 +743,7 @@ internal partial class Module1
         if (info != null)
         {
             DestroyLicenseInfo(info);
-            delete((void*)info, 40u);
+            delete(info, 40u);
         }
     }
     
@@ -919,7 +919,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                delete((void*)memory, 480u);
+                delete(memory, 480u);
             }
         }
         return result;
@@ -971,7 +971,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                delete((void*)memory, 612u);
+                delete(memory, 612u);
             }
         }
         return result;
