@@ -777,8 +777,8 @@ internal partial class Module1
     {
         ExecutePipeCommand((guardxlib.commands.internal_.CGuardxPipeCommand*)command, @in, @out, context);
         byte accepted;
-        // The status at +24 is read only after ExecutePipeCommand has returned. Only 100 and 200 are treated as
-        // accepted.
+        // The status at +24 is read only after ExecutePipeCommand has returned. Only 100 and 200
+        // are treated as accepted.
         int status = *(int*)((nint)command + 24);
         switch (status)
         {
@@ -825,8 +825,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ExecuteIsmxCommand(ismx.comm.CIsmxComm* comm, guardxlib.commands.internal_.CGuardxPipeCommand* cmd, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool fForceConnection, guardxlib.comm.CConnectionFailureHandler* h)
     {
-        // When the byte at +776 is 1, ExecuteCommCommand is skipped. The window is still notified, so the
-        // command's current state reaches the interface either way.
+        // When the byte at +776 is 1, ExecuteCommCommand is skipped. The window is still notified,
+        // so the command's current state reaches the interface either way.
         if (*(byte*)((nint)comm + 776) == 1)
         {
             NotifyCommandState((ismx.comm.CIsmxComm*)((nint)comm - 164), cmd);
@@ -897,9 +897,9 @@ internal partial class Module1
     
     internal static unsafe guardxlib.commands.ismx.admin.CChangedEvent* CloneChangedEvent(guardxlib.commands.ismx.admin.CChangedEvent* source, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool fGenerateNewId)
     {
-        // The 480 bytes from @new are released only if CopyChangedEvent throws, because constructed becomes
-        // true only after CopyChangedEvent returns. When @new returns null, the result is null and nothing is
-        // deleted. delete receives the same 480 that was requested.
+        // The 480 bytes from @new are released only if CopyChangedEvent throws, because constructed
+        // becomes true only after CopyChangedEvent returns. When @new returns null, the result is
+        // null and nothing is deleted. delete receives the same 480 that was requested.
         guardxlib.commands.ismx.admin.CChangedEvent* memory = (guardxlib.commands.ismx.admin.CChangedEvent*)@new(480u);
         bool constructed = false;
         guardxlib.commands.ismx.admin.CChangedEvent* result;
@@ -1206,8 +1206,8 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool ResizeResultPairArray(ResultPairArray* array, uint nStartCount, uint _nGrowCount)
     {
-        // The array is cleared through RemoveAllResultPairs before a fresh block is allocated for nStartCount
-        // pointers. The count is not set here.
+        // The array is cleared through RemoveAllResultPairs before a fresh block is allocated for
+        // nStartCount pointers. The count is not set here.
         RemoveAllResultPairs(array);
         void* buffer;
         uint growCount;

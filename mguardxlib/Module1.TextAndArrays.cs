@@ -347,7 +347,8 @@ internal partial class Module1
 		RemoveAllVirusActions(array);
 	}
 	/// <summary>
-	/// Same as ResizeUIntArray, but held LicenseRef entries are destroyed first through RemoveAllLicenseRefs.
+	/// Same as ResizeUIntArray, but held LicenseRef entries are destroyed first through
+	/// RemoveAllLicenseRefs.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool ResizeLicenseRefArray(LicenseRefArray* array, uint nStartCount, uint nGrowCount)
@@ -382,8 +383,8 @@ internal partial class Module1
 		}
 	}
 	/// <summary>
-	/// Each slot points to a LicenseRef that DeleteLicenseRef destroys and deletes before the block itself is
-	/// freed. Count and capacity end at 0 even when no block was held.
+	/// Each slot points to a LicenseRef that DeleteLicenseRef destroys and deletes before the block
+	/// itself is freed. Count and capacity end at 0 even when no block was held.
 	/// </summary>
 	internal unsafe static void RemoveAllLicenseRefs(LicenseRefArray* array)
 	{
@@ -565,8 +566,9 @@ internal partial class Module1
 		return parsed != 0;
 	}
 	/// <summary>
-	/// Copies source into a fresh 608-byte block. If CopyAddLicenseCommand throws, the finally block frees it, so the
-	/// size given to delete must match the one given to new. Returns null when allocation fails.
+	/// Copies source into a fresh 608-byte block. If CopyAddLicenseCommand throws, the finally
+	/// block frees it, so the size given to delete must match the one given to new. Returns null
+	/// when allocation fails.
 	/// </summary>
 	internal unsafe static guardxlib.commands.guardx.CAddLicenseCommand2* CloneAddLicenseCommand(guardxlib.commands.guardx.CAddLicenseCommand2* source, [MarshalAs(UnmanagedType.U1)] bool fGenerateNewId)
 	{

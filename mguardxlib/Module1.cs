@@ -228,8 +228,8 @@ internal partial class Module1
         System.Runtime.InteropServices.UnmanagedType.U1
     )] bool fGenerateNewId)
     {
-        // Allocates the copy and builds it with CopyAutoUpdateMessageCommand. The finally block frees the memory only if
-        // the build threw. Otherwise the caller owns the result.
+        // Allocates the copy and builds it with CopyAutoUpdateMessageCommand. The finally block
+        // frees the memory only if the build threw. Otherwise the caller owns the result.
         guardxlib.commands.guardx.CAutoUpdateMessageCommand2* memory = (guardxlib.commands.guardx.CAutoUpdateMessageCommand2*)@new(504U);
         bool constructed = false;
         guardxlib.commands.guardx.CAutoUpdateMessageCommand2* result;
@@ -593,7 +593,8 @@ internal partial class Module1
 
 
    /// <summary>
-   /// Returns the first node whose text matches lpszString according to TextEquals, or null if none does.
+   /// Returns the first node whose text matches lpszString according to TextEquals, or null if none
+   /// does.
    /// </summary>
    internal static unsafe NODE* FindNode(container.StringList* self, sbyte* lpszString)
     {
@@ -647,8 +648,8 @@ internal partial class Module1
         sbyte* text = GetParameter(@params, name);
         if (text != null)
         {
-            // When parsing fails, the target keeps whatever it held before, since TryParseInt32 writes only
-            // on success.
+            // When parsing fails, the target keeps whatever it held before, since TryParseInt32
+            // writes only on success.
             return TryParseInt32(text, (int*)target);
         }
         *(int*)target = (int)chartType;
@@ -909,8 +910,8 @@ internal partial class Module1
 
 
    /// <summary>
-   /// Fields are zeroed before ResizeJbArray, because ResizeJbArray releases existing contents first and must see an
-   /// empty list. ResizeJbArray then replaces the grow count set here.
+   /// Fields are zeroed before ResizeJbArray, because ResizeJbArray releases existing contents
+   /// first and must see an empty list. ResizeJbArray then replaces the grow count set here.
    /// </summary>
    internal static unsafe jb* ConstructJbArray(jb* self, uint nStartCount, uint nGrowCount)
     {
@@ -1227,8 +1228,8 @@ internal partial class Module1
     }
 
 
-   // Arrays of 4-byte slots that each own one block (an element, or a NarrowString's text): RemoveAllJh
-   // frees the block of every slot through DeleteJhElement, then the buffer.
+   // Arrays of 4-byte slots that each own one block (an element, or a NarrowString's text):
+   // RemoveAllJh frees the block of every slot through DeleteJhElement, then the buffer.
    internal static unsafe void RemoveAllFileShares(FileShareArray* self)
     {
         RemoveAllJh((jh*)self);
