@@ -871,9 +871,9 @@ internal partial class Module1
         mostFrequentViruses = new System.Collections.Generic.List<string>();
         if (pmostFrequentViruses != null)
         {
-            for (NODE* ptr = (NODE*)(*(int*)((nint)pmostFrequentViruses + 84)); ptr != null; ptr = (NODE*)(*(int*)ptr))
+            for (NODE* node = (NODE*)(*(int*)((nint)pmostFrequentViruses + 84)); node != null; node = (NODE*)(*(int*)node))
             {
-                mostFrequentViruses.Add(Utf8ToString((sbyte*)((nint)ptr + 8)));
+                mostFrequentViruses.Add(Utf8ToString((sbyte*)((nint)node + 8)));
             }
         }
     }
